@@ -226,7 +226,7 @@ public sealed partial class CalvoLio : TypeModel {
             long tm = obj.tm;
             // Field 1 as Varint gives tag byte 0x08. A tm of 300 then takes two more bytes (0xAC
             // 0x02). A negative tm always takes ten.
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteInt64(tm, writer);
         }
         // Extension data goes last, after every known field, so unknown fields read earlier make
@@ -275,7 +275,7 @@ public sealed partial class CalvoLio : TypeModel {
         }
         if (obj.tmSpecified) {
             long tm = obj.tm;
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteInt64(tm, writer);
         }
         ProtoWriter.AppendExtensionData(obj, writer);
@@ -396,7 +396,7 @@ public sealed partial class CalvoLio : TypeModel {
         }
         if (obj.mapIdSpecified) {
             int mapId = obj.mapId;
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteInt32(mapId, writer);
         }
         if (obj.payloadSpecified) {
@@ -461,7 +461,7 @@ public sealed partial class CalvoLio : TypeModel {
         }
         if (obj.startTestBattleIdSpecified) {
             uint startTestBattleId = obj.startTestBattleId;
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteUInt32(startTestBattleId, writer);
         }
         ProtoWriter.AppendExtensionData(obj, writer);
@@ -636,7 +636,7 @@ public sealed partial class CalvoLio : TypeModel {
         if (obj.successSpecified) {
             bool success = obj.success;
             // A bool varint is always one byte after the tag: 0x10 then 0x00 or 0x01.
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             ProtoWriter.WriteBoolean(success, writer);
         }
         if (obj.dataSpecified) {
@@ -723,14 +723,14 @@ public sealed partial class CalvoLio : TypeModel {
         }
         if (obj.errorSpecified) {
             bool error = obj.error;
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
             ProtoWriter.WriteBoolean(error, writer);
         }
         // version is a signed Int32 varint. A version of 1 costs two bytes in total (0x18 0x01),
         // and a negative one costs eleven.
         if (obj.versionSpecified) {
             int version = obj.version;
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
             ProtoWriter.WriteInt32(version, writer);
         }
         if (obj.infoSpecified) {

@@ -125,7 +125,7 @@ public sealed partial class CalvoLio : TypeModel
             // Tag byte = (field << 3) | wire type: field 1 varint gives 0x08. A time of 1,000
             // becomes 08 E8 07, three bytes in all. Larger values grow one byte per 7 bits, up to
             // 10 bytes.
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteInt64(time, writer);
         }
         // Unknown fields kept from an earlier read are written back after the known ones. A
@@ -189,7 +189,7 @@ public sealed partial class CalvoLio : TypeModel
         if (obj.timeSpecified)
         {
             long time = obj.time;
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteInt64(time, writer);
         }
         ProtoWriter.AppendExtensionData(obj, writer);
@@ -313,7 +313,7 @@ public sealed partial class CalvoLio : TypeModel
         if (obj.clientVersionSpecified)
         {
             int clientVersion = obj.clientVersion;
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             // Negative values are sign-extended to 64 bits, so -1 takes 10 bytes after the tag,
             // while 0 to 127 take one. Field 1 with version 5 encodes as 08 05.
             ProtoWriter.WriteInt32(clientVersion, writer);
@@ -740,7 +740,7 @@ public sealed partial class CalvoLio : TypeModel
         if (obj.typeSpecified)
         {
             int type = obj.type;
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteInt32(type, writer);
         }
         if (obj.textSpecified)
@@ -898,7 +898,7 @@ public sealed partial class CalvoLio : TypeModel
         if (obj.mapIdSpecified)
         {
             int mapId = obj.mapId;
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteInt32(mapId, writer);
         }
         if (obj.msgSpecified)
@@ -979,7 +979,7 @@ public sealed partial class CalvoLio : TypeModel
         if (obj.mapIdSpecified)
         {
             int mapId = obj.mapId;
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, writer);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
             ProtoWriter.WriteInt32(mapId, writer);
         }
         if (obj.msgSpecified)

@@ -22,14 +22,14 @@ public sealed partial class CalvoLio : ProtoBuf.Meta.TypeModel {
 					// The wire carries the enum as an int. Only 1 to 8 are accepted, each mapped
 					// to its named value.
 					switch(_value) {
-						case 1: socialNetwork = global::com.belvora.net.proto.SocialNetwork.PLATFORM_BELVORA; break;
-						case 2: socialNetwork = global::com.belvora.net.proto.SocialNetwork.PLATFORM_FACEBOOK; break;
-						case 3: socialNetwork = global::com.belvora.net.proto.SocialNetwork.PLATFORM_GOOGLE; break;
-						case 4: socialNetwork = global::com.belvora.net.proto.SocialNetwork.PLATFORM_IOS; break;
-						case 5: socialNetwork = global::com.belvora.net.proto.SocialNetwork.PLATFORM_MOBILE_WEB; break;
-						case 6: socialNetwork = global::com.belvora.net.proto.SocialNetwork.PLATFORM_WEB; break;
-						case 7: socialNetwork = global::com.belvora.net.proto.SocialNetwork.PLATFORM_DESKTOP; break;
-						case 8: socialNetwork = global::com.belvora.net.proto.SocialNetwork.PLATFORM_ANDROID; break;
+						case 1: socialNetwork = global::com.belvora.net.proto.SocialNetwork.GOOGLE; break;
+						case 2: socialNetwork = global::com.belvora.net.proto.SocialNetwork.NATIVE; break;
+						case 3: socialNetwork = global::com.belvora.net.proto.SocialNetwork.FACEBOOK; break;
+						case 4: socialNetwork = global::com.belvora.net.proto.SocialNetwork.WECHAT; break;
+						case 5: socialNetwork = global::com.belvora.net.proto.SocialNetwork.CORN_DEV; break;
+						case 6: socialNetwork = global::com.belvora.net.proto.SocialNetwork.IOS; break;
+						case 7: socialNetwork = global::com.belvora.net.proto.SocialNetwork.ANDROID; break;
+						case 8: socialNetwork = global::com.belvora.net.proto.SocialNetwork.KONGREGATE; break;
 						// An unlisted number, such as 0 or 9, goes to ThrowEnumException rather
 						// than being stored.
 						default: source.ThrowEnumException(typeof(com.belvora.net.proto.SocialNetwork), _value); break;
@@ -80,14 +80,14 @@ public sealed partial class CalvoLio : ProtoBuf.Meta.TypeModel {
 					_value = source.ReadInt32();
 					// Same mapping as field 1; only the target member differs.
 					switch(_value) {
-						case 1: socialNetwork = global::com.belvora.net.proto.SocialNetwork.PLATFORM_BELVORA; break;
-						case 2: socialNetwork = global::com.belvora.net.proto.SocialNetwork.PLATFORM_FACEBOOK; break;
-						case 3: socialNetwork = global::com.belvora.net.proto.SocialNetwork.PLATFORM_GOOGLE; break;
-						case 4: socialNetwork = global::com.belvora.net.proto.SocialNetwork.PLATFORM_IOS; break;
-						case 5: socialNetwork = global::com.belvora.net.proto.SocialNetwork.PLATFORM_MOBILE_WEB; break;
-						case 6: socialNetwork = global::com.belvora.net.proto.SocialNetwork.PLATFORM_WEB; break;
-						case 7: socialNetwork = global::com.belvora.net.proto.SocialNetwork.PLATFORM_DESKTOP; break;
-						case 8: socialNetwork = global::com.belvora.net.proto.SocialNetwork.PLATFORM_ANDROID; break;
+						case 1: socialNetwork = global::com.belvora.net.proto.SocialNetwork.GOOGLE; break;
+						case 2: socialNetwork = global::com.belvora.net.proto.SocialNetwork.NATIVE; break;
+						case 3: socialNetwork = global::com.belvora.net.proto.SocialNetwork.FACEBOOK; break;
+						case 4: socialNetwork = global::com.belvora.net.proto.SocialNetwork.WECHAT; break;
+						case 5: socialNetwork = global::com.belvora.net.proto.SocialNetwork.CORN_DEV; break;
+						case 6: socialNetwork = global::com.belvora.net.proto.SocialNetwork.IOS; break;
+						case 7: socialNetwork = global::com.belvora.net.proto.SocialNetwork.ANDROID; break;
+						case 8: socialNetwork = global::com.belvora.net.proto.SocialNetwork.KONGREGATE; break;
 						default: source.ThrowEnumException(typeof(com.belvora.net.proto.SocialNetwork), _value); break;
 					}
 					instance.authPlatform = socialNetwork;
@@ -97,14 +97,14 @@ public sealed partial class CalvoLio : ProtoBuf.Meta.TypeModel {
 					if(instance == null) { instance = new com.belvora.net.proto.UserInfo(); ProtoBuf.ProtoReader.NoteObject(instance, source); }
 					_value = source.ReadInt32();
 					switch(_value) {
-						case 1: socialNetwork = global::com.belvora.net.proto.SocialNetwork.PLATFORM_BELVORA; break;
-						case 2: socialNetwork = global::com.belvora.net.proto.SocialNetwork.PLATFORM_FACEBOOK; break;
-						case 3: socialNetwork = global::com.belvora.net.proto.SocialNetwork.PLATFORM_GOOGLE; break;
-						case 4: socialNetwork = global::com.belvora.net.proto.SocialNetwork.PLATFORM_IOS; break;
-						case 5: socialNetwork = global::com.belvora.net.proto.SocialNetwork.PLATFORM_MOBILE_WEB; break;
-						case 6: socialNetwork = global::com.belvora.net.proto.SocialNetwork.PLATFORM_WEB; break;
-						case 7: socialNetwork = global::com.belvora.net.proto.SocialNetwork.PLATFORM_DESKTOP; break;
-						case 8: socialNetwork = global::com.belvora.net.proto.SocialNetwork.PLATFORM_ANDROID; break;
+						case 1: socialNetwork = global::com.belvora.net.proto.SocialNetwork.GOOGLE; break;
+						case 2: socialNetwork = global::com.belvora.net.proto.SocialNetwork.NATIVE; break;
+						case 3: socialNetwork = global::com.belvora.net.proto.SocialNetwork.FACEBOOK; break;
+						case 4: socialNetwork = global::com.belvora.net.proto.SocialNetwork.WECHAT; break;
+						case 5: socialNetwork = global::com.belvora.net.proto.SocialNetwork.CORN_DEV; break;
+						case 6: socialNetwork = global::com.belvora.net.proto.SocialNetwork.IOS; break;
+						case 7: socialNetwork = global::com.belvora.net.proto.SocialNetwork.ANDROID; break;
+						case 8: socialNetwork = global::com.belvora.net.proto.SocialNetwork.KONGREGATE; break;
 						default: source.ThrowEnumException(typeof(com.belvora.net.proto.SocialNetwork), _value); break;
 					}
 					instance.devicePlatform = socialNetwork;

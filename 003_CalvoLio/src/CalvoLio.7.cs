@@ -305,7 +305,7 @@ public sealed partial class CalvoLio : ProtoBuf.Meta.TypeModel
     /// Dispatches on the key from GetKeyImpl. Each case casts value to the one type that key stands
     /// for, so a wrong key for a value raises InvalidCastException at the cast.
     /// </summary>
-    protected internal override void Serialize(int key, object value, global::ProtoBuf.ProtoWriter dest)
+    protected override void Serialize(int key, object value, global::ProtoBuf.ProtoWriter dest)
     {
         switch(key)
         {
@@ -598,7 +598,7 @@ public sealed partial class CalvoLio : ProtoBuf.Meta.TypeModel
     /// Dispatches on the key from GetKeyImpl. For reference types, value is the instance to fill,
     /// or null to create a new one.
     /// </summary>
-    protected internal override object Deserialize(int key, object value, global::ProtoBuf.ProtoReader source)
+    protected override object Deserialize(int key, object value, global::ProtoBuf.ProtoReader source)
     {
         switch(key)
         {

@@ -86,7 +86,7 @@ public sealed partial class CalvoLio : TypeModel
       com.belvora.net.proto.GPServerBroadcastMessageType type = instance.type;
       // The header is written before the value is checked, so an unknown enum value throws after
       // dest already holds this field's header.
-      ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+      ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
       // Wire values are fixed here rather than taken from the C# enum's numbers, so renumbering or
       // reordering the enum members does not change the wire format. This table must match the
       // Read below and the standalone enum serializer.
@@ -229,7 +229,7 @@ public sealed partial class CalvoLio : TypeModel
   /// </summary>
   private static void Write(com.belvora.net.proto.GPServerBroadcastMessageType instance, ProtoBuf.ProtoWriter dest)
   {
-    ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+    ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
     switch (instance)
     {
       case com.belvora.net.proto.GPServerBroadcastMessageType.MAINTENANCE:
@@ -312,7 +312,7 @@ public sealed partial class CalvoLio : TypeModel
   /// </summary>
   private static void Write(com.belvora.net.proto.SocialNetwork instance, ProtoBuf.ProtoWriter dest)
   {
-    ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+    ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
     switch (instance)
     {
       case com.belvora.net.proto.SocialNetwork.GOOGLE:
@@ -398,7 +398,7 @@ public sealed partial class CalvoLio : TypeModel
     if (instance.timestampSpecified)
     {
       ulong timestamp = instance.timestamp;
-      ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+      ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
       ProtoWriter.WriteUInt64(timestamp, dest);
     }
     ProtoWriter.AppendExtensionData((IExtensible) instance, dest);
@@ -457,7 +457,7 @@ public sealed partial class CalvoLio : TypeModel
     if (instance.socialNetworkSpecified)
     {
       com.belvora.net.proto.SocialNetwork socialNetwork = instance.socialNetwork;
-      ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+      ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
       switch (socialNetwork)
       {
         case com.belvora.net.proto.SocialNetwork.GOOGLE:
@@ -532,7 +532,7 @@ public sealed partial class CalvoLio : TypeModel
     if (instance.clientVersionSpecified)
     {
       int clientVersion = instance.clientVersion;
-      ProtoWriter.WriteFieldHeader(6, WireType.Varint, dest);
+      ProtoWriter.WriteFieldHeader(6, WireType.Variant, dest);
       // Written whenever the flag is set, including 0, because the value type has no null to skip
       // on.
       ProtoWriter.WriteInt32(clientVersion, dest);
@@ -551,7 +551,7 @@ public sealed partial class CalvoLio : TypeModel
       // authPlatform uses the same 1 to 8 wire values as field 1. Adding a SocialNetwork member
       // without extending every switch makes that member throw on write.
       com.belvora.net.proto.SocialNetwork authPlatform = instance.authPlatform;
-      ProtoWriter.WriteFieldHeader(8, WireType.Varint, dest);
+      ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
       switch (authPlatform)
       {
         case com.belvora.net.proto.SocialNetwork.GOOGLE:
@@ -587,7 +587,7 @@ public sealed partial class CalvoLio : TypeModel
     {
       com.belvora.net.proto.SocialNetwork devicePlatform = instance.devicePlatform;
       // Field 9 header byte is (9 << 3) | 0 = 72 (0x48).
-      ProtoWriter.WriteFieldHeader(9, WireType.Varint, dest);
+      ProtoWriter.WriteFieldHeader(9, WireType.Variant, dest);
       switch (devicePlatform)
       {
         case com.belvora.net.proto.SocialNetwork.GOOGLE:

@@ -20,13 +20,13 @@ public sealed partial class CalvoLio : ProtoBuf.Meta.TypeModel
             // The header packs the field number and the wire type as (field << 3) | type. For
             // field 1 as a varint that is 0x08, one byte. A time of 300 then takes two varint
             // bytes.
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteUInt32(tmp, writer);
         }
         if (obj.isfullstateSpecified)
         {
             var tmp = obj.isfullstate;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
             // A bool is written as a one-byte varint, 0 or 1.
             ProtoBuf.ProtoWriter.WriteBoolean(tmp, writer);
         }
@@ -48,13 +48,13 @@ public sealed partial class CalvoLio : ProtoBuf.Meta.TypeModel
         if (obj.countdownTimeSpecified)
         {
             var tmp = obj.countdownTime;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteUInt32(tmp, writer);
         }
         if (obj.battleTimeSpecified)
         {
             var tmp = obj.battleTime;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteUInt32(tmp, writer);
         }
         if (obj.shipLayerHeightSpecified)
@@ -87,7 +87,7 @@ public sealed partial class CalvoLio : ProtoBuf.Meta.TypeModel
             var tmp = obj.mapId;
             // WriteInt32 uses plain varint encoding, not zigzag. A negative mapId therefore costs
             // 10 bytes, while small positive ids cost 1.
-            ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(10, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteInt32(tmp, writer);
         }
         if (obj.battleLogSpecified)
@@ -137,13 +137,13 @@ public sealed partial class CalvoLio : ProtoBuf.Meta.TypeModel
         if (obj.battleEndTimeSpecified)
         {
             var tmp = obj.battleEndTime;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(16, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(16, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteUInt32(tmp, writer);
         }
         if (obj.versionSpecified)
         {
             var tmp = obj.version;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(17, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(17, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteUInt32(tmp, writer);
         }
         if (obj.battleRadiusSpecified)
@@ -384,19 +384,19 @@ public sealed partial class CalvoLio : ProtoBuf.Meta.TypeModel
         if (obj.idSpecified)
         {
             var tmp = obj.id;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteUInt32(tmp, writer);
         }
         if (obj.activeSpecified)
         {
             var tmp = obj.active;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteBoolean(tmp, writer);
         }
         if (obj.targetIdSpecified)
         {
             var tmp = obj.targetId;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteUInt32(tmp, writer);
         }
         if (obj.firePosXSpecified)
@@ -414,25 +414,25 @@ public sealed partial class CalvoLio : ProtoBuf.Meta.TypeModel
         if (obj.targetShieldedSpecified)
         {
             var tmp = obj.targetShielded;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteBoolean(tmp, writer);
         }
         if (obj.shipVsShipSpecified)
         {
             var tmp = obj.shipVsShip;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteBoolean(tmp, writer);
         }
         if (obj.targetIsShipSpecified)
         {
             var tmp = obj.targetIsShip;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(8, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteBoolean(tmp, writer);
         }
         if (obj.maxRangeTargetPosSpecified)
         {
             var tmp = obj.maxRangeTargetPos;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(9, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteBoolean(tmp, writer);
         }
         if (obj.maxRangeSpecified)
@@ -444,13 +444,13 @@ public sealed partial class CalvoLio : ProtoBuf.Meta.TypeModel
         if (obj.ownerIdSpecified)
         {
             var tmp = obj.ownerId;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(13, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(13, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteUInt32(tmp, writer);
         }
         if (obj.slotIdSpecified)
         {
             var tmp = obj.slotId;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(14, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(14, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteUInt32(tmp, writer);
         }
         if (obj.beamtypeSpecified)
@@ -598,7 +598,7 @@ public sealed partial class CalvoLio : ProtoBuf.Meta.TypeModel
         if (obj.onSpecified)
         {
             var tmp = obj.on;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteBoolean(tmp, writer);
         }
         ProtoBuf.ProtoWriter.AppendExtensionData(obj, writer);
@@ -646,7 +646,7 @@ public sealed partial class CalvoLio : ProtoBuf.Meta.TypeModel
             var tmp = obj.mode;
             // mode is an unsigned varint. Values up to 127 take one byte after the one-byte
             // header.
-            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, writer);
             ProtoBuf.ProtoWriter.WriteUInt32(tmp, writer);
         }
         ProtoBuf.ProtoWriter.AppendExtensionData(obj, writer);
@@ -687,7 +687,7 @@ public sealed partial class CalvoLio : ProtoBuf.Meta.TypeModel
         if (obj.targetSpecified)
         {
             var tmp = obj.target;
-            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, writer);
+            ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             // target is a signed int32 written as a plain varint. A negative target id takes 10
             // bytes on the wire.
             ProtoBuf.ProtoWriter.WriteInt32(tmp, writer);

@@ -2,7 +2,6 @@ using System;
 using ProtoBuf.Meta;
 using com.belvora.net.proto;
 public sealed partial class CalvoLio : TypeModel {
-  private static readonly global::System.Collections.Generic.Dictionary<global::System.Type, int> knownTypes;
   private static void Write(com.belvora.net.proto.Action a, global::ProtoBuf.ProtoWriter b) {
     // Only an exact Action is accepted. This writer knows only Action's four fields, so a
     // subclass's extra state would be dropped from the message without any error.

@@ -1,9 +1,6 @@
 #pragma warning disable CS1591, CS0612, CS3021
-namespace CalvoLio
-{
   using global::System;
   using global::System.Collections.Generic;
-  using ProtoBuf = global::ProtoBuf;
   using global::ProtoBuf.Meta;
   using global::System.Text;
   
@@ -105,7 +102,7 @@ namespace CalvoLio
       if (a.userIdSpecified)
       {
         int num = a.userId;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
         ProtoBuf.ProtoWriter.WriteInt32(num, b);
       }
       ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
@@ -456,7 +453,7 @@ namespace CalvoLio
       if (a.userIdSpecified)
       {
         int num = a.userId;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
         // A negative int32 is sign-extended to 64 bits on the wire, so userId -1 takes 10 varint
         // bytes plus the tag.
         ProtoBuf.ProtoWriter.WriteInt32(num, b);
@@ -486,7 +483,7 @@ namespace CalvoLio
       if (a.isSpectatorSpecified)
       {
         bool flag = a.isSpectator;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Varint, b);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(4, ProtoBuf.WireType.Variant, b);
         // Bools go out as a varint 0 or 1, so each one costs two bytes including the tag.
         ProtoBuf.ProtoWriter.WriteBoolean(flag, b);
       }
@@ -502,13 +499,13 @@ namespace CalvoLio
       if (a.clientVersionSpecified)
       {
         uint num2 = a.clientVersion;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Varint, b);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(6, ProtoBuf.WireType.Variant, b);
         ProtoBuf.ProtoWriter.WriteUInt32(num2, b);
       }
       if (a.aiModeSpecified)
       {
         uint num3 = a.aiMode;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Varint, b);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(7, ProtoBuf.WireType.Variant, b);
         ProtoBuf.ProtoWriter.WriteUInt32(num3, b);
       }
       ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
@@ -686,13 +683,13 @@ namespace CalvoLio
       if (a.outcomeSpecified)
       {
         uint num = a.outcome;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
         ProtoBuf.ProtoWriter.WriteUInt32(num, b);
       }
       if (a.starsSpecified)
       {
         uint num2 = a.stars;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Varint, b);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
         ProtoBuf.ProtoWriter.WriteUInt32(num2, b);
       }
       ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
@@ -758,7 +755,7 @@ namespace CalvoLio
       if (a.slotIndSpecified)
       {
         uint num = a.slotInd;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
         ProtoBuf.ProtoWriter.WriteUInt32(num, b);
       }
       if (a.posXSpecified)
@@ -784,7 +781,7 @@ namespace CalvoLio
       if (a.targetSpecified)
       {
         int num5 = a.target;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Varint, b);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(5, ProtoBuf.WireType.Variant, b);
         // target is an int32, so a negative value costs 10 varint bytes on the wire.
         ProtoBuf.ProtoWriter.WriteInt32(num5, b);
       }
@@ -881,7 +878,7 @@ namespace CalvoLio
       if (a.onSpecified)
       {
         bool flag = a.on;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
         ProtoBuf.ProtoWriter.WriteBoolean(flag, b);
       }
       ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
@@ -931,13 +928,12 @@ namespace CalvoLio
       if (a.indexSpecified)
       {
         uint num = a.index;
-        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Varint, b);
+        ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, b);
         ProtoBuf.ProtoWriter.WriteUInt32(num, b);
       }
       ProtoBuf.ProtoWriter.AppendExtensionData(a, b);
     }
     #endregion
   }
-}
 
 #pragma warning restore CS1591, CS0612, CS3021

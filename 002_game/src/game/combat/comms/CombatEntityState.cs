@@ -176,7 +176,12 @@ namespace game.combat.comms {
 			[global::ProtoBuf.ProtoEnum(Name=@"HIT_FRIENDLY", Value=2)]
 			HIT_FRIENDLY = 2,
 			[global::ProtoBuf.ProtoEnum(Name=@"HIT_AOE_DAMAGE", Value=3)]
-			HIT_AOE_DAMAGE = 3
+			HIT_AOE_DAMAGE = 3,
+			// The serializer's names for the same numbers.
+			NONE = 0,
+			LIGHT = 1,
+			MEDIUM = 2,
+			BIG = 3
 		}
 
 		private float? _weaponsOffTime;

@@ -259,6 +259,34 @@ namespace game.combat.comms
 
             [ProtoEnum(Name = @"FS_LANDING", Value = 7)]
             FS_LANDING = 7,
+
+            // The serializer's two tables name the same numbers.
+            NONE = 0,
+            FIRED = 1,
+            MISS = 2,
+            MISS_ALREADY_FIRED = 3,
+            MISS_NOT_LOADED = 4,
+            MISS_NOT_LOCKED = 5,
+            MISS_NOT_READY = 6,
+            MISS_BROKEN = 7,
+            idle = 0,
+            charging = 1,
+            firing = 2,
+            on_cooldown = 3,
+            primary_cooldown = 4,
+            burst_wait = 5,
+            attack_run = 6,
+            idle_empty = 7,
+
+            // The client's names.
+            OFF = 0,
+            Inactive = 0,
+            CHARGING = 1,
+            Launching = 2,
+            Flying = 3,
+            NpcFlying = 4,
+            Returning = 6,
+            NpcReturning = 7,
         }
     }
 }

@@ -427,7 +427,12 @@ namespace game.combat.comms {
       MAX_DIST = 2,
             
       [global::ProtoBuf.ProtoEnum(Name=@"PIERCING_HIT", Value=3)]
-      PIERCING_HIT = 3
+      PIERCING_HIT = 3,
+      // The serializer's names for the same numbers, and the client's.
+      START = 1,
+      MID = 2,
+      END = 3,
+      EXPLODING = 1
     }
   
   }

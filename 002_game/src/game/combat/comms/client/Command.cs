@@ -74,10 +74,10 @@ namespace game.combat.comms.client {
       get { return _debugRestartCommand; }
       set { _debugRestartCommand = value; }
     }
-    private game.combat.comms.client.PingPong _pingCommand = null;
+    private game.combat.comms.PingPong _pingCommand = null;
     [global::ProtoBuf.ProtoMemberAttribute(15, IsRequired = false, Name=@"pingCommand", DataFormat = global::ProtoBuf.DataFormat.Default)]
     [global::System.ComponentModel.DefaultValue(null)]
-    public game.combat.comms.client.PingPong pingCommand
+    public game.combat.comms.PingPong pingCommand
     {
       get { return _pingCommand; }
       set { _pingCommand = value; }
