@@ -1,8 +1,5 @@
 using UnityEngine;
 
-using Game.Entity;
-using Game.Entity.Meta;
-using Game.UI;
 
 namespace Game.Utils
 {

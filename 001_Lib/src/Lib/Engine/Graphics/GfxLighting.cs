@@ -1,9 +1,6 @@
 using UnityEngine;
 using Lib.Core.Utils;
-using Lib.Engine.Config;
-using Lib.Engine.Root;
 using Lib.Engine.Graphics;
-using Lib.Engine.Descriptor;
 
 namespace Lib.Engine.Graphics
 {

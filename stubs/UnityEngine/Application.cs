@@ -1,0 +1,43 @@
+// Stands in for UnityEngine.Application: a running player (not the editor). dataPath is where
+// Resources.Load looks for its Resources folder; the host and the tests set it.
+// persistentDataPath is a folder of this run under the system's temp folder.
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+	public static class Application
+	{
+		private static string sDataPath = AppContext.BaseDirectory;
+		private static string sPersistentDataPath;
+
+		public static bool isEditor
+		{
+			get { return false; }
+		}
+
+		public static bool isPlaying
+		{
+			get { return true; }
+		}
+
+		public static string dataPath
+		{
+			get { return sDataPath; }
+			set { sDataPath = value; }
+		}
+
+		public static string persistentDataPath
+		{
+			get
+			{
+				if (sPersistentDataPath == null)
+				{
+					sPersistentDataPath = Path.Combine(Path.GetTempPath(), "unity-standin-" + Environment.ProcessId);
+					Directory.CreateDirectory(sPersistentDataPath);
+				}
+				return sPersistentDataPath;
+			}
+		}
+	}
+}

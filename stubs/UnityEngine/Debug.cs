@@ -1,0 +1,34 @@
+// Stands in for UnityEngine.Debug: log lines go to the console.
+using System;
+
+namespace UnityEngine
+{
+	public static class Debug
+	{
+		/// <summary>False: this is a release player, not a development build.</summary>
+		public static bool isDebugBuild
+		{
+			get { return false; }
+		}
+
+		public static void Log(object message)
+		{
+			Console.WriteLine(message);
+		}
+
+		public static void LogWarning(object message)
+		{
+			Console.WriteLine("Warning: " + message);
+		}
+
+		public static void LogError(object message)
+		{
+			Console.Error.WriteLine("Error: " + message);
+		}
+
+		public static void LogException(Exception exception)
+		{
+			Console.Error.WriteLine(exception);
+		}
+	}
+}

@@ -1,0 +1,156 @@
+// Stands in for UnityEngine.GameObject: a named object that holds components and can be
+// activated and deactivated with its children.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public sealed class GameObject : Object
+	{
+		private readonly List<Component> mComponents = new List<Component>();
+		private readonly Transform mTransform;
+		private bool mActiveSelf = true;
+
+		public GameObject() : this("New Game Object")
+		{
+		}
+
+		public GameObject(string name)
+		{
+			this.name = name;
+			mTransform = new Transform();
+			mTransform.mGameObject = this;
+			mComponents.Add(mTransform);
+		}
+
+		public Transform transform
+		{
+			get { return mTransform; }
+		}
+
+		public GameObject gameObject
+		{
+			get { return this; }
+		}
+
+		public bool activeSelf
+		{
+			get { return mActiveSelf; }
+		}
+
+		public bool activeInHierarchy
+		{
+			get { return mActiveSelf && (mTransform.parent == null || mTransform.parent.gameObject.activeInHierarchy); }
+		}
+
+		public T AddComponent<T>() where T : Component
+		{
+			return (T)AddComponent(typeof(T));
+		}
+
+		public Component AddComponent(Type type)
+		{
+			Component c = (Component)Activator.CreateInstance(type, true);
+			c.mGameObject = this;
+			mComponents.Add(c);
+			MonoBehaviour mb = c as MonoBehaviour;
+			if (mb != null)
+			{
+				Engine.Register(mb);
+				if (activeInHierarchy)
+				{
+					Wake(mb);
+				}
+			}
+			return c;
+		}
+
+		public T GetComponent<T>() where T : Component
+		{
+			foreach (Component c in mComponents)
+			{
+				T t = c as T;
+				if (t != null && !c.mDestroyed)
+				{
+					return t;
+				}
+			}
+			return null;
+		}
+
+		public void SetActive(bool value)
+		{
+			if (mActiveSelf == value)
+			{
+				return;
+			}
+			bool was = activeInHierarchy;
+			mActiveSelf = value;
+			if (was != activeInHierarchy)
+			{
+				HierarchyActiveChanged(!was);
+			}
+		}
+
+		private void HierarchyActiveChanged(bool nowActive)
+		{
+			foreach (Component c in mComponents.ToArray())
+			{
+				MonoBehaviour mb = c as MonoBehaviour;
+				if (mb == null || mb.mDestroyed)
+				{
+					continue;
+				}
+				if (nowActive)
+				{
+					Wake(mb);
+				}
+				else if (mb.enabled)
+				{
+					Engine.Send(mb, "OnDisable");
+				}
+			}
+			foreach (Transform child in mTransform.Children)
+			{
+				if (child.gameObject.mActiveSelf)
+				{
+					child.gameObject.HierarchyActiveChanged(nowActive);
+				}
+			}
+		}
+
+		private static void Wake(MonoBehaviour mb)
+		{
+			if (!mb.mAwake)
+			{
+				mb.mAwake = true;
+				Engine.Send(mb, "Awake");
+			}
+			if (mb.enabled && !mb.mDestroyed)
+			{
+				Engine.Send(mb, "OnEnable");
+			}
+		}
+
+		internal void RemoveComponent(Component c)
+		{
+			mComponents.Remove(c);
+		}
+
+		internal override void OnDestroyed()
+		{
+			foreach (Transform child in mTransform.Children)
+			{
+				Destroy(child.gameObject);
+			}
+			foreach (Component c in mComponents.ToArray())
+			{
+				if (c != mTransform)
+				{
+					Destroy(c);
+				}
+			}
+			mTransform.SetParent(null);
+		}
+	}
+}

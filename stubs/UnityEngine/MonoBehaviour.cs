@@ -1,0 +1,36 @@
+// Stands in for UnityEngine.MonoBehaviour: a scripted component. The engine stand-in (Engine.cs)
+// calls its Awake, OnEnable, Start, Update, LateUpdate, OnDisable and OnDestroy, and runs its
+// coroutines and Invoke timers.
+using System.Collections;
+
+namespace UnityEngine
+{
+	public class MonoBehaviour : Behaviour
+	{
+		internal bool mAwake;
+		internal bool mStarted;
+
+		public Coroutine StartCoroutine(IEnumerator routine)
+		{
+			return Engine.StartCoroutine(this, routine);
+		}
+
+		public void Invoke(string methodName, float time)
+		{
+			Engine.Invoke(this, methodName, time);
+		}
+
+		internal override void OnDestroyed()
+		{
+			if (mAwake)
+			{
+				if (enabled && gameObject.activeInHierarchy)
+				{
+					Engine.Send(this, "OnDisable");
+				}
+				Engine.Send(this, "OnDestroy");
+			}
+			base.OnDestroyed();
+		}
+	}
+}

@@ -1,0 +1,102 @@
+// Stands in for UnityEngine.WWW: a web request done for real with HttpClient (GET, or POST when
+// there is post data). A coroutine that yields it waits until it is done. error is null on
+// success, else the HTTP status ("404 Not Found") or the failure's message.
+using System;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+	public class WWW : CustomYieldInstruction, IDisposable
+	{
+		private static readonly HttpClient sClient = new HttpClient();
+
+		private readonly string mUrl;
+		private volatile bool mDone;
+		private byte[] mBytes;
+		private string mError;
+
+		public WWW(string url) : this(url, null, null)
+		{
+		}
+
+		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
+		{
+			mUrl = url;
+			HttpRequestMessage request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
+			if (postData != null)
+			{
+				request.Content = new ByteArrayContent(postData);
+			}
+			if (headers != null)
+			{
+				foreach (KeyValuePair<string, string> h in headers)
+				{
+					if (!request.Headers.TryAddWithoutValidation(h.Key, h.Value) && request.Content != null)
+					{
+						request.Content.Headers.Remove(h.Key);
+						request.Content.Headers.TryAddWithoutValidation(h.Key, h.Value);
+					}
+				}
+			}
+			Task.Run(() => Send(request));
+		}
+
+		private async Task Send(HttpRequestMessage request)
+		{
+			try
+			{
+				using (HttpResponseMessage response = await sClient.SendAsync(request))
+				{
+					mBytes = await response.Content.ReadAsByteArrayAsync();
+					if (!response.IsSuccessStatusCode)
+					{
+						mError = (int)response.StatusCode + " " + response.ReasonPhrase;
+					}
+				}
+			}
+			catch (Exception e)
+			{
+				mError = e.Message;
+				mBytes = new byte[0];
+			}
+			mDone = true;
+		}
+
+		public override bool keepWaiting
+		{
+			get { return !mDone; }
+		}
+
+		public bool isDone
+		{
+			get { return mDone; }
+		}
+
+		public string url
+		{
+			get { return mUrl; }
+		}
+
+		public string error
+		{
+			get { return mDone ? mError : null; }
+		}
+
+		public byte[] bytes
+		{
+			get { return mDone ? mBytes : new byte[0]; }
+		}
+
+		public string text
+		{
+			get { return mDone ? Encoding.UTF8.GetString(mBytes) : ""; }
+		}
+
+		public void Dispose()
+		{
+		}
+	}
+}
