@@ -7,4 +7,10 @@ namespace UnityEngine
 	public sealed class SerializeField : Attribute
 	{
 	}
+
+	[AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
+	public sealed class ContextMenu : Attribute
+	{
+		public ContextMenu(string itemName) {}
+	}
 }

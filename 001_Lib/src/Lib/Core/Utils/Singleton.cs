@@ -24,5 +24,16 @@ namespace Lib.Core.Utils
 				}
 			}
 		}
+
+		/// <summary>
+		/// Replaces the one T with a new one, as a reload does.
+		/// </summary>
+		public static void RecreateSingleton()
+		{
+			lock (mLock)
+			{
+				mInst = (T)Activator.CreateInstance(typeof(T), true);
+			}
+		}
 	}
 }

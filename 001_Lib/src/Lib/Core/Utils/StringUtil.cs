@@ -23,5 +23,38 @@ namespace Lib.Core.Utils
 		{
 			get { return mBuilder; }
 		}
+
+		/// <summary>
+		/// A comma-separated list of numbers, such as a port list "443,8443".
+		/// </summary>
+		public static int[] StringToIntArray(string value)
+		{
+			string[] parts = value.Split(',');
+			int[] result = new int[parts.Length];
+			for (int i = 0; i < parts.Length; ++i)
+			{
+				result[i] = int.Parse(parts[i].Trim(), System.Globalization.CultureInfo.InvariantCulture);
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// The format after ':' in a "[key:format]" placeholder: "U" writes the value in upper
+		/// case; any other text is the default that stands where the key is missing.
+		/// </summary>
+		private const string FORMAT_UPPER = "U";
+
+		/// <summary>
+		/// The default that a placeholder's format gives, or null where the format is a format code.
+		/// </summary>
+		public static string ExtractDefaultValue(string format)
+		{
+			return format == FORMAT_UPPER ? null : format;
+		}
+
+		public static string ProcessTextFormat(string value, string format)
+		{
+			return format == FORMAT_UPPER ? value.ToUpperInvariant() : value;
+		}
 	}
 }

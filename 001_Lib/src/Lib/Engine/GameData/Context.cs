@@ -5,7 +5,6 @@ using System.Text;
 using Lib.Core.Data;
 using Lib.Core.Logging;
 using Lib.Core.Utils;
-using Lib.Core.UI.Components;
 using UnityEngine;
 
 namespace Lib.Engine.GameData

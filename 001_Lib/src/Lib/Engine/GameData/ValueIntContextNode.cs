@@ -1,0 +1,7 @@
+namespace Lib.Engine.GameData
+{
+	public class ValueIntContextNode : ValueAnyContextNode
+	{
+		public ValueIntContextNode(string key, int value) : base(key, value) {}
+	}
+}
