@@ -1,4 +1,4 @@
-// Stands in for UnityEngine's inspector attributes; they only mark fields.
+// Stands in for UnityEngine's inspector attributes; they only mark fields and classes.
 using System;
 
 namespace UnityEngine
@@ -12,5 +12,17 @@ namespace UnityEngine
 	public sealed class ContextMenu : Attribute
 	{
 		public ContextMenu(string itemName) {}
+	}
+
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public sealed class RequireComponent : Attribute
+	{
+		public RequireComponent(Type requiredComponent) {}
+	}
+
+	[AttributeUsage(AttributeTargets.Class)]
+	public sealed class AddComponentMenu : Attribute
+	{
+		public AddComponentMenu(string menuName) {}
 	}
 }

@@ -45,6 +45,7 @@ namespace UnityEngine
 		internal readonly MonoBehaviour mOwner;
 		private readonly IEnumerator mRoutine;
 		internal bool mDone;
+		internal string mMethod;
 		internal int mFrame;
 		private object mWait;
 		private float mResumeAt;

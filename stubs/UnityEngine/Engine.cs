@@ -62,7 +62,7 @@ namespace UnityEngine
 					// Unity stops the coroutines of a destroyed or deactivated object.
 					co.mDone = true;
 				}
-				else if (co.mFrame != Time.frameCount && co.IsReady())
+				else if (!co.mDone && co.mFrame != Time.frameCount && co.IsReady())
 				{
 					co.Step();
 				}
@@ -96,9 +96,27 @@ namespace UnityEngine
 			sBehaviours.Add(mb);
 		}
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, string method)
+		{
+			return StartCoroutine(owner, (IEnumerator)FindMethod(owner.GetType(), method).Invoke(owner, null), method);
+		}
+
+		/// <summary>Stops the owner's coroutines started under that method name, or all of them for null.</summary>
+		internal static void StopCoroutines(MonoBehaviour owner, string method)
+		{
+			foreach (Coroutine co in sCoroutines)
+			{
+				if (co.mOwner == owner && (method == null || co.mMethod == method))
+				{
+					co.mDone = true;
+				}
+			}
+		}
+
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method = null)
 		{
 			Coroutine co = new Coroutine(owner, routine);
+			co.mMethod = method;
 			co.mFrame = Time.frameCount;
 			co.Step();
 			if (!co.mDone)

@@ -15,6 +15,22 @@ namespace UnityEngine
 			return Engine.StartCoroutine(this, routine);
 		}
 
+		/// <summary>Starts the IEnumerator method of that name; StopCoroutine stops it by the name.</summary>
+		public Coroutine StartCoroutine(string methodName)
+		{
+			return Engine.StartCoroutine(this, methodName);
+		}
+
+		public void StopCoroutine(string methodName)
+		{
+			Engine.StopCoroutines(this, methodName);
+		}
+
+		public void StopAllCoroutines()
+		{
+			Engine.StopCoroutines(this, null);
+		}
+
 		public void Invoke(string methodName, float time)
 		{
 			Engine.Invoke(this, methodName, time);

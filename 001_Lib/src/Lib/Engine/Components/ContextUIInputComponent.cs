@@ -2,7 +2,6 @@ namespace Lib.Engine.Components
 {
 	using UnityEngine;
 	using Lib.Core.Utils;
-	using Lib.Engine.UI;
 	using Lib.Engine.GameData;
 
 	/// <summary>

@@ -1,0 +1,24 @@
+namespace Lib.Engine.Audio
+{
+	/// <summary>
+	/// Plays the game's sounds, reached as Singleton&lt;AudioEngine&gt;.Inst. This build has no sound
+	/// device and loads no banks: a sound is a SoundObject that tells its callbacks when it plays
+	/// and when it is done.
+	/// </summary>
+	public class AudioEngine
+	{
+		public SoundInitParams GetSoundFromBankName(string bankName)
+		{
+			return new SoundInitParams();
+		}
+
+		public void Play(SoundInitParams initParams)
+		{
+			SoundObject so = new SoundObject(initParams);
+			foreach (SoundInitParams.SoundObjectCallback callback in initParams.OnPlay.ToArray())
+			{
+				callback(so);
+			}
+		}
+	}
+}
