@@ -3,8 +3,6 @@ using Lib.Engine.Components;
 using Lib.Core.Process;
 using Lib.Engine.Descriptor;
 using Lib.Core.Utils;
-using Lib.Engine.UI;
-using Lib.Engine.UI.Controls;
 using Lib.Engine.Graphics.Display;
 
 [AddComponentMenu("Context/NGUI Texture Loader Component")]

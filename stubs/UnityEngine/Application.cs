@@ -1,6 +1,7 @@
 // Stands in for UnityEngine.Application: a running player (not the editor). dataPath is where
 // Resources.Load looks for its Resources folder; the host and the tests set it.
-// persistentDataPath is a folder of this run under the system's temp folder.
+// persistentDataPath is a folder of this run under the system's temp folder. ExternalCall and
+// OpenURL hand their calls to Browser (the page around the player).
 using System;
 using System.IO;
 
@@ -25,6 +26,24 @@ namespace UnityEngine
 		{
 			get { return sDataPath; }
 			set { sDataPath = value; }
+		}
+
+		/// <summary>Calls a function of the page around the player: recorded in Browser.PageCalls.</summary>
+		public static void ExternalCall(string functionName, params object[] args)
+		{
+			lock (Browser.PageCalls)
+			{
+				Browser.PageCalls.Add(new Browser.PageCall { function = functionName, args = args });
+			}
+		}
+
+		/// <summary>Opens a URL outside the player: recorded in Browser.OpenedUrls.</summary>
+		public static void OpenURL(string url)
+		{
+			lock (Browser.OpenedUrls)
+			{
+				Browser.OpenedUrls.Add(url);
+			}
 		}
 
 		public static string persistentDataPath

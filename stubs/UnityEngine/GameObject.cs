@@ -11,6 +11,9 @@ namespace UnityEngine
 		private readonly Transform mTransform;
 		private bool mActiveSelf = true;
 
+		/// <summary>The layer that cameras cull by; the stand-in only holds it.</summary>
+		public int layer;
+
 		public GameObject() : this("New Game Object")
 		{
 		}
@@ -41,6 +44,28 @@ namespace UnityEngine
 		public bool activeInHierarchy
 		{
 			get { return mActiveSelf && (mTransform.parent == null || mTransform.parent.gameObject.activeInHierarchy); }
+		}
+
+		/// <summary>Object.Instantiate's copy: name, layer and components, with the components'
+		/// fields copied one level deep, placed at the given position.</summary>
+		internal GameObject CloneAt(Vector3 position)
+		{
+			GameObject copy = new GameObject(name);
+			copy.layer = layer;
+			copy.transform.position = position;
+			foreach (Component c in mComponents)
+			{
+				if (c is Transform) { continue; }
+				Component nc = copy.AddComponent(c.GetType());
+				for (Type t = c.GetType(); t != typeof(Component); t = t.BaseType)
+				{
+					foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+					{
+						f.SetValue(nc, f.GetValue(c));
+					}
+				}
+			}
+			return copy;
 		}
 
 		public T AddComponent<T>() where T : Component

@@ -13,6 +13,12 @@ namespace UnityEngine
 			set { mName = value; }
 		}
 
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+		{
+			GameObject go = original as GameObject;
+			return go != null ? go.CloneAt(position) : original;
+		}
+
 		public static void Destroy(Object obj)
 		{
 			if (obj != null)

@@ -19,6 +19,15 @@ namespace UnityEngine
 		public float sqrMagnitude { get { return x * x + y * y; } }
 		public float magnitude { get { return Mathf.Sqrt(sqrMagnitude); } }
 
+		public Vector2 normalized
+		{
+			get
+			{
+				float m = magnitude;
+				return m > 1e-5f ? this / m : zero;
+			}
+		}
+
 		public void Set(float newX, float newY) { x = newX; y = newY; }
 
 		public static float Distance(Vector2 a, Vector2 b) { return (a - b).magnitude; }
@@ -109,6 +118,8 @@ namespace UnityEngine
 
 		public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
+		public void Set(float newX, float newY, float newZ, float newW) { x = newX; y = newY; z = newZ; w = newW; }
+
 		public override string ToString()
 		{
 			return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w);
@@ -122,6 +133,8 @@ namespace UnityEngine
 		public float y;
 		public float width;
 		public float height;
+
+		public Rect(Rect source) : this(source.x, source.y, source.width, source.height) { }
 
 		public Rect(float x, float y, float width, float height)
 		{

@@ -22,6 +22,10 @@ namespace UnityEngine
 		{
 		}
 
+		public WWW(string url, WWWForm form) : this(url, form.data, new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } })
+		{
+		}
+
 		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
 		{
 			mUrl = url;
@@ -88,6 +92,11 @@ namespace UnityEngine
 		public byte[] bytes
 		{
 			get { return mDone ? mBytes : new byte[0]; }
+		}
+
+		public int bytesDownloaded
+		{
+			get { return bytes.Length; }
 		}
 
 		public string text

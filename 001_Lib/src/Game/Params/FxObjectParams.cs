@@ -149,6 +149,7 @@ namespace Game.Params
             Once = 0,       // Play once
             Loop,           // Loop through
             PingPong,       // Back and forth
+            Disable = Once, // No wrapping: time runs on past the last key
         }
 
         [System.NonSerialized] public Flag              Flags;

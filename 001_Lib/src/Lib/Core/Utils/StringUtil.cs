@@ -25,6 +25,14 @@ namespace Lib.Core.Utils
 		}
 
 		/// <summary>
+		/// The numbers comma-separated, as StringToIntArray reads them.
+		/// </summary>
+		public static string IntArrayToString(int[] values)
+		{
+			return string.Join(",", values);
+		}
+
+		/// <summary>
 		/// A comma-separated list of numbers, such as a port list "443,8443".
 		/// </summary>
 		public static int[] StringToIntArray(string value)
@@ -55,6 +63,15 @@ namespace Lib.Core.Utils
 		public static string ProcessTextFormat(string value, string format)
 		{
 			return format == FORMAT_UPPER ? value.ToUpperInvariant() : value;
+		}
+
+		/// <summary>
+		/// Text typed by a player, made safe for a label: a zero-width space after each '[' keeps it
+		/// from forming an NGUI tag (colour, url, ...), so "[ff0000]" shows as typed. Null stays null.
+		/// </summary>
+		public static string SanitiseUserStringForDisplay(string value)
+		{
+			return value == null ? null : value.Replace("[", "[\u200B");
 		}
 	}
 }

@@ -12,6 +12,15 @@ namespace Lib.Engine.Audio
 			return new SoundInitParams();
 		}
 
+		/// <summary>
+		/// The provider (which may be null) is what the bank's sounds are chosen by; with no banks
+		/// loaded every choice is the same sound.
+		/// </summary>
+		public SoundInitParams GetSoundFromBankName(string bankName, IAudioPropertyProvider provider)
+		{
+			return GetSoundFromBankName(bankName);
+		}
+
 		public void Play(SoundInitParams initParams)
 		{
 			SoundObject so = new SoundObject(initParams);

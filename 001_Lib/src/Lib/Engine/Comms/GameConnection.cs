@@ -71,7 +71,7 @@ namespace Lib.Engine.Comms
 
 		public GameConnection()
 		{
-			mThreadLock = new Object();
+			mThreadLock = new System.Object();
 			UserTriggeredDisconnect = false;
 		}
 

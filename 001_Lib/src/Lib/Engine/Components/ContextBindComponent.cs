@@ -41,6 +41,10 @@ namespace Lib.Engine.Components
 			ForceFullRebind();
 		}
 
+		protected virtual void Awake()
+		{
+		}
+
 		/// <summary>
 		/// The first bind waits for Start, so that subclasses can set up in their own Start first.
 		/// </summary>

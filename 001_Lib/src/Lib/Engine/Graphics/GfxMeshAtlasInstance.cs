@@ -1,6 +1,5 @@
 using UnityEngine;
 using Lib.Core.Utils;
-using Lib.Engine.Config;
 using Lib.Engine.Descriptor;
 
 namespace Lib.Engine.Graphics {

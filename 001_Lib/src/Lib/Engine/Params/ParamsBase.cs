@@ -1,8 +1,6 @@
 using System;
 using Lib.Core.Data;
-using Lib.Core.Data.CRPacking;
 using Lib.Core.Process;
-using Lib.Core.Serialization;
 using Lib.Core.Utils;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using Lib.Core.Data;
-using Lib.Core.Serialization;
 using Lib.Core.Utils;
 using UnityEngine;
 using System;

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Text.RegularExpressions;
 using Game.Entity;
-using Game.Logic;
 using Game.UIControllers.ChatDialog.Data;
 using Game.Utils;
 using Lib.Core;

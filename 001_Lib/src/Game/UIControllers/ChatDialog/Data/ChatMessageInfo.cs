@@ -82,8 +82,7 @@ namespace Game.UIControllers.ChatDialog.Data
                         // Enum.Parse throws on an unknown attribute name, so a bad header fails
                         // construction.
                         mAttributes = (ChatMessageAttribute)Enum.Parse(typeof(ChatMessageAttribute), split[2].Substring(0, attribIdx));
-                        // This test always passes, so "5:" gives an empty timestamp, not "0".
-                        if (split[2].Length > attribIdx)
+                        if (split[2].Length > attribIdx + 1)
                         {
                             mTimeStamp = split[2].Substring(attribIdx + 1);
                         } else {

@@ -1,0 +1,46 @@
+using Game.Utils;
+using Lib.Core.Logging;
+using Lib.Core.Utils;
+using UnityEngine;
+
+namespace Game.Entity
+{
+	/// <summary>
+	/// The root of the game's views. So far it holds what the chat asks of it: which meta maps
+	/// exist and the request to view a map at given coordinates.
+	/// </summary>
+	public class RootView : Singleton<RootView>
+	{
+		private static Logger log = Log.GetLoggerForClass(typeof(RootView));
+
+		/// <summary>
+		/// Meta map ids have three digits: sector X00 (X from 1 to 9) and its planets X01 to X99.
+		/// </summary>
+		private const int MIN_META_MAP_ID = 100;
+		private const int MAX_META_MAP_ID = 999;
+
+		private int mMetaMapId = -1;
+		private Vector2 mMetaCoords;
+
+		public bool IsValidMetaMapId(int mapId)
+		{
+			return mapId >= MIN_META_MAP_ID && mapId <= MAX_META_MAP_ID;
+		}
+
+		/// <summary>
+		/// Asks for the sector or planet view of the map, centred on the given user coordinates.
+		/// </summary>
+		public void NavigateToMetaViewCoords(int mapId, Vector2 coords)
+		{
+			log.Info("NavigateToMetaViewCoords: ", mapId, MetaUtils.IsSectorMap(mapId) ? " (sector) " : " (planet) ", coords);
+			mMetaMapId = mapId;
+			mMetaCoords = coords;
+		}
+
+		/// <summary>
+		/// The map last navigated to, -1 for none, and the coordinates asked for on it.
+		/// </summary>
+		public int MetaMapId { get { return mMetaMapId; } }
+		public Vector2 MetaCoords { get { return mMetaCoords; } }
+	}
+}

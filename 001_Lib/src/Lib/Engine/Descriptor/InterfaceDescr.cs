@@ -1,0 +1,9 @@
+namespace Lib.Engine.Descriptor
+{
+	/// <summary>
+	/// Base of the descriptors of interface screens and panels.
+	/// </summary>
+	public class InterfaceDescr : DisplayDescr
+	{
+	}
+}

@@ -1,0 +1,141 @@
+using System.Collections.Generic;
+using Lib.Core.Utils;
+using Lib.Engine.Descriptor;
+using Lib.Engine.Graphics.Fx;
+using UnityEngine;
+using UnityEngine.Rendering;
+
+namespace Lib.Engine.Graphics
+{
+	/// <summary>
+	/// The graphics system: its render actions and their viewports, the texture atlases shared by
+	/// displays, the fx manager, quality settings and parametric curves. Render updates the fx and
+	/// then has every render action build its geometry (nothing is drawn by this build's engine).
+	/// </summary>
+	public class Gfx : Singleton<Gfx>
+	{
+		public enum AlphaBlend
+		{
+			Lerp,
+			Add,
+		}
+
+		public static int RenderCallCount;
+		public static int FxSpritesRenderedCount;
+
+		private readonly List<GfxRenderAction> mRenderActions = new List<GfxRenderAction>();
+		private readonly Dictionary<string, GfxTextureAtlas> mTextureAtlases = new Dictionary<string, GfxTextureAtlas>();
+		private FxManager mFxManager;
+		private readonly ParametricCurves mParametricCurves = new ParametricCurves();
+
+		public FxManager FxManager
+		{
+			get
+			{
+				if (mFxManager == null)
+				{
+					mFxManager = new FxManager();
+				}
+				return mFxManager;
+			}
+		}
+
+		public GfxQualitySettings QualitySettings { get { return GfxQualitySettings.Inst; } }
+
+		public ParametricCurves ParametricCurves { get { return mParametricCurves; } }
+
+		public int RenderWidth { get { return Screen.width; } }
+		public int RenderHeight { get { return Screen.height; } }
+
+		/// <summary>
+		/// The render action of that name, made on first use.
+		/// </summary>
+		public GfxRenderAction GetRenderAction(string name)
+		{
+			foreach (var ra in mRenderActions)
+			{
+				if (ra.Name == name)
+				{
+					return ra;
+				}
+			}
+			var created = new GfxRenderAction(name);
+			mRenderActions.Add(created);
+			return created;
+		}
+
+		public void DeRegisterRenderAction(GfxRenderAction ra)
+		{
+			mRenderActions.Remove(ra);
+		}
+
+		/// <summary>
+		/// Null when no render action has a viewport of that name.
+		/// </summary>
+		public GfxViewport GetViewport(string name)
+		{
+			foreach (var ra in mRenderActions)
+			{
+				var vp = ra.FindViewport(name);
+				if (vp != null)
+				{
+					return vp;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// One atlas per URL, shared by every display that draws from it.
+		/// </summary>
+		public GfxTextureAtlas GetTextureAtlas(string url, AtlasBaseDescr descr)
+		{
+			GfxTextureAtlas atlas;
+			if (url == null)
+			{
+				return null;
+			}
+			if (!mTextureAtlases.TryGetValue(url, out atlas))
+			{
+				atlas = new GfxTextureAtlas(url, descr);
+				mTextureAtlases[url] = atlas;
+			}
+			return atlas;
+		}
+
+		public Material GetMaterialTemplate(string name)
+		{
+			return new Material(name) { name = name };
+		}
+
+		public void Render(float dt)
+		{
+			if (mFxManager != null)
+			{
+				mFxManager.Update(dt);
+			}
+			for (int i = 0; i < mRenderActions.Count; i++)
+			{
+				mRenderActions[i].Render();
+			}
+		}
+
+		/// <summary>
+		/// A viewport whose name holds "add" blends additively.
+		/// </summary>
+		public static AlphaBlend AlphaBlendFromName(string name)
+		{
+			return name != null && name.IndexOf("add") >= 0 ? AlphaBlend.Add : AlphaBlend.Lerp;
+		}
+
+		public static void SetMaterialAlphaBlendMode(Material m, AlphaBlend ab)
+		{
+			m.SetInt("_AlphaBlend", (int)ab);
+		}
+
+		public static void SetMaterialZTest(Material m, CompareFunction zTest)
+		{
+			m.SetInt("_ZTest", (int)zTest);
+		}
+	}
+}

@@ -1,0 +1,12 @@
+// Stands in for NGUI's UICamera: mainCamera is the camera that draws the UI, set by whoever makes it.
+using UnityEngine;
+
+public class UICamera : MonoBehaviour
+{
+	public static Camera mainCamera;
+
+	public delegate void OnScreenResize();
+
+	/// <summary>Told when the screen changes size.</summary>
+	public static OnScreenResize onScreenResize;
+}
