@@ -21,6 +21,7 @@ namespace GameServer
 				File.WriteAllText(certFile, server.Certificate.ExportCertificatePem());
 				Console.WriteLine("status: " + server.StatusUrl);
 				Console.WriteLine("gateway: localhost (127.0.0.1):" + server.GatewayPort);
+				Console.WriteLine("combat: 127.0.0.1:" + server.Combat.Port);
 				Console.WriteLine("certificate: " + certFile);
 				ManualResetEvent stop = new ManualResetEvent(false);
 				Console.CancelKeyPress += delegate(object s, ConsoleCancelEventArgs e) { e.Cancel = true; stop.Set(); };

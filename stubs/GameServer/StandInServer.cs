@@ -6,6 +6,7 @@
 //   CalvoLio-serialized Action framed by the client's ActionFraming. It authenticates any UserInfo
 //   (a new player id on first sight), answers pings, and answers base, sector, hydra and framework
 //   messages from the state it keeps for the run, in the client's line format.
+// - the studio's login page and the framework's account-link endpoints (StandInServer.Accounts.cs).
 // Tests start it in-process on free ports; Program.cs starts it as a console program.
 using System;
 using System.Collections.Generic;
@@ -23,7 +24,7 @@ using Action = com.belvora.net.proto.Action;
 
 namespace GameServer
 {
-	public class StandInServer : IDisposable
+	public partial class StandInServer : IDisposable
 	{
 		private readonly CalvoLio mModel = new CalvoLio();
 		private readonly object mLock = new object();
@@ -42,6 +43,8 @@ namespace GameServer
 		public X509Certificate2 Certificate { get; private set; }
 		public int HttpPort { get; private set; }
 		public int GatewayPort { get; private set; }
+		/// <summary>The combat server stand-in, started with the rest on a free port.</summary>
+		public readonly CombatServer Combat = new CombatServer();
 		/// <summary>Generic events logged by the clients: "tag data".</summary>
 		public readonly List<string> LoggedEvents = new List<string>();
 		/// <summary>While false the gateway reads but answers nothing, as a link that stopped.</summary>
@@ -66,6 +69,7 @@ namespace GameServer
 			mGateway.Start();
 			GatewayPort = ((IPEndPoint)mGateway.LocalEndpoint).Port;
 			StartThread(AcceptLoop);
+			Combat.Start();
 		}
 
 		/// <summary>A port of 127.0.0.1 that nothing listens on (the test of refused ports uses it).</summary>
@@ -106,6 +110,7 @@ namespace GameServer
 			{
 				mGateway.Stop();
 			}
+			Combat.Dispose();
 			foreach (Session s in Sessions())
 			{
 				s.Close();
@@ -170,6 +175,11 @@ namespace GameServer
 						answer = "{\"maintenance\":false,\"minVersion\":\"v1.v1\",\"clientIp\":\"127.0.0.1\"," +
 							"\"gateway\":\"127.0.0.1\",\"gatewaySSLIP\":\"127.0.0.1\",\"gatewaySSL\":\"localhost\",\"CDNVersion\":\"\"}";
 						ctx.Response.ContentType = "application/json";
+					}
+					else if (path == LOGIN_PAGE_PATH)
+					{
+						answer = LoginPage();
+						ctx.Response.ContentType = "text/html";
 					}
 					else if (path == "/echo")
 					{
@@ -345,7 +355,7 @@ namespace GameServer
 						break;
 					case GPActions.FRAMEWORK_MESSAGE:
 						GPFrameworkApiMessage fwMsg = (GPFrameworkApiMessage)mServer.Decode(payload, typeof(GPFrameworkApiMessage));
-						Send(ActionHandler.GP_SERVER, GPActions.FRAMEWORK_RESPONSE, mServer.AnswerFramework(PlayerId, fwMsg));
+						Send(ActionHandler.GP_SERVER, GPActions.FRAMEWORK_RESPONSE, mServer.AnswerAccountLink(PlayerId, fwMsg) ?? mServer.AnswerFramework(PlayerId, fwMsg));
 						break;
 					case GPActions.LOG_GENERIC_EVENT:
 						GPLogGenericEventMessage ev = (GPLogGenericEventMessage)mServer.Decode(payload, typeof(GPLogGenericEventMessage));

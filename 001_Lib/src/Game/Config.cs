@@ -477,6 +477,11 @@ namespace Game
 			mMaintenanceURL = maintenanceURL;
 		}
 
+		public void SetSELVAVOLoginPageUrl(string loginPageUrl)
+		{
+			mSELVAVOLoginPageUrl = loginPageUrl;
+		}
+
 		public void SetPlayerId(string playerId)
 		{
 			log.Info("SetPlayerId to ", playerId);

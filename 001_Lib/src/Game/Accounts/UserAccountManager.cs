@@ -3,13 +3,9 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
-using belvora.framework.util;
 using com.belvora.net.proto;
 using MiniJSON;
-using com.game.net;
-using belvora;
 using Lib.Core.Utils;
-using IFacebook;
 using Lib.Core.Logging;
 using UnityEngine;
 using Log=Lib.Core.Logging.Log;
@@ -270,11 +266,10 @@ namespace Game.Accounts
             }
         }
 
-        [DllImport("__Internal")]
-        private static extern bool isGameCenterAuthenticationAvailable();
+        // The native plug-in's calls, answered by its stand-in, which hands its answer to OnGameCenterLogin.
+        private static bool isGameCenterAuthenticationAvailable() { return GameCenterPlugin.isGameCenterAuthenticationAvailable(); }
 
-        [DllImport("__Internal")]
-        private static extern void authenticateGameCenter();
+        private static void authenticateGameCenter() { GameCenterPlugin.authenticateGameCenter(Inst.OnGameCenterLogin); }
 
         [DllImport("__Internal")]
         private static extern string getGameCenterVerificationData();

@@ -6,7 +6,6 @@ using System;
 #endif
 
 using Lib.Core;
-using Lib.Core.Extensions;
 using Lib.Core.Logging;
 using Lib.Core.Utils;
 
@@ -17,7 +16,6 @@ using Lib.Engine.GameData;
 using Game.Comms;
 using Game.Comms.Combat;
 using Game.Controllers.Combat;
-using Game.Controllers.UI;
 using Game.Controllers.Interfaces;
 using Game.Entity;
 

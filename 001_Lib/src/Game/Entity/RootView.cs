@@ -1,3 +1,4 @@
+using Game.Comms.Framework;
 using Game.Utils;
 using Lib.Core.Logging;
 using Lib.Core.Utils;
@@ -22,6 +23,11 @@ namespace Game.Entity
 		private int mMetaMapId = -1;
 		private Vector2 mMetaCoords;
 
+		/// <summary>
+		/// The framework link that Game makes and hands to the root view with the other comms.
+		/// </summary>
+		public FrameworkGatewayConnection FrameworkComms { get; set; }
+
 		public bool IsValidMetaMapId(int mapId)
 		{
 			return mapId >= MIN_META_MAP_ID && mapId <= MAX_META_MAP_ID;
@@ -42,5 +48,19 @@ namespace Game.Entity
 		/// </summary>
 		public int MetaMapId { get { return mMetaMapId; } }
 		public Vector2 MetaCoords { get { return mMetaCoords; } }
+
+		public enum TutorialStateType
+		{
+			None,
+			Active
+		}
+
+		/// <summary>
+		/// The view shown now (a CombatView during a battle), and what the battle was asked with.
+		/// </summary>
+		public object CurrentView { get; set; }
+		public CombatParams CombatParams { get; set; } = new CombatParams();
+		public string CurrBattleIDShort { get; set; }
+		public TutorialStateType TutorialState { get; set; }
 	}
 }

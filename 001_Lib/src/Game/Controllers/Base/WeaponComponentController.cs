@@ -3,7 +3,7 @@ using Game.Controllers.Interfaces;
 
 namespace Game.Controllers.Base
 {
-    using Interfaces = Game.Controllers.Interfaces;
+    using Interfaces = global::Game.Controllers.Interfaces;
 
     internal class WeaponComponentController : ComponentController, Interfaces.IWeaponComponentController
     {

@@ -1,6 +1,5 @@
 using Game.Controllers;
 using Game.Controllers.Interfaces;
-using Game.Controllers.Pve;
 using Game.Entity;
 using game.combat.comms;
 using Lib.Core.Logging;

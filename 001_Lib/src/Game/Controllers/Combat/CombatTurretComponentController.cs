@@ -3,7 +3,6 @@ using Lib.Core.Logging;
 using game.combat.comms;
 using Lib.Core.Utils;
 using Lib.Engine.GameData;
-using Game.Maps;
 using UnityEngine;
 using Lib.Core.Math;
 using Lib.Engine.Graphics.Fx;

@@ -22,5 +22,10 @@ namespace Lib.Core.Process
 		{
 			return new Vector2(server.x * mGlobalTileSize, server.y * mGlobalTileSize * ViewAngleSin);
 		}
+
+		public Vector2 serverToIsoCoords(float x, float y)
+		{
+			return serverToIsoCoords(new Vector2(x, y));
+		}
 	}
 }

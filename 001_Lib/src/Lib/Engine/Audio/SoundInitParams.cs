@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace Lib.Engine.Audio
 {
@@ -12,5 +13,15 @@ namespace Lib.Engine.Audio
 
 		public List<SoundObjectCallback> OnPlay = new List<SoundObjectCallback>();
 		public List<SoundObjectCallback> OnDispose = new List<SoundObjectCallback>();
+
+		/// <summary>
+		/// Where the sound is heard from, in world coordinates.
+		/// </summary>
+		public Vector2 Position;
+
+		public void SetPos(Vector2 pos)
+		{
+			Position = pos;
+		}
 	}
 }

@@ -1,3 +1,5 @@
+using UnityEngine;
+
 namespace Lib.Engine.Audio
 {
 	/// <summary>
@@ -11,6 +13,25 @@ namespace Lib.Engine.Audio
 		public SoundObject(SoundInitParams initParams)
 		{
 			mParams = initParams;
+			Position = initParams.Position;
+		}
+
+		/// <summary>
+		/// Where the sound is heard from; it starts where its params put it.
+		/// </summary>
+		public Vector2 Position;
+
+		public void OnPosChanged(Vector2 pos)
+		{
+			Position = pos;
+		}
+
+		/// <summary>
+		/// Ends the sound at once, as FadeOut does without a sound device.
+		/// </summary>
+		public void Stop()
+		{
+			FadeOut();
 		}
 
 		public void FadeOut()

@@ -1,0 +1,83 @@
+using System.Collections.Generic;
+using Lib.Core.Logging;
+using Lib.Core.Process;
+
+namespace Game.Comms.Framework
+{
+	/// <summary>
+	/// Calls the framework (the studio's account and content service) through the gateway's
+	/// framework messages. Each call gets its own correlation id, and its answer goes to the call's
+	/// callback as a FrameworkResponse.
+	/// </summary>
+	public class FrameworkGatewayConnection : GameGatewayConnection
+	{
+		private static readonly Logger log = Log.GetLoggerForClass(typeof(FrameworkGatewayConnection));
+
+		private const string ENDPOINT_GET_ACCOUNT_LINK = "getAccountLink";
+		private const string ENDPOINT_PUT_ACCOUNT_LINK = "putAccountLink";
+
+		private readonly Dictionary<string, Call<FrameworkResponse>> mPending = new Dictionary<string, Call<FrameworkResponse>>();
+		private int mNextCorrelationId = 1;
+
+		public FrameworkGatewayConnection(GameServiceProvider gatewayComms) : base(gatewayComms)
+		{
+			mGatewayProvider.OnFrameworkMessage += OnFrameworkMessage;
+		}
+
+		public override void Dispose()
+		{
+			if (mGatewayProvider != null)
+			{
+				mGatewayProvider.OnFrameworkMessage -= OnFrameworkMessage;
+			}
+			mPending.Clear();
+			base.Dispose();
+		}
+
+		/// <summary>
+		/// The saves of this player and of the player signed in with the given login, as JSON keyed
+		/// by user id.
+		/// </summary>
+		public void GetAccountLink(string platform, string authType, string authData, Call<FrameworkResponse> callback)
+		{
+			Send(ENDPOINT_GET_ACCOUNT_LINK, new[] { platform, authType, authData }, null, callback);
+		}
+
+		/// <summary>Links the login in the JSON to the account that it names to keep.</summary>
+		public void PutAccountLink(string linkingDataJson, Call<FrameworkResponse> callback)
+		{
+			Send(ENDPOINT_PUT_ACCOUNT_LINK, null, linkingDataJson, callback);
+		}
+
+		private void Send(string endPoint, string[] paramData, string data, Call<FrameworkResponse> callback)
+		{
+			if (mGatewayProvider == null)
+			{
+				log.Warn("Comms have been disposed");
+				return;
+			}
+			string correlationId = (mNextCorrelationId++).ToString();
+			mPending[correlationId] = callback;
+			log.Info("SendFrameworkMessage[", correlationId, "] ", endPoint);
+			mGatewayProvider.SendFrameworkMessage(correlationId, endPoint, paramData, data);
+		}
+
+		private void OnFrameworkMessage(string correlationId, bool successful, string data)
+		{
+			Call<FrameworkResponse> callback;
+			if (correlationId == null || !mPending.TryGetValue(correlationId, out callback))
+			{
+				log.Warn("Framework response for no pending call: ", correlationId);
+				return;
+			}
+			mPending.Remove(correlationId);
+			FrameworkResponse response = new FrameworkResponse();
+			response.Successful = successful;
+			response.Data = data;
+			if (callback != null)
+			{
+				callback.Process(response);
+			}
+		}
+	}
+}

@@ -1,0 +1,8 @@
+namespace Game.Controllers.Combat
+{
+	public enum CombatType
+	{
+		Fleet2Fleet,
+		Fleet2Base
+	}
+}

@@ -1,0 +1,429 @@
+// Stand-in for the game's combat server, on 127.0.0.1 only. Every message on its socket is
+// serialized with CalvoLio and framed by the client's ActionFraming.
+// - A battle request (a GPCombatMessage with createBattleRequest, as the game server sends it)
+//   sets up a battle: players p1/p2 (user ids), fleets f1/f2 (comma lists of ship type ids) and
+//   h1/h2 (each ship's health points, 400 when not given).
+// - A client's Command with connect joins that battle: the server sends the BattleDesc and then a
+//   BattleState every tick, each worked out from the battle so far: a full state with the
+//   countdown, countdown ticks, then the battle, where ships move toward the nearest enemy and,
+//   in range, fire shots whose hits lower the target's health, and each kill of the second side
+//   wins the first a star (three at most); once a side is gone (or the time is up), two quiet
+//   ticks for the last hits to play out and then the end (mapId and battleLog), with each
+//   player's outcome (1 won, 0 lost), after which the link is closed.
+// A tick is 200 ms of battle time; TickMillis is the real time between the states sent.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using com.belvora.net.proto;
+using game.combat.comms;
+using game.combat.comms.client;
+using Lib.Engine.Comms;
+
+namespace GameServer
+{
+	public class CombatServer : IDisposable
+	{
+		public const uint TICK = 200;
+		public const uint COUNTDOWN = 600;
+		public const uint BATTLE_TIME = 60000;
+		public const float SPEED = 100f;
+		public const float RANGE = 400f;
+		public const float DAMAGE = 100f;
+		public const float DEFAULT_HEALTH = 400f;
+		public const int MAP_ID = 101;
+		public const int END_TICKS = 2;
+
+		private readonly CalvoLio mModel = new CalvoLio();
+		private readonly Dictionary<string, GPCombatCreateBattleRequest> mRequests = new Dictionary<string, GPCombatCreateBattleRequest>();
+		private readonly List<TcpClient> mClients = new List<TcpClient>();
+		private TcpListener mListener;
+
+		public int Port { get; private set; }
+		public volatile int TickMillis = 200;
+
+		public void Start(int port = 0)
+		{
+			mListener = new TcpListener(IPAddress.Loopback, port);
+			mListener.Start();
+			Port = ((IPEndPoint)mListener.LocalEndpoint).Port;
+			new Thread(AcceptLoop) { IsBackground = true }.Start();
+		}
+
+		public void Dispose()
+		{
+			if (mListener != null)
+			{
+				mListener.Stop();
+			}
+			lock (mClients)
+			{
+				foreach (TcpClient c in mClients)
+				{
+					c.Close();
+				}
+			}
+		}
+
+		private void AcceptLoop()
+		{
+			try
+			{
+				while (true)
+				{
+					TcpClient client = mListener.AcceptTcpClient();
+					lock (mClients)
+					{
+						mClients.Add(client);
+					}
+					new Thread(delegate() { Serve(client); }) { IsBackground = true }.Start();
+				}
+			}
+			catch (Exception)
+			{
+				// The listener was stopped.
+			}
+		}
+
+		private void Serve(TcpClient client)
+		{
+			try
+			{
+				using (client)
+				{
+					Stream stream = client.GetStream();
+					MemoryStream buffer = new MemoryStream();
+					byte[] body = ReadFrame(stream, buffer);
+					GPCombatCreateBattleRequest request = AsBattleRequest(body);
+					if (request != null)
+					{
+						lock (mRequests)
+						{
+							mRequests[request.battleId] = request;
+						}
+						return;
+					}
+					Command command = Decode<Command>(body);
+					if (command.connect == null)
+					{
+						return;
+					}
+					GPCombatCreateBattleRequest battleRequest;
+					lock (mRequests)
+					{
+						mRequests.TryGetValue(command.connect.battleId, out battleRequest);
+					}
+					if (battleRequest == null)
+					{
+						return;
+					}
+					Battle battle = new Battle(battleRequest);
+					Send(stream, battle.Desc());
+					while (true)
+					{
+						BattleState state = battle.Next();
+						Send(stream, state);
+						if (state.battleLogSpecified)
+						{
+							return;
+						}
+						Thread.Sleep(TickMillis);
+					}
+				}
+			}
+			catch (Exception)
+			{
+				// The client went away.
+			}
+		}
+
+		/// <summary>
+		/// The body as a battle request, or null when it is none (a client's Command).
+		/// </summary>
+		private GPCombatCreateBattleRequest AsBattleRequest(byte[] body)
+		{
+			try
+			{
+				GPCombatMessage msg = Decode<GPCombatMessage>(body);
+				return msg.createBattleRequest;
+			}
+			catch (Exception)
+			{
+				return null;
+			}
+		}
+
+		private byte[] ReadFrame(Stream stream, MemoryStream buffer)
+		{
+			byte[] chunk = new byte[8192];
+			byte[] body;
+			while ((body = ActionFraming.TakeFrame(buffer)) == null)
+			{
+				int read = stream.Read(chunk, 0, chunk.Length);
+				if (read <= 0)
+				{
+					throw new EndOfStreamException();
+				}
+				ActionFraming.Append(buffer, chunk, 0, read);
+			}
+			return body;
+		}
+
+		private T Decode<T>(byte[] body)
+		{
+			using (MemoryStream ms = new MemoryStream(body))
+			{
+				return (T)mModel.Deserialize(ms, null, typeof(T));
+			}
+		}
+
+		private void Send(Stream stream, object message)
+		{
+			using (MemoryStream ms = new MemoryStream())
+			{
+				mModel.Serialize(ms, message);
+				byte[] frame = ActionFraming.Frame(ms.ToArray());
+				stream.Write(frame, 0, frame.Length);
+				stream.Flush();
+			}
+		}
+
+		private class Ship
+		{
+			public uint Id;
+			public int Side;
+			public string TypeId;
+			public float X, Y, Rotation;
+			public float Health, MaxHealth;
+			public bool Alive { get { return Health > 0; } }
+		}
+
+		/// <summary>
+		/// One battle, worked out tick by tick from where its ships are and how much health they
+		/// have left.
+		/// </summary>
+		private class Battle
+		{
+			private readonly GPCombatCreateBattleRequest mRequest;
+			private readonly int[] mUsers = new int[2];
+			private readonly List<Ship> mShips = new List<Ship>();
+			private uint mCountdown = COUNTDOWN;
+			private uint mBattleTime = BATTLE_TIME;
+			private bool mSentFull;
+			private uint mNextProjectile = 1;
+			private uint mStars;
+			private int mEndTicks = END_TICKS;
+
+			public Battle(GPCombatCreateBattleRequest request)
+			{
+				mRequest = request;
+				mUsers[0] = int.Parse(request.p1);
+				mUsers[1] = int.Parse(request.p2);
+				AddFleet(0, request.f1, request.h1Specified ? float.Parse(request.h1) : DEFAULT_HEALTH);
+				AddFleet(1, request.f2, request.h2Specified ? float.Parse(request.h2) : DEFAULT_HEALTH);
+			}
+
+			/// <summary>
+			/// The first side starts at x -500 facing +x, the second at +500 facing -x, one ship
+			/// every 100 along y.
+			/// </summary>
+			private void AddFleet(int side, string fleet, float health)
+			{
+				string[] types = fleet.Split(',');
+				for (int i = 0; i < types.Length; i++)
+				{
+					Ship s = new Ship();
+					s.Id = (uint)mShips.Count + 1;
+					s.Side = side;
+					s.TypeId = types[i].Trim();
+					s.X = side == 0 ? -500f : 500f;
+					s.Y = i * 100f;
+					s.Rotation = side == 0 ? 0f : (float)Math.PI;
+					s.Health = s.MaxHealth = health;
+					mShips.Add(s);
+				}
+			}
+
+			public BattleDesc Desc()
+			{
+				BattleDesc desc = new BattleDesc();
+				desc.battleID = mRequest.battleId;
+				for (int side = 0; side < 2; side++)
+				{
+					desc.players.Add(new PlayerDesc { userID = (uint)mUsers[side] });
+					FleetDesc fleet = new FleetDesc { ownerID = (uint)mUsers[side] };
+					foreach (Ship s in mShips)
+					{
+						if (s.Side == side)
+						{
+							ShipDesc sd = new ShipDesc();
+							sd.entity = new CombatEntityDesc { typeId = s.TypeId, health = s.MaxHealth };
+							sd.pos = new Coord { x = (int)s.X, y = (int)s.Y };
+							sd.rotation = s.Rotation;
+							sd.fleetInd = (uint)side;
+							fleet.ships.Add(sd);
+						}
+					}
+					desc.fleets.Add(fleet);
+				}
+				return desc;
+			}
+
+			/// <summary>
+			/// The next state: the full state first, then countdown ticks, battle ticks and the end.
+			/// </summary>
+			public BattleState Next()
+			{
+				BattleState state = new BattleState();
+				PlayerState[] players = Players(state);
+				if (!mSentFull)
+				{
+					mSentFull = true;
+					state.time = 0;
+					state.isfullstate = true;
+					state.countdownTime = COUNTDOWN;
+					state.mapId = MAP_ID;
+					for (int side = 0; side < 2; side++)
+					{
+						players[side].playerName = "Player " + mUsers[side];
+						foreach (Ship s in mShips)
+						{
+							if (s.Side == side)
+							{
+								players[side].fleetstate.shipstates.Add(ShipStateOf(s, true));
+							}
+						}
+					}
+					return state;
+				}
+				state.time = TICK;
+				if (mCountdown > 0)
+				{
+					mCountdown -= TICK;
+					return state;
+				}
+				mBattleTime = mBattleTime > TICK ? mBattleTime - TICK : 0;
+				state.battleTime = mBattleTime;
+				Dictionary<Ship, ShipState> changed = new Dictionary<Ship, ShipState>();
+				foreach (Ship s in mShips)
+				{
+					if (!s.Alive)
+					{
+						continue;
+					}
+					Ship target = Nearest(s);
+					if (target == null)
+					{
+						break;
+					}
+					float dx = target.X - s.X, dy = target.Y - s.Y;
+					float dist = (float)Math.Sqrt(dx * dx + dy * dy);
+					if (dist > RANGE)
+					{
+						float step = Math.Min(SPEED, dist - RANGE);
+						s.X += dx / dist * step;
+						s.Y += dy / dist * step;
+						s.Rotation = (float)Math.Atan2(dy, dx);
+						changed[s] = ShipStateOf(s, false);
+						continue;
+					}
+					ProjectileState shot = new ProjectileState();
+					shot.id = mNextProjectile++;
+					shot.startX = s.X;
+					shot.startY = s.Y;
+					shot.targetX = target.X;
+					shot.targetY = target.Y;
+					shot.hitId = target.Id;
+					shot.state = ProjectileState.ExplosionState.HIT;
+					players[s.Side].projectilestates.Add(shot);
+					target.Health = Math.Max(0f, target.Health - DAMAGE);
+					changed[target] = ShipStateOf(target, false);
+					if (!target.Alive && target.Side == 1 && mStars < 3)
+					{
+						players[0].starstates.Add(new Star { id = ++mStars });
+					}
+				}
+				foreach (KeyValuePair<Ship, ShipState> c in changed)
+				{
+					players[c.Key.Side].fleetstate.shipstates.Add(c.Value);
+				}
+				int winner = Winner();
+				if ((winner >= 0 || mBattleTime == 0) && mEndTicks-- <= 0)
+				{
+					state.mapId = MAP_ID;
+					state.battleLog = "battle " + mRequest.battleId + " won by " + (winner >= 0 ? mUsers[winner].ToString() : "nobody");
+					for (int side = 0; side < 2; side++)
+					{
+						players[side].battleOutcome = side == winner ? 1 : 0;
+					}
+				}
+				return state;
+			}
+
+
+			private PlayerState[] Players(BattleState state)
+			{
+				PlayerState[] players = new PlayerState[2];
+				for (int side = 0; side < 2; side++)
+				{
+					players[side] = new PlayerState { userid = mUsers[side], fleetstate = new FleetState() };
+					state.playerstates.Add(players[side]);
+				}
+				return players;
+			}
+
+			private ShipState ShipStateOf(Ship s, bool full)
+			{
+				ShipState ss = new ShipState();
+				ss.entity = new CombatEntityState { serverInd = s.Id, health = s.Health / s.MaxHealth };
+				if (full)
+				{
+					ss.entity.typeId = s.TypeId;
+					ss.entity.shieldHealth = 1f;
+				}
+				ss.x = s.X;
+				ss.y = s.Y;
+				ss.rotation = s.Rotation;
+				return ss;
+			}
+
+			private Ship Nearest(Ship from)
+			{
+				Ship best = null;
+				float bestDist = float.MaxValue;
+				foreach (Ship s in mShips)
+				{
+					if (s.Side != from.Side && s.Alive)
+					{
+						float d = (s.X - from.X) * (s.X - from.X) + (s.Y - from.Y) * (s.Y - from.Y);
+						if (d < bestDist)
+						{
+							bestDist = d;
+							best = s;
+						}
+					}
+				}
+				return best;
+			}
+
+			/// <summary>
+			/// The side that still has ships when the other has none, or -1.
+			/// </summary>
+			private int Winner()
+			{
+				bool[] alive = new bool[2];
+				foreach (Ship s in mShips)
+				{
+					alive[s.Side] |= s.Alive;
+				}
+				if (alive[0] != alive[1])
+				{
+					return alive[0] ? 0 : 1;
+				}
+				return -1;
+			}
+		}
+	}
+}
