@@ -274,17 +274,18 @@ public class LibGraphicsTests : IDisposable
 	{
 		Write("ui/atlas.txt", "['AtlasDescr', {'Size': {'Width': 100, 'Height': 100}, 'Url': 'atlas.png', 'Frames': []}]");
 		Write("ui/panel.txt", "['ContainerDescr', {'KeyframerName': 'panel', 'Elements': []}]");
-		Write("anims/pulse.txt", "{'Targets': [{'Name': 'panel', 'Data': [{'Component': 'PosValueX', 'Value': 5}, {'Component': 'ScaleCurve', 'Curve': {'keys': [{'time': 0, 'value': 1}, {'time': 10, 'value': 3}]}}, {'Component': 'ColorValueA', 'Value': 0.5}]}]}");
+		Write("anims/pulse.txt", "{'Targets': [{'Name': 'panel', 'Data': [{'Component': 'PosValueX', 'Value': 5}, {'Component': 'ScaleCurve', 'Curve': {'keys': [{'time': 0, 'value': 0}, {'time': 100000, 'value': 100000}]}}, {'Component': 'ColorValueA', 'Value': 0.5}]}]}");
 		var panel = (GfxContainer)LoadDescr("ui/panel.txt").CreateDisplay();
 		panel.InitDisplay();
 		var keyframer = new GfxKeyframer("anims/pulse");
 
-		float start = UnityEngine.Time.time;
+		// The curve is read at the engine's clock, which earlier tests have moved on: it maps
+		// the time to itself.
 		Engine.RunFrame(5f);
 		keyframer.Update(panel);
 
 		Assert.Equal(5f, panel.Position.x);
-		Assert.Equal(1f + 2f * (UnityEngine.Time.time / 10f), panel.Scale, 3);
+		Assert.Equal(UnityEngine.Time.time, panel.Scale, 2);
 		Assert.Equal(128, panel.Color.a);
 		Assert.Equal(0, panel.Color.r);
 	}

@@ -1,5 +1,4 @@
 using Game;
-using Game.Ingress;
 
 using Lib.Core.Utils;
 using Lib.Engine.Entity.UI.UIManagement;

@@ -5,6 +5,9 @@ public class UICamera : MonoBehaviour
 {
 	public static Camera mainCamera;
 
+	/// <summary>The camera of the UI event being handled (the stand-in's host or tests set it).</summary>
+	public static Camera currentCamera;
+
 	public delegate void OnScreenResize();
 
 	/// <summary>Told when the screen changes size.</summary>

@@ -1,7 +1,7 @@
 // Stands in for NGUI's layout pieces: UIRect (base of panels and widgets), UIPanel (a clipping
 // area with a size, telling onChange when it changes), UITable, UIAnchor and UIStretch (which lay
-// out on UpdateNow; with no screen layout in this build they only count their updates), and
-// NGUITools.AddChild (a copy of a prefab under a parent).
+// out on UpdateNow; with no screen layout in this build they only count their updates),
+// NGUITools.AddChild (a copy of a prefab under a parent) and NGUITools.SetActive.
 using UnityEngine;
 
 public class UIRect : MonoBehaviour
@@ -40,6 +40,11 @@ public class UIStretch : MonoBehaviour
 
 public static class NGUITools
 {
+	public static void SetActive(GameObject go, bool state)
+	{
+		go.SetActive(state);
+	}
+
 	public static GameObject AddChild(GameObject parent, GameObject prefab)
 	{
 		GameObject go = (GameObject)Object.Instantiate(prefab, Vector3.zero, Quaternion.identity);

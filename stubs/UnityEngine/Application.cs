@@ -1,7 +1,7 @@
 // Stands in for UnityEngine.Application: a running player (not the editor). dataPath is where
 // Resources.Load looks for its Resources folder; the host and the tests set it.
 // persistentDataPath is a folder of this run under the system's temp folder. ExternalCall and
-// OpenURL hand their calls to Browser (the page around the player).
+// OpenURL hand their calls to Browser (the page around the player). Quit only sets quitRequested.
 using System;
 using System.IO;
 
@@ -45,6 +45,14 @@ namespace UnityEngine
 				Browser.OpenedUrls.Add(url);
 			}
 		}
+
+		/// <summary>Quits the player: noted in quitRequested, for the host to stop running frames.</summary>
+		public static void Quit()
+		{
+			quitRequested = true;
+		}
+
+		public static bool quitRequested { get; set; }
 
 		public static string persistentDataPath
 		{

@@ -8,6 +8,11 @@ namespace UnityEngine
 	{
 	}
 
+	[AttributeUsage(AttributeTargets.Field)]
+	public sealed class HideInInspector : Attribute
+	{
+	}
+
 	[AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
 	public sealed class ContextMenu : Attribute
 	{

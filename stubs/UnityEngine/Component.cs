@@ -27,6 +27,11 @@ namespace UnityEngine
 			return mGameObject.GetComponent<T>();
 		}
 
+		public T[] GetComponentsInChildren<T>() where T : Component
+		{
+			return mGameObject.GetComponentsInChildren<T>(false);
+		}
+
 		internal override void OnDestroyed()
 		{
 			mGameObject.RemoveComponent(this);

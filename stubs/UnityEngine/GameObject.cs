@@ -1,5 +1,5 @@
-// Stands in for UnityEngine.GameObject: a named object that holds components and can be
-// activated and deactivated with its children.
+// Stands in for UnityEngine.GameObject: a named object that holds components (found on it and its
+// children too) and can be activated and deactivated with its children.
 using System;
 using System.Collections.Generic;
 
@@ -101,6 +101,34 @@ namespace UnityEngine
 				}
 			}
 			return null;
+		}
+
+		/// <summary>The live components of type T on this object and its children (inactive ones
+		/// too when includeInactive is set), this object's first.</summary>
+		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
+		{
+			List<T> found = new List<T>();
+			AddComponentsInChildren(found, includeInactive);
+			return found.ToArray();
+		}
+
+		private void AddComponentsInChildren<T>(List<T> found, bool includeInactive) where T : Component
+		{
+			if (!includeInactive && !activeInHierarchy)
+			{
+				return;
+			}
+			foreach (Component c in mComponents)
+			{
+				if (c is T && !c.mDestroyed)
+				{
+					found.Add((T)c);
+				}
+			}
+			foreach (Transform child in mTransform.Children)
+			{
+				child.gameObject.AddComponentsInChildren(found, includeInactive);
+			}
 		}
 
 		public void SetActive(bool value)

@@ -29,6 +29,46 @@ namespace UnityEngine
 			return AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
 		}
 
+		public static Quaternion Inverse(Quaternion q)
+		{
+			return new Quaternion(-q.x, -q.y, -q.z, q.w);
+		}
+
+		public static Quaternion LookRotation(Vector3 forward)
+		{
+			return LookRotation(forward, Vector3.up);
+		}
+
+		/// <summary>The rotation that turns +z onto forward and +y as near to up as it goes.</summary>
+		public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
+		{
+			Vector3 f = forward.normalized;
+			Vector3 r = Vector3.Cross(upwards, f).normalized;
+			if (r.sqrMagnitude < 1e-10f)
+			{
+				r = Vector3.Cross(Vector3.right, f).sqrMagnitude > 1e-10f ? Vector3.right : Vector3.forward;
+			}
+			Vector3 u = Vector3.Cross(f, r);
+			float trace = r.x + u.y + f.z;
+			if (trace > 0f)
+			{
+				float s = Mathf.Sqrt(trace + 1f) * 2f;
+				return new Quaternion((u.z - f.y) / s, (f.x - r.z) / s, (r.y - u.x) / s, 0.25f * s);
+			}
+			if (r.x > u.y && r.x > f.z)
+			{
+				float s = Mathf.Sqrt(1f + r.x - u.y - f.z) * 2f;
+				return new Quaternion(0.25f * s, (u.x + r.y) / s, (f.x + r.z) / s, (u.z - f.y) / s);
+			}
+			if (u.y > f.z)
+			{
+				float s = Mathf.Sqrt(1f + u.y - r.x - f.z) * 2f;
+				return new Quaternion((u.x + r.y) / s, 0.25f * s, (f.y + u.z) / s, (f.x - r.z) / s);
+			}
+			float t = Mathf.Sqrt(1f + f.z - r.x - u.y) * 2f;
+			return new Quaternion((f.x + r.z) / t, (f.y + u.z) / t, 0.25f * t, (r.y - u.x) / t);
+		}
+
 		public static Quaternion operator *(Quaternion a, Quaternion b)
 		{
 			return new Quaternion(

@@ -1,5 +1,5 @@
 // Stands in for UnityEngine.Transform: the place of a GameObject in the hierarchy (parent and
-// children) and its position.
+// children), its position and its rotation (which turns forward only).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -26,6 +26,26 @@ namespace UnityEngine
 		{
 			get { return mParent != null ? mParent.position + localPosition : localPosition; }
 			set { localPosition = mParent != null ? value - mParent.position : value; }
+		}
+
+		/// <summary>The world rotation (the parents' rotations and the local one); it turns forward only.</summary>
+		public Quaternion rotation
+		{
+			get { return mParent != null ? mParent.rotation * localRotation : localRotation; }
+			set { localRotation = mParent != null ? Quaternion.Inverse(mParent.rotation) * value : value; }
+		}
+
+		public Vector3 forward { get { return rotation * Vector3.forward; } }
+
+		/// <summary>Turns by angle degrees about the axis, in the transform's own space.</summary>
+		public void Rotate(Vector3 axis, float angle)
+		{
+			localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
+		}
+
+		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+		{
+			rotation = Quaternion.LookRotation(worldPosition - position, worldUp);
 		}
 
 		/// <summary>Maps world points into this transform's space: a move by -position.</summary>

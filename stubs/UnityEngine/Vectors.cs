@@ -143,5 +143,10 @@ namespace UnityEngine
 			this.width = width;
 			this.height = height;
 		}
+
+		public bool Contains(Vector2 point)
+		{
+			return point.x >= x && point.x < x + width && point.y >= y && point.y < y + height;
+		}
 	}
 }

@@ -1,13 +1,17 @@
 using System.Collections.Generic;
+using Game.Controllers;
+using Game.Entity.Combat;
 using UnityEngine;
 
 namespace Game
 {
 	/// <summary>
-	/// The battle's view. So far it holds what the combat controller tells it: the stars won
-	/// (kept by its CombatStarsGroup), the spectators and how intense the battle is.
+	/// The battle's view: a game view of the CombatController's objects, which shows each object
+	/// the controller makes as it makes it and moves the ships each frame. It also holds what the
+	/// controller tells it: the stars won (kept by its CombatStarsGroup), the spectators and how
+	/// intense the battle is.
 	/// </summary>
-	public class CombatView
+	public class CombatView : GameView
 	{
 		private readonly CombatStarsGroup mStars;
 		private readonly Dictionary<int, string> mSpectators = new Dictionary<int, string>();
@@ -19,8 +23,35 @@ namespace Game
 			mStars.Reset();
 		}
 
+		public CombatController CombatControl { get { return mController as CombatController; } }
 		public Dictionary<int, string> Spectators { get { return mSpectators; } }
 		public int BattleIntensity { get { return mBattleIntensity; } }
+
+		protected override void RegisterForControllerEvents()
+		{
+			if (CombatControl != null)
+			{
+				CombatControl.OnNewObject += OnCreateControllerObject;
+			}
+		}
+
+		protected override void ClearControllerEvents()
+		{
+			if (CombatControl != null)
+			{
+				CombatControl.OnNewObject -= OnCreateControllerObject;
+			}
+		}
+
+		public override bool OnUpdate(float dt)
+		{
+			base.OnUpdate(dt);
+			foreach (Ship ship in Ships.ToArray())
+			{
+				ship.Update(dt);
+			}
+			return false;
+		}
 
 		public void HandleStarState(uint id, bool delayed)
 		{

@@ -1,7 +1,7 @@
 // Interim: Game/Game.cs (the class Game.Game) comes into the build with issue 13. Until then this
 // file holds the few members of it that the built code calls (Inst, LoadingScreen,
-// OnCommsDisconnection, PreviousDisconnectionReasons), with the same names and meaning. When
-// Game.cs comes in, this file leaves the build.
+// OnCommsDisconnection, PreviousDisconnectionReasons, ApplicationHasFocus), with the same names and
+// meaning. When Game.cs comes in, this file leaves the build.
 using System;
 using System.Collections.Generic;
 using Lib.Core.Logging;
@@ -15,12 +15,18 @@ namespace Game
 		private static Game mInst;
 
 		private readonly List<string> mPreviousDisconnectionReasons = new List<string>();
+		private bool mApplicationHasFocus = true;
 
 		public LoadingScreen LoadingScreen;
 
 		public static Game Inst
 		{
 			get { return mInst; }
+		}
+
+		public bool ApplicationHasFocus
+		{
+			get { return mApplicationHasFocus; }
 		}
 
 		public List<string> PreviousDisconnectionReasons

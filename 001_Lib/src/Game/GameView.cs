@@ -7,13 +7,11 @@ using Game.Entity;
 using Game.Entity.Base;
 using Game.Entity.Combat;
 using Game.Params;
-using Game.Requests;
 using Game.Visual;
 using Lib.Core.Data;
 using Lib.Core.Logging;
 using Lib.Core.Math;
 using Lib.Core.Process;
-using Lib.Core.UI.Components;
 using Lib.Core.Utils;
 using Lib.Engine;
 using Lib.Engine.Descriptor;
@@ -22,7 +20,6 @@ using Lib.Engine.GameData;
 using Lib.Engine.Graphics;
 using Lib.Engine.Graphics.Display;
 using Lib.Engine.Params;
-using Lib.Engine.UI;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -946,7 +943,7 @@ namespace Game
             }
         }
 
-        protected void OnShipDisposed(Game.Entity.ControlledEntity entity)
+        protected void OnShipDisposed(global::Game.Entity.ControlledEntity entity)
         {
             Ship ship = entity as Ship;
             if (ship == null) return;

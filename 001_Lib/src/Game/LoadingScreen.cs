@@ -13,6 +13,23 @@ namespace Game
 
 		private float mItemsLoaded;
 
+		/// <summary>
+		/// Shown from a view's request until the view has loaded; ViewType is the view it shows for.
+		/// </summary>
+		public bool IsEnabled { get; private set; }
+		public Entity.RootView.ViewType ViewType { get; private set; }
+
+		public void Enable(Entity.RootView.ViewType viewType)
+		{
+			ViewType = viewType;
+			IsEnabled = true;
+		}
+
+		public void Disable()
+		{
+			IsEnabled = false;
+		}
+
 		public void ItemFinishedLoading(float amount)
 		{
 			lock (this)

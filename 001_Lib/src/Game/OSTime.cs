@@ -12,6 +12,12 @@ namespace Game
 			return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
 		}
 
+		/// <summary>The UTC time of a count of seconds since the Unix epoch.</summary>
+		public static DateTime UnixTimeStampToDateTime(long seconds)
+		{
+			return DateTimeOffset.FromUnixTimeSeconds(seconds).UtcDateTime;
+		}
+
 		/// <summary>In seconds.</summary>
 		public static long GetUTCTime()
 		{

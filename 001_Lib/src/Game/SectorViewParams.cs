@@ -3,9 +3,6 @@ namespace Game {
 	using Lib;
 	using Lib.Core;
 	using Lib.Core.Data;
-	using Lib.Core.Geom;
-	using Lib.Core.Graph;
-	using Lib.Core.Graph.Shape;
 	using Lib.Core.Math;
 	using Lib.Core.Utils;
 	using Lib.Core.Process;
@@ -15,8 +12,6 @@ namespace Game {
 	using Mathf = UnityEngine.Mathf;
 	using Vector3 = UnityEngine.Vector3;
 	using Vector2 = UnityEngine.Vector2;
-	using CalvoLio;
-	using Lib.Engine.Graphics.Visual;
 	using UnityEngine;
 	using Visual;
 	using System;

@@ -25,7 +25,7 @@ namespace Game.Controllers
 			mId = id;
 		}
 
-		protected void SetContext(string context)
+		protected internal void SetContext(string context)
 		{
 			mFullContextStr = context;
 		}

@@ -1,14 +1,29 @@
+using System;
+using Game.Comms.Base;
 using Game.Comms.Framework;
+using Game.Comms.Platform;
+using Game.Controllers;
+using Game.Controllers.Meta;
+using Game.Controllers.Meta.Sector;
+using Game.UIControllers;
+using Game.UIControllers.ContextMenu;
 using Game.Utils;
 using Lib.Core.Logging;
+using Lib.Core.Process;
 using Lib.Core.Utils;
+using Lib.Engine;
+using Lib.Engine.Descriptor;
+using Lib.Engine.Entity.UI.UIManagement;
+using Lib.Engine.GameData;
 using UnityEngine;
 
 namespace Game.Entity
 {
 	/// <summary>
-	/// The root of the game's views. So far it holds what the chat asks of it: which meta maps
-	/// exist and the request to view a map at given coordinates.
+	/// The root of the game's views: it makes the view asked for (base, battle, sector or planet
+	/// map) from its descriptor, updates it each frame and disposes it when another is asked for;
+	/// it also holds what the views share (the controllers, the base link, the global params) and
+	/// which meta maps exist.
 	/// </summary>
 	public class RootView : Singleton<RootView>
 	{
@@ -55,12 +70,283 @@ namespace Game.Entity
 			Active
 		}
 
+		public enum ViewType
+		{
+			Base,
+			BaseCombat,
+			Combat,
+			CombatReplay,
+			Planet,
+			Sector
+		}
+
+		public const string BASE_VIEW_DESCR = "view/base/descriptor.txt";
+		public const string COMBAT_VIEW_DESCR = "view/combat/descriptor.txt";
+		public const string SECTOR_VIEW_DESCR = "view/sector/descriptor.txt";
+		public const string PLANET_VIEW_DESCR = "view/planet/descriptor.txt";
+		public const string GLOBAL_PARAMS = "GameAssets/GlobalParamsPrefab";
+
+		/// <summary>
+		/// Told when the current view has made its HUDs.
+		/// </summary>
+		public event Action OnHudReady;
+
+		/// <summary>
+		/// Told to the HUD when a view has been made in place of the last, and when the base goes
+		/// into or out of combat.
+		/// </summary>
+		public event Action<ViewType> OnViewSwitch;
+		public event Action<bool> OnBaseCombat;
+
+		private bool mBaseInCombat;
+
+		public bool BaseInCombat
+		{
+			get { return mBaseInCombat; }
+			set
+			{
+				if (mBaseInCombat != value)
+				{
+					mBaseInCombat = value;
+					if (OnBaseCombat != null)
+					{
+						OnBaseCombat(value);
+					}
+				}
+			}
+		}
+
+		public void SpawnBookmarksDialog()
+		{
+			UIManager.Inst.QueueDialog(DialogTags.BOOKMARKS_DIALOG, "UIAssets/Prefabs/Bookmarks/Bookmarks.prefab", null);
+		}
+
+		private bool mViewLoading;
+		private Action mPendingViewRequest;
+		private RealtimeParameters<GlobalParams> mGlobalParams;
+		private readonly ContextMenuController mContextMenu = new ContextMenuController();
+
 		/// <summary>
 		/// The view shown now (a CombatView during a battle), and what the battle was asked with.
 		/// </summary>
-		public object CurrentView { get; set; }
+		public CommonView CurrentView { get; set; }
+		public ViewType CurrentViewType { get; private set; }
 		public CombatParams CombatParams { get; set; } = new CombatParams();
 		public string CurrBattleIDShort { get; set; }
 		public TutorialStateType TutorialState { get; set; }
+
+		/// <summary>
+		/// What Game hands the root view: the base's and the battle's controllers, the base link,
+		/// the loading screen, and the player's home planet and sector (map ids).
+		/// </summary>
+		public BaseController BaseControl { get; set; }
+		public CombatController CombatControl { get; private set; }
+		public BaseGatewayConnection BaseComms { get; set; }
+		public IPlatformComms PlatformComms { get; set; }
+		public LoadingScreen LoadingScreen { get; set; }
+		public int HomePlanet { get; set; }
+		public int HomeSector { get; set; }
+		public ContextMenuController ContextMenu { get { return mContextMenu; } }
+
+		/// <summary>
+		/// A view is loading from its request until it tells that it has loaded.
+		/// </summary>
+		public bool IsLoadingView { get { return mViewLoading; } }
+
+		public GlobalParams GlobalParams
+		{
+			get
+			{
+				if (mGlobalParams == null)
+				{
+					mGlobalParams = new RealtimeParameters<GlobalParams>(GLOBAL_PARAMS);
+				}
+				return mGlobalParams.Data;
+			}
+		}
+
+		/// <summary>
+		/// The type data of the home planet, named by the base's "planetType"; null for none.
+		/// </summary>
+		public Context HomePlanetTypeContext
+		{
+			get
+			{
+				string type;
+				return BaseControl != null && BaseControl.CurrentContext.TryGetValue("planetType", out type) ? Context.Root.Get("objects." + type) : null;
+			}
+		}
+
+		/// <summary>
+		/// How far left of the screen's centre (as a share of its width) the view's focus sits.
+		/// </summary>
+		public float CenterOffset()
+		{
+			return 0f;
+		}
+
+		public bool IsBase()
+		{
+			return CurrentView != null && CurrentViewType == ViewType.Base;
+		}
+
+		public bool IsCombat()
+		{
+			return CurrentView != null && (CurrentViewType == ViewType.Combat || CurrentViewType == ViewType.BaseCombat || CurrentViewType == ViewType.CombatReplay);
+		}
+
+		public void RequestBaseView()
+		{
+			RequestView(ViewType.Base, BASE_VIEW_DESCR, () => new GameView(), BaseControl);
+		}
+
+		public void RequestCombatView(CombatController combat)
+		{
+			RequestView(ViewType.Combat, COMBAT_VIEW_DESCR, () => new CombatView(), combat);
+		}
+
+		/// <summary>
+		/// The sector or planet view of the map, with the map's objects from the data store.
+		/// </summary>
+		public void RequestMetaView(int mapId)
+		{
+			SectorController controller = new SectorController(mapId);
+			MetaInitParams initParams = new MetaInitParams { Controller = controller, StartCoords = mMetaCoords, HasStartCoords = mapId == mMetaMapId };
+			MetaConnectionHandle handle = new MetaConnectionHandle(mapId);
+			if (MetaUtils.IsSectorMap(mapId))
+			{
+				RequestView(ViewType.Sector, SECTOR_VIEW_DESCR, () => new SectorView(handle, initParams), controller);
+			}
+			else
+			{
+				RequestView(ViewType.Planet, PLANET_VIEW_DESCR, () => new PlanetView(handle, initParams), controller);
+			}
+		}
+
+		/// <summary>
+		/// Makes the view from its descriptor in place of the current one. A request while a view
+		/// is loading waits until that one has loaded (the latest request wins); a descriptor that
+		/// doesn't load leaves the current view as it is.
+		/// </summary>
+		private void RequestView(ViewType type, string descrUrl, Func<CommonView> makeView, GameController controller)
+		{
+			if (mViewLoading)
+			{
+				log.Warn("View ", type, " requested while ", CurrentViewType, " is loading; it follows once that has loaded");
+				mPendingViewRequest = () => RequestView(type, descrUrl, makeView, controller);
+				return;
+			}
+
+			ViewDescr descr = null;
+			DescrManager.Inst.Load(descrUrl, Call<Descr>.Make(d => descr = d as ViewDescr));
+			if (descr == null)
+			{
+				log.Error("No view descriptor at ", descrUrl, "; ", type, " view not made");
+				return;
+			}
+
+			DisposeView();
+			mViewLoading = true;
+			if (LoadingScreen != null)
+			{
+				LoadingScreen.Enable(type);
+			}
+			if (controller is SectorController)
+			{
+				((SectorController)controller).LoadObjects();
+			}
+			CombatControl = controller as CombatController;
+			CurrentViewType = type;
+			CurrentView = makeView();
+			CurrentView.Init(descr, controller);
+			if (OnViewSwitch != null)
+			{
+				OnViewSwitch(type);
+			}
+		}
+
+		/// <summary>
+		/// The current view has loaded: the loading screen goes; a view asked for meanwhile is
+		/// made on the next update (not inside the loaded view's own update).
+		/// </summary>
+		public void DisableLoadingScreen()
+		{
+			if (LoadingScreen != null)
+			{
+				LoadingScreen.Disable();
+			}
+			mViewLoading = false;
+		}
+
+		public void DisposeView()
+		{
+			CommonView view = CurrentView;
+			CurrentView = null;
+			if (view != null)
+			{
+				view.DestroySelf();
+				if (!view.IsDisposed)
+				{
+					view.Dispose();
+				}
+			}
+		}
+
+		/// <summary>
+		/// Each frame: a view request that waited, the battle's controller (in a battle view), then
+		/// the view.
+		/// </summary>
+		public void Update(float dt)
+		{
+			if (!mViewLoading && mPendingViewRequest != null)
+			{
+				Action request = mPendingViewRequest;
+				mPendingViewRequest = null;
+				request();
+			}
+			if (CombatControl != null && IsCombat())
+			{
+				CombatControl.Update(dt);
+			}
+			if (CurrentView != null)
+			{
+				CurrentView.OnUpdate(dt);
+			}
+		}
+
+		public void OnGUI()
+		{
+			if (CurrentView != null)
+			{
+				CurrentView.OnGUI();
+			}
+		}
+
+		/// <summary>
+		/// Server lines of the base ("s|i|f|b,instance,property,value") and of the base's events.
+		/// </summary>
+		public void DispatchBase(string[] tokens)
+		{
+			if (CurrentView != null)
+			{
+				CurrentView.DispatchBase(tokens);
+			}
+		}
+
+		public void DispatchEvent(string[] tokens)
+		{
+			if (CurrentView != null)
+			{
+				CurrentView.DispatchEvent(tokens);
+			}
+		}
+
+		internal void OnHudsCreated()
+		{
+			if (OnHudReady != null)
+			{
+				OnHudReady();
+			}
+		}
 	}
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Lib.Core.Logging;
 using Lib.Core.Process;
+using Lib.Engine.Comms;
 
 namespace Game.Comms.Framework
 {
@@ -15,6 +16,10 @@ namespace Game.Comms.Framework
 
 		private const string ENDPOINT_GET_ACCOUNT_LINK = "getAccountLink";
 		private const string ENDPOINT_PUT_ACCOUNT_LINK = "putAccountLink";
+		private const string ENDPOINT_SET_LANGUAGE = "setLanguage";
+		private const string ENDPOINT_SET_PUSH = "setPush";
+		private const string ENDPOINT_PUT_AUTH_CODE = "putAuthorisationCode";
+		private const string ENDPOINT_KEEP_ALIVE = "keepAlive";
 
 		private readonly Dictionary<string, Call<FrameworkResponse>> mPending = new Dictionary<string, Call<FrameworkResponse>>();
 		private int mNextCorrelationId = 1;
@@ -47,6 +52,34 @@ namespace Game.Comms.Framework
 		public void PutAccountLink(string linkingDataJson, Call<FrameworkResponse> callback)
 		{
 			Send(ENDPOINT_PUT_ACCOUNT_LINK, null, linkingDataJson, callback);
+		}
+
+		/// <summary>Saves the player's UI language, JSON {"language": ...}.</summary>
+		public void SetLanguage(string languageJson)
+		{
+			Send(ENDPOINT_SET_LANGUAGE, null, languageJson, null);
+		}
+
+		/// <summary>Registers the device's push token, JSON {"token": ..., "platform": ...}.</summary>
+		public void SetPush(string pushJson)
+		{
+			Send(ENDPOINT_SET_PUSH, null, pushJson, null);
+		}
+
+		/// <summary>Hands the framework a refresh token, JSON {"auth_code": ..., "auth_platform": ...}.</summary>
+		public void PutAuthorisationCode(string authJson, Call<FrameworkResponse> callback)
+		{
+			Send(ENDPOINT_PUT_AUTH_CODE, null, authJson, callback);
+		}
+
+		/// <summary>Keeps the framework session alive every interval seconds.</summary>
+		public RepeatingSendHandle KeepAliveRepeating(int interval)
+		{
+			if (mGatewayProvider == null)
+			{
+				return RepeatingSendHandle.Empty;
+			}
+			return mGatewayProvider.SendFrameworkMessageRepeating(interval, ENDPOINT_KEEP_ALIVE);
 		}
 
 		private void Send(string endPoint, string[] paramData, string data, Call<FrameworkResponse> callback)

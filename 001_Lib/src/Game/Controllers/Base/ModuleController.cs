@@ -1,13 +1,61 @@
+using System;
+using Lib.Engine.GameData;
+
 namespace Game.Controllers.Base
 {
 	/// <summary>
 	/// A module of the player's base. Events for it come as tokens: "&lt;kind&gt;.&lt;id&gt;.&lt;event&gt;".
 	/// </summary>
-	public class ModuleController : ObjectController, IModuleController
+	public class ModuleController : ObjectController, IModuleController, IGridPositionableController
 	{
 		private bool mIsPlacement;
+		private string mContextMenuState = "normal";
+
+		public event Action OnContextMenuStateChange;
+		public event Action OnDisposed;
 
 		public bool IsPlacement { get { return mIsPlacement; } }
+
+		private UnityEngine.Vector2 mGridSize;
+
+		/// <summary>
+		/// The module's cell and turn, from its instance data ("x", "y", "rot").
+		/// </summary>
+		public UnityEngine.Vector2 GridPos
+		{
+			get { return new UnityEngine.Vector2(CurrentContext.GetValueOrElse("x", 0), CurrentContext.GetValueOrElse("y", 0)); }
+			set { CurrentContext["x"] = (int)value.x; CurrentContext["y"] = (int)value.y; }
+		}
+
+		public int GridRot
+		{
+			get { return CurrentContext.GetValueOrElse("rot", 0); }
+			set { CurrentContext["rot"] = value; }
+		}
+
+		/// <summary>
+		/// The footprint in cells: one set, else the type's "gridSize" for the turn ("WxH" a turn,
+		/// comma separated), else 1x1.
+		/// </summary>
+		public UnityEngine.Vector2 GridSize
+		{
+			get
+			{
+				if (mGridSize.x > 0f)
+				{
+					return mGridSize;
+				}
+				string gridSize = CurrentContext["type.gridSize"] as string;
+				string[] turns = string.IsNullOrEmpty(gridSize) ? null : gridSize.Split(',');
+				if (turns == null || GridRot >= turns.Length)
+				{
+					return UnityEngine.Vector2.one;
+				}
+				string[] size = turns[GridRot].Split('x');
+				return new UnityEngine.Vector2(float.Parse(size[0]), float.Parse(size[1]));
+			}
+			set { mGridSize = value; }
+		}
 
 		/// <summary>
 		/// Returns whether the event was handled; a plain module handles none.
@@ -15,6 +63,33 @@ namespace Game.Controllers.Base
 		public virtual bool DispatchEvent(string[] tokens)
 		{
 			return false;
+		}
+
+		/// <summary>
+		/// The state its context menu shows: "normal", "normalmax" at the top level, or a state of
+		/// work in it (such as "building").
+		/// </summary>
+		public string GetCurrentContextMenuState()
+		{
+			return mContextMenuState;
+		}
+
+		public void SetContextMenuState(string state)
+		{
+			mContextMenuState = state;
+			if (OnContextMenuStateChange != null)
+			{
+				OnContextMenuStateChange();
+			}
+		}
+
+		public override void Dispose()
+		{
+			base.Dispose();
+			if (OnDisposed != null)
+			{
+				OnDisposed();
+			}
 		}
 
 		/// <summary>

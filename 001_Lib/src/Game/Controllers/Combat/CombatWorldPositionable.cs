@@ -8,7 +8,7 @@ namespace Game.Controllers.Combat
 	/// with the time they are to be reached; Interpolate moves the object toward them frame by
 	/// frame so that it gets there at that time.
 	/// </summary>
-	public class CombatWorldPositionable : CombatObjectController
+	public class CombatWorldPositionable : CombatObjectController, IWorldPositionableController
 	{
 		public event System.Action<MessageForView, CombatShipController> OnMessageForView;
 

@@ -1,7 +1,7 @@
 namespace Game.UIControllers.Common
 {
   using UnityEngine;
-  using Game.UIControllers.Common.MultiStateButton;
+  using global::Game.UIControllers.Common.MultiStateButton;
 
 
   /// <summary>
@@ -11,7 +11,7 @@ namespace Game.UIControllers.Common
   {
     public Lib.Engine.Components.ContextPathComponent             PathComponent;
     public Lib.Engine.Components.ContextLabelComponent            LabelComponent;
-    public Game.UIControllers.Common.MultiStateButton.MultiStateButton Button;
+    public global::Game.UIControllers.Common.MultiStateButton.MultiStateButton Button;
 
     /// <summary>
     /// Passes the flag straight to the wrapped button's ButtonEnabled.

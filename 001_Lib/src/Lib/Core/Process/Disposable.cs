@@ -30,6 +30,21 @@ namespace Lib.Core.Process
 			obj = null;
 		}
 
+		/// <summary>
+		/// Disposes each object of the array and clears the reference.
+		/// </summary>
+		public static void SafeDispose<T>(ref T[] objs) where T : class
+		{
+			if (objs != null)
+			{
+				for (int i = 0; i < objs.Length; i++)
+				{
+					SafeDispose(ref objs[i]);
+				}
+			}
+			objs = null;
+		}
+
 		public static void SafeDisposeGameObject(ref GameObject go)
 		{
 			if (go != null)

@@ -27,5 +27,34 @@ namespace Lib.Core.Process
 		{
 			return serverToIsoCoords(new Vector2(x, y));
 		}
+
+		/// <summary>
+		/// The view length of a server length along the direction (dx, dy).
+		/// </summary>
+		public float serverToIsoLength(float dx, float dy, float length)
+		{
+			return serverToIsoCoords(dx * length, dy * length).magnitude;
+		}
+
+		/// <summary>
+		/// Cartesian coordinates (server units times the tile size) to the view.
+		/// </summary>
+		public Vector2 cartToIso(Vector2 cart)
+		{
+			return new Vector2(cart.x, cart.y * ViewAngleSin);
+		}
+
+		public Vector2 cartToIsoCoords(float x, float y)
+		{
+			return cartToIso(new Vector2(x, y));
+		}
+
+		/// <summary>
+		/// The view position of the centre of a footprint of width by height cells at the grid cell.
+		/// </summary>
+		public Vector2 cartGridToIsoCellCenter(Vector2 gridPos, float width, float height)
+		{
+			return cartToIso(new Vector2((gridPos.x + width * 0.5f) * mGlobalTileSize, (gridPos.y + height * 0.5f) * mGlobalTileSize));
+		}
 	}
 }

@@ -11,5 +11,22 @@ namespace Lib.Core.Process
 		{
 			return UnityEngine.Time.time;
 		}
+
+		public static float GetDtScaled()
+		{
+			return UnityEngine.Time.deltaTime * TimeScale;
+		}
+
+		/// <summary>
+		/// True on the frames where the game time passes a whole second.
+		/// </summary>
+		public static bool TimeOneSecondPassed
+		{
+			get
+			{
+				float t = UnityEngine.Time.time;
+				return (int)t != (int)(t - UnityEngine.Time.deltaTime);
+			}
+		}
 	}
 }

@@ -1,3 +1,4 @@
+using Lib.Engine.Components;
 using UnityEngine;
 
 namespace Lib.Core.Utils
@@ -12,6 +13,27 @@ namespace Lib.Core.Utils
 		{
 			T component = go.GetComponent<T>();
 			return component != null ? component : go.AddComponent<T>();
+		}
+
+		/// <summary>
+		/// Points the object (and so its children's context components) at the data store context
+		/// with the full path.
+		/// </summary>
+		public static void SetContext(this GameObject go, string fullContextPath)
+		{
+			go.GetOrCreateComponent<ContextPathComponent>().Path = "/" + fullContextPath;
+		}
+
+		/// <summary>
+		/// Rebinds every context component of the object and its children, inactive ones too, to
+		/// the data as it is now.
+		/// </summary>
+		public static void ForceUpdateContext(this GameObject go)
+		{
+			foreach (ContextBindComponent c in go.GetComponentsInChildren<ContextBindComponent>(true))
+			{
+				c.ForceFullRebind();
+			}
 		}
 	}
 }

@@ -73,5 +73,13 @@ namespace Lib.Core.Utils
 		{
 			return value == null ? null : value.Replace("[", "[\u200B");
 		}
+
+		/// <summary>
+		/// Undoes SanitiseUserStringForDisplay.
+		/// </summary>
+		public static string UnsanitiseString(string value)
+		{
+			return value == null ? null : value.Replace("[\u200B", "[");
+		}
 	}
 }

@@ -5,7 +5,7 @@ namespace Lib.Engine.Audio
 	/// device and loads no banks: a sound is a SoundObject that tells its callbacks when it plays
 	/// and when it is done.
 	/// </summary>
-	public class AudioEngine
+	public class AudioEngine : Lib.Core.Utils.Singleton<AudioEngine>
 	{
 		public SoundInitParams GetSoundFromBankName(string bankName)
 		{

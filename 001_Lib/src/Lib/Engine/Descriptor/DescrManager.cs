@@ -31,10 +31,19 @@ namespace Lib.Engine.Descriptor
 			{ "ContainerDescr", Creator<ContainerDescr>.Inst },
 			{ "BackgroundDescr", Creator<BackgroundDescr>.Inst },
 			{ "InterfaceDescr", Creator<InterfaceDescr>.Inst },
+			{ "EntityDescr", Creator<EntityDescr>.Inst },
+			{ "ViewDescr", Creator<ViewDescr>.Inst },
+			{ "GameViewDescr", Creator<GameViewDescr>.Inst },
 		};
 
 		private readonly Dictionary<string, Descr> mLoaded = new Dictionary<string, Descr>();
 		private readonly JsonSerializer mSerializer = new JsonSerializer();
+
+		/// <summary>Lets files of the named type load as T.</summary>
+		public static void RegisterType<T>(string typeName) where T : Descr
+		{
+			sCreators[typeName] = Creator<T>.Inst;
+		}
 
 		public void Load(string url, Call<Descr> onLoaded)
 		{

@@ -1,13 +1,19 @@
 using System;
 using Lib.Core.Logging;
+using Lib.Core.Process;
 using Lib.Core.Utils;
+using Lib.Engine.Descriptor;
 using Lib.Engine.Params;
+using Newtonsoft.Json;
+using UnityEngine;
 
 namespace Lib.Engine.Entity
 {
 	/// <summary>
 	/// Makes entities by class name: the name is the Entity subclass's name, with or without its
-	/// namespace. An unknown name makes nothing and is logged as an error.
+	/// namespace. An unknown name makes nothing and is logged as an error. Load makes one from an
+	/// entity descriptor, LoadParams from an entity params file; either hands over null when it
+	/// can't.
 	/// </summary>
 	public class EntityManager : Singleton<EntityManager>
 	{
@@ -19,11 +25,52 @@ namespace Lib.Engine.Entity
 			{
 				if ((type.Name == className || type.FullName == className) && typeof(Entity).IsAssignableFrom(type) && !type.IsAbstract)
 				{
-					return (Entity)Activator.CreateInstance(type);
+					Entity entity = (Entity)Activator.CreateInstance(type);
+					if (entityParams != null)
+					{
+						entity.Area = entityParams.Area;
+					}
+					return entity;
 				}
 			}
 			log.Error("Unknown entity class: ", className);
 			return null;
+		}
+
+		public void Load(string descrUrl, Call<Entity> onLoaded)
+		{
+			Entity entity = null;
+			DescrManager.Inst.Load(descrUrl, Call<Descr>.Make(d =>
+			{
+				EntityDescr descr = d as EntityDescr;
+				if (descr != null)
+				{
+					entity = descr.CreateEntity();
+				}
+			}));
+			if (entity != null && onLoaded != null)
+			{
+				onLoaded.Process(entity);
+			}
+		}
+
+		public void LoadParams(string paramsUrl, Call<Entity> onLoaded)
+		{
+			var asset = Resources.Load(paramsUrl.StripExtension(), typeof(TextAsset)) as TextAsset;
+			if (asset == null)
+			{
+				log.Error("Entity params not found: ", paramsUrl);
+				return;
+			}
+			var go = new GameObject(paramsUrl);
+			EntityParams entityParams = go.AddComponent<EntityParams>();
+			JsonConvert.PopulateObject(asset.text, entityParams);
+			entityParams.ResourceName = paramsUrl;
+			Entity entity = entityParams.CreateEntity();
+			if (entity != null && onLoaded != null)
+			{
+				onLoaded.Process(entity);
+			}
 		}
 	}
 }

@@ -1,6 +1,14 @@
 namespace Lib.Engine.GameData {
   public static class ContextUtils {
     /// <summary>
+    /// The int under the key, or orElse where the key is missing.
+    /// </summary>
+    public static int GetValueOrElse(this Context context, string key, int orElse) {
+      int value;
+      return context.TryGetValue(key, out value) ? value : orElse;
+    }
+
+    /// <summary>
     /// Writes a JSON-like dump with a trailing comma after every entry, so it is meant for reading,
     /// not for parsing. A shared builder lets nested calls append in place.
     /// </summary>

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Lib.Core.Process;
 using Lib.Core.Utils;
 using Lib.Engine.Descriptor;
 using Lib.Engine.Graphics.Fx;
@@ -101,6 +102,27 @@ namespace Lib.Engine.Graphics
 				mTextureAtlases[url] = atlas;
 			}
 			return atlas;
+		}
+
+		/// <summary>
+		/// Makes the named shape in the named viewport and hands it over; the stand-in engine
+		/// draws nothing, so the shape is ready at once.
+		/// </summary>
+		public void CreateShape(string name, string viewportName, Call<GfxShape> onLoaded)
+		{
+			var shape = new GfxShape(name, GetViewport(viewportName));
+			if (onLoaded != null)
+			{
+				onLoaded.Process(shape);
+			}
+		}
+
+		/// <summary>
+		/// Switches the screen between full screen and windowed.
+		/// </summary>
+		public void ToggleFullScreen()
+		{
+			Screen.fullScreen = !Screen.fullScreen;
 		}
 
 		public Material GetMaterialTemplate(string name)

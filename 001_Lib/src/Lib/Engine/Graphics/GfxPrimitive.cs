@@ -32,6 +32,8 @@ namespace Lib.Engine.Graphics
 			mRenderer = GameObject.AddComponent<MeshRenderer>();
 		}
 
+		public GameObject GetGameObject { get { return GameObject; } }
+
 		public Material Material
 		{
 			get { return mRenderer.sharedMaterial; }

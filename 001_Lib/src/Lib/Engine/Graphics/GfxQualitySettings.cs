@@ -30,6 +30,29 @@ namespace Lib.Engine.Graphics
 		/// </summary>
 		public int NewTrailQuadRate = 2;
 
+		/// <summary>
+		/// Shields are drawn with the shield cameras' textures above Low.
+		/// </summary>
+		public Level DynamicShield = Level.Medium;
+
+		/// <summary>
+		/// Frames between redraws of a cached viewport at each rate.
+		/// </summary>
+		public int ViewportRefreshLow = 8;
+		public int ViewportRefreshMedium = 4;
+		public int ViewportRefreshHigh = 1;
+
+		/// <summary>
+		/// How many times the settings were handed to the engine (the stand-in engine takes
+		/// none of them).
+		/// </summary>
+		public int TimesApplied { get; private set; }
+
+		public void ApplySettings()
+		{
+			TimesApplied++;
+		}
+
 		public bool IsLowMemoryDevice()
 		{
 			return MemoryLevel == MemoryLevelType.LOW;

@@ -46,6 +46,23 @@ namespace Lib.Engine.Graphics
 			return vp;
 		}
 
+		public GfxViewport CreateViewport(string name, int renderQueue)
+		{
+			return CreateViewport(name, renderQueue, 0f, 0f, null, false, 0);
+		}
+
+		/// <summary>
+		/// Takes the viewport out of this render action and disposes it; one it doesn't hold is
+		/// left alone.
+		/// </summary>
+		public void RemoveViewport(GfxViewport vp)
+		{
+			if (vp != null && mViewports.Remove(vp))
+			{
+				vp.Dispose();
+			}
+		}
+
 		public GfxViewport FindViewport(string name)
 		{
 			return mViewports.Find(v => v.Name == name);

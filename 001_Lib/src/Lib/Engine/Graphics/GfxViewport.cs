@@ -23,6 +23,18 @@ namespace Lib.Engine.Graphics
 		public readonly Properties RenderProperties = new Properties();
 		public readonly GameObject Root;
 
+		/// <summary>
+		/// What this viewport shows (shapes, fx, text): the green screen hides some of them.
+		/// </summary>
+		public bool ShapesVisible = true;
+		public bool FxVisible = true;
+		public bool FontsVisible = true;
+
+		/// <summary>
+		/// The material the viewport's shape lines are drawn with; null for the default.
+		/// </summary>
+		public Material ShapeLineMat;
+
 		private readonly Dictionary<string, FxSpriteAtlasInstance> mFxSprites = new Dictionary<string, FxSpriteAtlasInstance>();
 		private readonly Dictionary<string, FxTrailAtlasInstance> mFxTrails = new Dictionary<string, FxTrailAtlasInstance>();
 
@@ -59,6 +71,10 @@ namespace Lib.Engine.Graphics
 			}
 			return inst;
 		}
+
+		public void SetShapeVisibility(bool visible) { ShapesVisible = visible; }
+		public void SetFxVisibility(bool visible) { FxVisible = visible; }
+		public void SetFontVisibility(bool visible) { FontsVisible = visible; }
 
 		public void AddUnityMesh(GameObject go, bool setLayer)
 		{

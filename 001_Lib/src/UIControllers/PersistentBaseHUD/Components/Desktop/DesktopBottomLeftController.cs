@@ -12,7 +12,6 @@ using Game.Entity;
 using Game.UIControllers;
 using Game.UIControllers.Common.MultiStateButton;
 using Game.UIControllers.PersistentBaseHUD.Components;
-using Rules = Game.Common.GameRules.Rules;
 
 namespace UIControllers.PersistentBaseHUD.Components.Desktop
 {

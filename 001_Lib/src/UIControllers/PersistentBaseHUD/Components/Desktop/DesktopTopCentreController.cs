@@ -6,7 +6,6 @@ using Game.Entity;
 using Game.Controllers;
 using Game.Controllers.Base;
 using Game.UIControllers;
-using Game.UIControllers.PersistentBaseHUD.Dialogs;
 using Game.UIControllers.PersistentBaseHUD.Components;
 
 namespace UIControllers.PersistentBaseHUD.Components.Desktop

@@ -1,22 +1,14 @@
 using Game.Controllers;
 using Game.Entity;
-using Game.Map;
-using Game.Player;
 using Game.UIControllers;
 using Game.UIControllers.PersistentBaseHUD.Components;
 using Lib.Core;
-using Lib.Core.Geometry;
-using Lib.Core.Name;
 using Lib.Core.Process;
 using Lib.Core.Utils;
 using Lib.Engine.Audio;
 using Lib.Engine.Components;
-using Lib.Engine.Entity.Components;
 using Lib.Engine.Entity.UI.UIManagement;
-using Lib.Engine.Entity.UI.UIManagement.Dialogs;
 using Lib.Engine.Graphics;
-using Lib.Engine.Map;
-using Lib.Engine.Model;
 
 using UnityEngine;
 

@@ -1,0 +1,9 @@
+namespace Game.Entity.Meta
+{
+	/// <summary>
+	/// A Fleet shown on a sector or planet map.
+	/// </summary>
+	public class MetaFleet : MetaObject
+	{
+	}
+}
