@@ -27,11 +27,11 @@ public class CommsFixture
 {
 	private static StandInServer sServer;
 	private static LogCapture sCapture;
-	private static Game.Game sGame;
 
 	public StandInServer Server { get { return sServer; } }
 	public LogCapture Capture { get { return sCapture; } }
-	public Game.Game TheGame { get { return sGame; } }
+	/// <summary>The scene's Game (a startup test leaves a new one that hasn't started PreInit).</summary>
+	public Game.Game TheGame { get { return Game.Game.Inst; } }
 
 	public CommsFixture()
 	{
@@ -47,9 +47,16 @@ public class CommsFixture
 			ConnectionAsyncEncrypted.TrustedCertificates.Add(X509CertificateLoader.LoadCertificate(sServer.Certificate.RawData));
 			sCapture = new LogCapture();
 			Log.AddTarget(sCapture);
-			sGame = new GameObject("Game").AddComponent<Game.Game>();
-			sGame.LoadingScreen = new GameObject("LoadingScreen").AddComponent<LoadingScreen>();
+			NewGame();
 		}
+	}
+
+	/// <summary>A Game in the scene, started (its Start makes it Game.Inst) but not PreInit.</summary>
+	public static void NewGame()
+	{
+		Game.Game game = new GameObject("Game").AddComponent<Game.Game>();
+		game.LoadingScreen = new GameObject("LoadingScreen").AddComponent<LoadingScreen>();
+		Engine.RunFrame(0f);
 	}
 }
 
@@ -126,6 +133,8 @@ public class LibCommsTests : IClassFixture<CommsFixture>
 
 	private int Reports(string reason)
 	{
+		// Game notes the reason on the main thread.
+		Game.ThreadManager.Inst.UpdateMainThread();
 		lock (mF.TheGame.PreviousDisconnectionReasons)
 		{
 			return mF.TheGame.PreviousDisconnectionReasons.Count(r => r.Contains(reason));
@@ -197,11 +206,12 @@ public class LibCommsTests : IClassFixture<CommsFixture>
 
 		gsp.SendBaseMessage("s,base,name,Home\ni,base,level,3");
 		Pump(gsp, () => received.Count == 1);
-		gsp.SendBaseMessage("connect");
+		gsp.SendBaseMessage("c,0");
 		Pump(gsp, () => received.Count == 2);
 
 		Assert.Equal("s,base,name,Home\ni,base,level,3\n", received[0]);
-		Assert.Equal("r\ns,base,name,Home\ni,base,level,3\n", received[1]);
+		// The join: "r", the player's info object, what was kept, the A/B config and game flags.
+		Assert.Matches("^r\ns,[0-9]+,kind,PlayerInfo\ns,base,name,Home\ni,base,level,3\nabt,,\ncgf\n$", received[1]);
 		Stop(gsp);
 	}
 

@@ -55,7 +55,7 @@ public class LibHudTests : System.IDisposable
 	}
 
 	// The base, battle and sector views, from descriptors in a Resources folder of the test's own.
-	private void Views()
+	internal void Views()
 	{
 		mDataPath = Path.Combine(Path.GetTempPath(), "hudtest-" + System.Guid.NewGuid().ToString("N"));
 		Application.dataPath = mDataPath;
@@ -84,7 +84,7 @@ public class LibHudTests : System.IDisposable
 		}
 	}
 
-	private static void SwitchToCombat()
+	internal static void SwitchToCombat()
 	{
 		CombatController battle = new CombatController(null, null);
 		battle.Init();
@@ -92,13 +92,13 @@ public class LibHudTests : System.IDisposable
 		RootView.Inst.DisableLoadingScreen();
 	}
 
-	private static void SwitchToBase()
+	internal static void SwitchToBase()
 	{
 		RootView.Inst.RequestBaseView();
 		RootView.Inst.DisableLoadingScreen();
 	}
 
-	private static void Set(object component, string field, object value)
+	internal static void Set(object component, string field, object value)
 	{
 		FieldInfo f = null;
 		for (System.Type t = component.GetType(); f == null; t = t.BaseType)
@@ -109,7 +109,7 @@ public class LibHudTests : System.IDisposable
 	}
 
 	// A child object with the part, put into the component's field as the prefab does.
-	private static T Part<T>(Component owner, string field) where T : Component
+	internal static T Part<T>(Component owner, string field) where T : Component
 	{
 		GameObject go = new GameObject(field);
 		go.transform.SetParent(owner.transform);
@@ -122,7 +122,7 @@ public class LibHudTests : System.IDisposable
 		return part;
 	}
 
-	private static T Hud<T>(params string[] buttons) where T : Component
+	internal static T Hud<T>(params string[] buttons) where T : Component
 	{
 		T hud = new GameObject(typeof(T).Name).AddComponent<T>();
 		foreach (string b in buttons)
@@ -133,7 +133,7 @@ public class LibHudTests : System.IDisposable
 	}
 
 	// Whether the dialog is open; it is closed again, so that its queue goes on.
-	private static bool Opened(string tag)
+	internal static bool Opened(string tag)
 	{
 		GameObject dialog = UIManager.Inst.FindOpenDialog(tag);
 		if (dialog == null)
@@ -144,7 +144,7 @@ public class LibHudTests : System.IDisposable
 		return true;
 	}
 
-	private static T Field<T>(object owner, string field)
+	internal static T Field<T>(object owner, string field)
 	{
 		return (T)owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
 	}

@@ -126,7 +126,7 @@ public class LibViewsTests : IClassFixture<CommsFixture>, IDisposable
 		MakeBase();
 		mRoot.RequestBaseView();
 
-		GameView view = Assert.IsType<GameView>(mRoot.CurrentView);
+		GameView view = Assert.IsType<BaseView>(mRoot.CurrentView);
 		Assert.True(mRoot.IsBase());
 		Assert.NotNull(Gfx.Inst.GetViewport("buildings"));
 		Assert.NotNull(Gfx.Inst.GetViewport("shieldadd"));

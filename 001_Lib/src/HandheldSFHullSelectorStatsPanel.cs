@@ -4,7 +4,6 @@ using UnityEngine;
 using Game.UIControllers.ShipFactory.Components;
 using Game.UIControllers.ResearchDialogV2.Components.Handheld;
 using Game.Controllers.Base;
-using Lib.Core.TypeContainer;
 using Lib.Core.Utils;
 using Lib.Engine.GameData;
 using Lib.Engine.Components;

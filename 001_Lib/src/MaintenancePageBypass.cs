@@ -1,6 +1,5 @@
 using UnityEngine;
 using Lib.Core.Utils;
-using Lib.Core.Geom;
 using Lib.Core.Logging;
 using Lib.Engine.Entity;
 using Lib.Engine.Params;

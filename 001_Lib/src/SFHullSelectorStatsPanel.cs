@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Game.UIControllers.ShipFactory.Components;
 using Game.Controllers.Base;
-using Lib.Core.TypeContainer;
 using Lib.Core.Utils;
 using Lib.Engine.GameData;
 using Lib.Engine.Components;

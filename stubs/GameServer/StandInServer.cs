@@ -7,6 +7,7 @@
 //   (a new player id on first sight), answers pings, and answers base, sector, hydra and framework
 //   messages from the state it keeps for the run, in the client's line format.
 // - the studio's login page and the framework's account-link endpoints (StandInServer.Accounts.cs).
+// - the dialogs' answers: release notes and their images, renames, leaderboards (StandInServer.Dialogs.cs).
 // Tests start it in-process on free ports; Program.cs starts it as a console program.
 using System;
 using System.Collections.Generic;
@@ -38,17 +39,28 @@ namespace GameServer
 		private readonly Dictionary<int, Dictionary<string, string>> mSectorObjects = new Dictionary<int, Dictionary<string, string>>();
 		private readonly Dictionary<string, int> mHydraTasks = new Dictionary<string, int>();
 		private readonly Dictionary<string, string> mFrameworkData = new Dictionary<string, string>();
-		private int mNextPlayerId = 1000;
+		// From 1001: the client takes "1000" for its local default, nobody signed in.
+		private int mNextPlayerId = 1001;
 
 		public X509Certificate2 Certificate { get; private set; }
 		public int HttpPort { get; private set; }
 		public int GatewayPort { get; private set; }
 		/// <summary>The combat server stand-in, started with the rest on a free port.</summary>
 		public readonly CombatServer Combat = new CombatServer();
+		/// <summary>The framework calls the clients made: "endpointId data".</summary>
+		public readonly List<string> FrameworkCalls = new List<string>();
 		/// <summary>Generic events logged by the clients: "tag data".</summary>
 		public readonly List<string> LoggedEvents = new List<string>();
 		/// <summary>While false the gateway reads but answers nothing, as a link that stopped.</summary>
 		public volatile bool Answering = true;
+		/// <summary>The lines every player's base sends after "r" when the player joins it: the A/B
+		/// config and the game flags (none by default); a test may add any base line.</summary>
+		public readonly List<string> BaseLinesOnJoin = new List<string> { "abt,,", "cgf" };
+		/// <summary>When set, the next authentication is answered with this (once) instead of success.</summary>
+		public volatile AuthenticationResponse NextAuthentication;
+		/// <summary>The status service's JSON; a test may set another (maintenance, a minimum version).</summary>
+		public volatile string StatusJson = "{\"maintenance\":false,\"minVersion\":\"v1.v1\",\"clientIp\":\"127.0.0.1\"," +
+			"\"gateway\":\"127.0.0.1\",\"gatewaySSLIP\":\"127.0.0.1\",\"gatewaySSL\":\"localhost\",\"CDNVersion\":\"\"}";
 
 		public string StatusUrl
 		{
@@ -170,10 +182,17 @@ namespace GameServer
 					string body = new StreamReader(ctx.Request.InputStream).ReadToEnd();
 					string path = ctx.Request.Url.AbsolutePath;
 					string answer = null;
+					byte[] image = WhatsNewImage(path);
+					if (image != null)
+					{
+						ctx.Response.ContentType = "image/png";
+						ctx.Response.OutputStream.Write(image, 0, image.Length);
+						ctx.Response.Close();
+						continue;
+					}
 					if (path == "/status")
 					{
-						answer = "{\"maintenance\":false,\"minVersion\":\"v1.v1\",\"clientIp\":\"127.0.0.1\"," +
-							"\"gateway\":\"127.0.0.1\",\"gatewaySSLIP\":\"127.0.0.1\",\"gatewaySSL\":\"localhost\",\"CDNVersion\":\"\"}";
+						answer = StatusJson;
 						ctx.Response.ContentType = "application/json";
 					}
 					else if (path == LOGIN_PAGE_PATH)
@@ -312,7 +331,13 @@ namespace GameServer
 					Action reply = new Action();
 					reply.handler = ActionHandler.GATEWAY;
 					reply.actionId = (int)Actions.AUTHENTICATE;
-					reply.payload = mServer.Encode(new AuthenticationResponse { authenticated = true, playerid = PlayerId, isNew = isNew, code = "LOGIN_SUCCESS", sessionId = Guid.NewGuid().ToString("N") });
+					AuthenticationResponse answer = mServer.NextAuthentication;
+					mServer.NextAuthentication = null;
+					if (answer != null && !answer.authenticated)
+					{
+						PlayerId = null;
+					}
+					reply.payload = mServer.Encode(answer ?? new AuthenticationResponse { authenticated = true, playerid = PlayerId, isNew = isNew, code = "LOGIN_SUCCESS", sessionId = Guid.NewGuid().ToString("N") });
 					Send(reply);
 				}
 				else if (action.handler == ActionHandler.GP_GATEWAY && action.actionId == (int)GPActions.PING)
@@ -343,7 +368,11 @@ namespace GameServer
 						break;
 					case GPActions.BASE_MESSAGE:
 						GPBaseMessage baseMsg = (GPBaseMessage)mServer.Decode(payload, typeof(GPBaseMessage));
-						Send(ActionHandler.GP_SERVER, GPActions.BASE_RESPONSE, new GPBaseResponse { msg = mServer.AnswerBase(PlayerId, baseMsg.msg) });
+						string baseAnswer = mServer.AnswerBase(PlayerId, baseMsg.msg);
+						if (baseAnswer.Length > 0)
+						{
+							Send(ActionHandler.GP_SERVER, GPActions.BASE_RESPONSE, new GPBaseResponse { msg = baseAnswer });
+						}
 						break;
 					case GPActions.SECTOR_MESSAGE:
 						GPSectorMessage sectorMsg = (GPSectorMessage)mServer.Decode(payload, typeof(GPSectorMessage));
@@ -355,7 +384,7 @@ namespace GameServer
 						break;
 					case GPActions.FRAMEWORK_MESSAGE:
 						GPFrameworkApiMessage fwMsg = (GPFrameworkApiMessage)mServer.Decode(payload, typeof(GPFrameworkApiMessage));
-						Send(ActionHandler.GP_SERVER, GPActions.FRAMEWORK_RESPONSE, mServer.AnswerAccountLink(PlayerId, fwMsg) ?? mServer.AnswerFramework(PlayerId, fwMsg));
+						Send(ActionHandler.GP_SERVER, GPActions.FRAMEWORK_RESPONSE, mServer.AnswerAccountLink(PlayerId, fwMsg) ?? mServer.AnswerReleaseNotes(fwMsg) ?? mServer.AnswerFramework(PlayerId, fwMsg));
 						break;
 					case GPActions.LOG_GENERIC_EVENT:
 						GPLogGenericEventMessage ev = (GPLogGenericEventMessage)mServer.Decode(payload, typeof(GPLogGenericEventMessage));
@@ -390,7 +419,10 @@ namespace GameServer
 
 		/// <summary>
 		/// "#" is answered "#"; a property line "s|i|f|b,instance,property,value" is kept and
-		/// confirmed; any other line (a connect) is answered "r" and the properties kept so far.
+		/// confirmed; the join "c,playerId" is answered "r", the player's own info object
+		/// ("s,playerId,kind,PlayerInfo"), the properties kept so far and the lines every base
+		/// sends on joining; a rename "name,..." is answered as in
+		/// StandInServer.Dialogs.cs; other lines (device type, settings) get no answer.
 		/// </summary>
 		private string AnswerBase(string playerId, string msg)
 		{
@@ -410,12 +442,21 @@ namespace GameServer
 						props[t[1] + "," + t[2]] = line;
 						answer.Append(line).Append('\n');
 					}
-					else
+					else if (t[0] == "name" && t.Length >= 2)
+					{
+						answer.Append(AnswerName(props, playerId, line.Substring(5))).Append('\n');
+					}
+					else if (t[0] == "c")
 					{
 						answer.Append("r\n");
+						answer.Append("s,").Append(playerId).Append(",kind,PlayerInfo\n");
 						foreach (string p in props.Values)
 						{
 							answer.Append(p).Append('\n');
+						}
+						foreach (string l in BaseLinesOnJoin)
+						{
+							answer.Append(l).Append('\n');
 						}
 					}
 				}
@@ -457,7 +498,7 @@ namespace GameServer
 					case "cping":
 						return "cpong," + parts[1];
 					case "lbrd":
-						return "lbrd," + msg.Substring(5);
+						return AnswerLeaderboard(mapId, msg.Substring(5));
 					case "p":
 						return "rc," + parts[3];
 					case "c":
@@ -500,6 +541,7 @@ namespace GameServer
 			response.correlationId = msg.correlationId;
 			lock (mLock)
 			{
+				FrameworkCalls.Add(msg.endpointId + " " + msg.data);
 				if (msg.dataSpecified)
 				{
 					mFrameworkData[key] = msg.data;

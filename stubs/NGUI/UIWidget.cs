@@ -1,5 +1,5 @@
-// Stands in for NGUI's UIWidget and UILabel: a widget holds its colour (alpha is the colour's) and
-// its size, centred on its position; a label its text, laid out on one line of characters one unit
+// Stands in for NGUI's UIWidget and UILabel: a widget holds its colour (alpha is the colour's), its
+// depth and its size, centred on its position; a label its text, laid out on one line of characters one unit
 // wide from the label's left edge. Nothing is drawn.
 using UnityEngine;
 
@@ -21,6 +21,7 @@ public class UIWidget : UIRect
 
 	public int width = 100;
 	public int height = 100;
+	public int depth;
 
 	/// <summary>Bottom-left, top-left, top-right and bottom-right corners in world space.</summary>
 	public Vector3[] worldCorners

@@ -54,6 +54,9 @@ namespace UnityEngine
 
 		public static bool quitRequested { get; set; }
 
+		/// <summary>The device's language: English unless the host or a test sets another.</summary>
+		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
+
 		public static string persistentDataPath
 		{
 			get

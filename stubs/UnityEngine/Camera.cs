@@ -78,5 +78,8 @@ namespace UnityEngine
 		public static int width = 1920;
 		public static int height = 1080;
 		public static bool fullScreen;
+		public static int sleepTimeout;
+		/// <summary>0: the stand-in's screen reports no density, as some devices don't.</summary>
+		public static float dpi;
 	}
 }

@@ -1,5 +1,6 @@
 // Not a Unity type: the engine stand-in's own frame loop, which Unity keeps inside the player.
-// Engine.RunFrame is for the host and the tests only. Each frame runs Start once, then Update and
+// Engine.RunFrame (and Pause/Quit, the player going to the background and quitting) is for the
+// host and the tests only. Each frame runs Start once, then Update and
 // LateUpdate on live, enabled components of active objects, then their coroutines and Invoke
 // timers. An exception in a script is logged and the frame goes on, as in Unity.
 using System;
@@ -28,6 +29,7 @@ namespace UnityEngine
 		{
 			Time.deltaTime = deltaTime;
 			Time.time += deltaTime;
+			Time.realtimeSinceStartup += deltaTime;
 			Time.frameCount++;
 
 			sBehaviours.RemoveAll(mb => mb.mDestroyed);
@@ -83,6 +85,50 @@ namespace UnityEngine
 					sInvokes.Remove(t);
 					Send(t.Owner, t.Method);
 				}
+			}
+		}
+
+		/// <summary>The player goes to the background (true) or comes back: OnApplicationPause to the live scripts.</summary>
+		public static void Pause(bool paused)
+		{
+			foreach (MonoBehaviour mb in Live())
+			{
+				Send(mb, "OnApplicationPause", paused);
+			}
+		}
+
+		/// <summary>The player quits: OnApplicationQuit to the live scripts.</summary>
+		public static void Quit()
+		{
+			foreach (MonoBehaviour mb in Live())
+			{
+				Send(mb, "OnApplicationQuit");
+			}
+		}
+
+		private static MonoBehaviour[] Live()
+		{
+			sBehaviours.RemoveAll(mb => mb.mDestroyed);
+			return sBehaviours.FindAll(mb => IsRunning(mb)).ToArray();
+		}
+
+		private static void Send(MonoBehaviour mb, string message, bool arg)
+		{
+			MethodInfo m = null;
+			for (Type t = mb.GetType(); t != null && m == null; t = t.BaseType)
+			{
+				m = t.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, new[] { typeof(bool) }, null);
+			}
+			try
+			{
+				if (m != null)
+				{
+					m.Invoke(mb, new object[] { arg });
+				}
+			}
+			catch (TargetInvocationException e)
+			{
+				Debug.LogException(e.InnerException);
 			}
 		}
 

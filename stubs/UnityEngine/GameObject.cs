@@ -1,5 +1,6 @@
 // Stands in for UnityEngine.GameObject: a named object that holds components (found on it and its
-// children too) and can be activated and deactivated with its children.
+// children too) and can be activated and deactivated with its children. Find looks a live, active
+// object up by name among those made so far. AddComponent also takes a class's name.
 using System;
 using System.Collections.Generic;
 
@@ -7,6 +8,7 @@ namespace UnityEngine
 {
 	public sealed class GameObject : Object
 	{
+		private static readonly List<GameObject> sLive = new List<GameObject>();
 		private readonly List<Component> mComponents = new List<Component>();
 		private readonly Transform mTransform;
 		private bool mActiveSelf = true;
@@ -24,6 +26,19 @@ namespace UnityEngine
 			mTransform = new Transform();
 			mTransform.mGameObject = this;
 			mComponents.Add(mTransform);
+			lock (sLive)
+			{
+				sLive.Add(this);
+			}
+		}
+
+		/// <summary>The first live, active object of that name, or null.</summary>
+		public static GameObject Find(string name)
+		{
+			lock (sLive)
+			{
+				return sLive.Find(go => go.name == name && go.activeInHierarchy);
+			}
 		}
 
 		public Transform transform
@@ -57,7 +72,8 @@ namespace UnityEngine
 			{
 				if (c is Transform) { continue; }
 				Component nc = copy.AddComponent(c.GetType());
-				for (Type t = c.GetType(); t != typeof(Component); t = t.BaseType)
+				// The script's own fields; its life in the engine (awake, started) is the copy's own.
+				for (Type t = c.GetType(); t != typeof(Component) && t != typeof(MonoBehaviour); t = t.BaseType)
 				{
 					foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
 					{
@@ -71,6 +87,32 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component
 		{
 			return (T)AddComponent(typeof(T));
+		}
+
+		/// <summary>Adds the component class named (its name without namespace, in any loaded
+		/// assembly); null when there is no such class.</summary>
+		public Component AddComponent(string className)
+		{
+			foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				Type[] types;
+				try
+				{
+					types = a.GetTypes();
+				}
+				catch (System.Reflection.ReflectionTypeLoadException e)
+				{
+					types = e.Types;
+				}
+				foreach (Type t in types)
+				{
+					if (t != null && t.Name == className && typeof(Component).IsAssignableFrom(t))
+					{
+						return AddComponent(t);
+					}
+				}
+			}
+			return null;
 		}
 
 		public Component AddComponent(Type type)
@@ -192,6 +234,10 @@ namespace UnityEngine
 
 		internal override void OnDestroyed()
 		{
+			lock (sLive)
+			{
+				sLive.Remove(this);
+			}
 			foreach (Transform child in mTransform.Children)
 			{
 				Destroy(child.gameObject);

@@ -28,6 +28,11 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>The stand-in has no scenes to load, so every object already outlives them.</summary>
+		public static void DontDestroyOnLoad(Object target)
+		{
+		}
+
 		internal virtual void OnDestroyed()
 		{
 		}

@@ -1,6 +1,7 @@
 // Stands in for UnityEngine.WWW: a web request done for real with HttpClient (GET, or POST when
 // there is post data). A coroutine that yields it waits until it is done. error is null on
-// success, else the HTTP status ("404 Not Found") or the failure's message.
+// success, else the HTTP status ("404 Not Found") or the failure's message. A downloaded image
+// becomes a texture of the size its PNG header gives (8x8, Unity's "?" image, for other data).
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -17,6 +18,12 @@ namespace UnityEngine
 		private volatile bool mDone;
 		private byte[] mBytes;
 		private string mError;
+
+		/// <summary>Escapes text for a URL's query: spaces as '+', the rest as %XX.</summary>
+		public static string EscapeURL(string s)
+		{
+			return System.Net.WebUtility.UrlEncode(s);
+		}
 
 		public WWW(string url) : this(url, null, null)
 		{
@@ -102,6 +109,23 @@ namespace UnityEngine
 		public string text
 		{
 			get { return mDone ? Encoding.UTF8.GetString(mBytes) : ""; }
+		}
+
+		public Texture2D textureNonReadable
+		{
+			get
+			{
+				byte[] b = bytes;
+				bool png = b.Length >= 24 && b[0] == 0x89 && b[1] == (byte)'P' && b[2] == (byte)'N' && b[3] == (byte)'G';
+				Texture2D texture = png ? new Texture2D(BigEndian(b, 16), BigEndian(b, 20)) : new Texture2D(8, 8);
+				texture.name = mUrl;
+				return texture;
+			}
+		}
+
+		private static int BigEndian(byte[] b, int at)
+		{
+			return (b[at] << 24) | (b[at + 1] << 16) | (b[at + 2] << 8) | b[at + 3];
 		}
 
 		public void Dispose()

@@ -8,5 +8,16 @@ namespace Game
 	/// </summary>
 	public class AudioStateMixer : Singleton<AudioStateMixer>
 	{
+		/// <summary>
+		/// The audio engine plays no sound (see AudioEngine), so there are no channels to set up
+		/// or mix each frame.
+		/// </summary>
+		public void Init()
+		{
+		}
+
+		public void Update(float dt)
+		{
+		}
 	}
 }

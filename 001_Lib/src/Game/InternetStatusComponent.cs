@@ -7,5 +7,19 @@ namespace Game
 	public static class InternetStatusComponent
 	{
 		public static bool CombatIssue { get; set; }
+
+		/// <summary>
+		/// Raised while the gateway's link is connected but not stable.
+		/// </summary>
+		public static bool GatewayIssue { get; set; }
+
+		/// <summary>
+		/// A reload starts with no warning.
+		/// </summary>
+		public static void Reset()
+		{
+			CombatIssue = false;
+			GatewayIssue = false;
+		}
 	}
 }

@@ -30,6 +30,17 @@ namespace Game
 			IsEnabled = false;
 		}
 
+		private int mLoadingText;
+
+		/// <summary>
+		/// The loading screen shows its texts in turn; the game asks for the next every few seconds.
+		/// </summary>
+		public void NextLoadingText()
+		{
+			mLoadingText++;
+			log.Trace("NextLoadingText ", mLoadingText);
+		}
+
 		public void ItemFinishedLoading(float amount)
 		{
 			lock (this)

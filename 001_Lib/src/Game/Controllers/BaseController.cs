@@ -20,6 +20,12 @@ namespace Game.Controllers
 		public override string ControllerTypeName { get { return "BaseController"; } }
 
 		private readonly Dictionary<string, ObjectController> mMainObjects = new Dictionary<string, ObjectController>();
+		private bool mInitialDataLoaded;
+
+		/// <summary>
+		/// True once the base's objects have been made from the data store.
+		/// </summary>
+		public bool InitialDataLoaded { get { return mInitialDataLoaded; } }
 		private readonly Dictionary<string, ModuleController> mQueues = new Dictionary<string, ModuleController>();
 
 		public event Action<BaseObjectController> OnNewBaseObject;
@@ -35,6 +41,7 @@ namespace Game.Controllers
 			Register<MissionsController>("Missions", false);
 			Register<BaseShipController>("Ship", false);
 			Register<EditHullController>("EditHull", false);
+			Register<BlueprintController>("Blueprint", false);
 		}
 
 		/// <summary>
@@ -53,6 +60,40 @@ namespace Game.Controllers
 				OnNewBaseObject(baseObj);
 			}
 			return obj;
+		}
+
+		/// <summary>
+		/// Makes a controller for each base instance in the data store (ids that start with a
+		/// digit) that has none yet, of the instance's "kind".
+		/// </summary>
+		public void RefreshInstancesContext()
+		{
+			Context instances = CurrentContext;
+			foreach (string id in new List<string>(instances.Keys))
+			{
+				if (id.Length > 0 && char.IsDigit(id[0]) && FindObj(id) == null)
+				{
+					string kind;
+					instances.Get(id).TryGetValue("kind", out kind);
+					CreateBaseObject(id, kind ?? string.Empty);
+				}
+			}
+			mInitialDataLoaded = true;
+		}
+
+		/// <summary>
+		/// The player's blueprint of the type ("BLU_..."), or null when the player has none.
+		/// </summary>
+		public BlueprintController GetBlueprint(string blueprintType)
+		{
+			foreach (BlueprintController bp in FindAllObjectsOf<BlueprintController>())
+			{
+				if (bp.BlueprintType == blueprintType)
+				{
+					return bp;
+				}
+			}
+			return null;
 		}
 
 		public ObjectController GetMainBaseObject(string kind)

@@ -1,12 +1,19 @@
 using System;
 using Game.Comms.Base;
 using Game.Comms.Framework;
+using Game.Comms.Hydra;
 using Game.Comms.Platform;
+using Game.Comms.Sector;
+using Game.Comms;
 using Game.Controllers;
+using Game.Controllers.Base;
 using Game.Controllers.Meta;
 using Game.Controllers.Meta.Sector;
+using Game.Data;
+using Game.Leaderboard;
 using Game.UIControllers;
 using Game.UIControllers.ContextMenu;
+using Game.UIControllers.PersistentBaseHUD;
 using Game.Utils;
 using Lib.Core.Logging;
 using Lib.Core.Process;
@@ -122,7 +129,11 @@ namespace Game.Entity
 		}
 
 		private bool mViewLoading;
+		private int mViewRequestFrame = -1;
+		private SectorGatewayConnection mSectorComms;
 		private Action mPendingViewRequest;
+		private Action mCurrentViewRequest;
+		private Action mPreviousViewRequest;
 		private RealtimeParameters<GlobalParams> mGlobalParams;
 		private readonly ContextMenuController mContextMenu = new ContextMenuController();
 
@@ -143,6 +154,7 @@ namespace Game.Entity
 		public CombatController CombatControl { get; private set; }
 		public BaseGatewayConnection BaseComms { get; set; }
 		public IPlatformComms PlatformComms { get; set; }
+		public BaseHudController HudController { get; set; }
 		public LoadingScreen LoadingScreen { get; set; }
 		public int HomePlanet { get; set; }
 		public int HomeSector { get; set; }
@@ -195,9 +207,168 @@ namespace Game.Entity
 			return CurrentView != null && (CurrentViewType == ViewType.Combat || CurrentViewType == ViewType.BaseCombat || CurrentViewType == ViewType.CombatReplay);
 		}
 
+		/// <summary>
+		/// Game hands the root view its links, the game state and the loading screen at start and
+		/// after each reload; the base's controller is made anew.
+		/// </summary>
+		public void Init(IPlatformComms platformComms, GameServiceProvider gatewayComms, FrameworkGatewayConnection frameworkComms, HydraGatewayConnection hydraComms, BaseGatewayConnection baseComms, SectorGatewayConnection sectorComms, GameState gameState, LoadingScreen loadingScreen)
+		{
+			PlatformComms = platformComms;
+			FrameworkComms = frameworkComms;
+			BaseComms = baseComms;
+			mSectorComms = sectorComms;
+			LoadingScreen = loadingScreen;
+			BaseControl = new BaseController();
+		}
+
+		/// <summary>
+		/// The data (game entity, game state, A/B config) has loaded.
+		/// </summary>
+		public void OnDataReady()
+		{
+			log.Info("OnDataReady");
+		}
+
+		public void OnGameStateReady()
+		{
+			log.Info("OnGameStateReady");
+		}
+
+		/// <summary>
+		/// The player is in: the base view follows as soon as the data is ready too.
+		/// </summary>
+		public void OnGatewayAuthenticated()
+		{
+			Game.Inst.GetBaseOnGameReady();
+		}
+
+		/// <summary>
+		/// On the first frame of a view's loading the game skips its registration update.
+		/// </summary>
+		public bool IsFirstLoadingFrame
+		{
+			get { return mViewLoading && mViewRequestFrame == Time.frameCount; }
+		}
+
+		/// <summary>
+		/// A property the base server set: the player's info object hears of its own.
+		/// </summary>
+		public void OnBasePropertySet(string id, string name, object value, bool isId)
+		{
+			BasePlayerInfoController info = BaseControl != null ? BaseControl.GetMainBaseObject("PlayerInfo") as BasePlayerInfoController : null;
+			if (isId && info != null && info.Id == id)
+			{
+				info.OnBasePropertySet(name, value);
+			}
+		}
+
+		/// <summary>
+		/// Chat and alliance lines from the hydra server, for the chat and alliance dialogs.
+		/// </summary>
+		public event Action<string> OnChatMessage;
+		public event Action<string> OnAllianceMessage;
+
+		public void DispatchChat(string command)
+		{
+			if (OnChatMessage != null)
+			{
+				OnChatMessage(command);
+			}
+		}
+
+		public void DispatchAlliance(string command)
+		{
+			if (OnAllianceMessage != null)
+			{
+				OnAllianceMessage(command);
+			}
+		}
+
+		/// <summary>
+		/// Other hydra lines go to the current view as events.
+		/// </summary>
+		public void DispatchBProxy(string msg)
+		{
+			DispatchEvent(msg.Split(','));
+		}
+
+		/// <summary>
+		/// A map server's lines go to the view of that map, if it is the one shown.
+		/// </summary>
+		public void DispatchMeta(string[] tokens, int mapId)
+		{
+			if (tokens[0] == LeaderboardRequestManager.RESPONSE)
+			{
+				LeaderboardRequestManager.Inst.OnLeaderboardResponse(tokens);
+				return;
+			}
+			MetaView view = CurrentView as MetaView;
+			if (view != null && view.MapId == mapId)
+			{
+				view.DispatchEvent(tokens);
+			}
+		}
+
+		/// <summary>
+		/// Keeps the shown map's server link alive.
+		/// </summary>
+		public void SendMetaKeepAlive(string timeStamp)
+		{
+			MetaView view = CurrentView as MetaView;
+			if (view != null && mSectorComms != null)
+			{
+				mSectorComms.Ping(view.MapId, timeStamp);
+			}
+		}
+
+		/// <summary>
+		/// The device's local notifications for timed events in the game flags; this build's
+		/// platform has none to schedule.
+		/// </summary>
+		public void CreateNotificationsFromGameFlags()
+		{
+			log.Info("CreateNotificationsFromGameFlags: vsec event ends at ", Context.Root.Get(Game.GAME_FLAG_CONTEXT).GetRawValue("vsecEvent.endTime"));
+		}
+
+		/// <summary>
+		/// Leaves a battle (or its replay) for the view shown before it.
+		/// </summary>
+		public void RequestPreviousView(string battleLog, string battleIdShort, bool fromReplay)
+		{
+			log.Info("Leaving battle ", battleIdShort, fromReplay ? " (replay)" : string.Empty);
+			RequestPreviousView();
+		}
+
+		/// <summary>
+		/// The game quits: the view and the base's controller go.
+		/// </summary>
+		public void Dispose()
+		{
+			DisposeView();
+			if (BaseControl != null)
+			{
+				BaseControl.Dispose();
+			}
+		}
+
 		public void RequestBaseView()
 		{
-			RequestView(ViewType.Base, BASE_VIEW_DESCR, () => new GameView(), BaseControl);
+			RequestView(ViewType.Base, BASE_VIEW_DESCR, () => new BaseView(), BaseControl);
+		}
+
+		/// <summary>
+		/// Back to the view that was shown before the current one: the base where there was none,
+		/// or where the current view is the first.
+		/// </summary>
+		public void RequestPreviousView()
+		{
+			Action previous = mPreviousViewRequest;
+			if (previous == null)
+			{
+				RequestBaseView();
+				return;
+			}
+			previous();
 		}
 
 		public void RequestCombatView(CombatController combat)
@@ -224,6 +395,22 @@ namespace Game.Entity
 		}
 
 		/// <summary>
+		/// The map's view, opening at startCoords where they are given; focusMapId is the map
+		/// (such as a planet of the sector) that the request comes from. Nothing is selected or
+		/// told on load where select and onLoaded are null, as the HUD asks.
+		/// </summary>
+		public void RequestMetaView(int mapId, object select, object onLoaded, Vector2 startCoords, int focusMapId)
+		{
+			log.Info("RequestMetaView ", mapId, " from map ", focusMapId);
+			if (startCoords != Vector2.zero)
+			{
+				mMetaMapId = mapId;
+				mMetaCoords = startCoords;
+			}
+			RequestMetaView(mapId);
+		}
+
+		/// <summary>
 		/// Makes the view from its descriptor in place of the current one. A request while a view
 		/// is loading waits until that one has loaded (the latest request wins); a descriptor that
 		/// doesn't load leaves the current view as it is.
@@ -245,8 +432,14 @@ namespace Game.Entity
 				return;
 			}
 
+			if (CurrentView != null && CurrentViewType != type)
+			{
+				mPreviousViewRequest = mCurrentViewRequest;
+			}
+			mCurrentViewRequest = () => RequestView(type, descrUrl, makeView, controller);
 			DisposeView();
 			mViewLoading = true;
+			mViewRequestFrame = Time.frameCount;
 			if (LoadingScreen != null)
 			{
 				LoadingScreen.Enable(type);

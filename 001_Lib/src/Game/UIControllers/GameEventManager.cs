@@ -1,10 +1,15 @@
+using Game.Comms.Framework;
 using Game.Controllers.Base;
+using Game.Descriptor.Framework;
+using Game.Entity;
+using Game.UIControllers.Relocation;
+using Game.UIControllers.WhatsNew;
 using Game.Utils;
 using Lib.Core.Logging;
 using Lib.Core.Process;
 using Lib.Core.Utils;
 using Lib.Engine.Entity.UI.UIManagement;
-using Lib.Engine.Params;
+using Lib.Engine.Utils;
 using UnityEngine;
 
 namespace Game.UIControllers
@@ -110,17 +115,90 @@ namespace Game.UIControllers
 		/// </summary>
 		public void AddPopupDialog(string id, string title, string body, GenericPopupDialogController.ButtonSetup[] buttons)
 		{
-			log.Info("AddPopupDialog: ", id, " ", title, " ", body, " buttons: ", buttons.Length);
-			UIManager.Inst.QueuePopup(id, POPUP_PREFAB, null, false);
+			AddPopupDialog(id, title, body, buttons, null, true, false);
 		}
 
 		/// <summary>
-		/// The same popup with an icon (null for none); closable and urgent are kept for the
-		/// dialog.
+		/// A popup whose buttons tell onClick with the clicked button's object (named by its id).
 		/// </summary>
-		public void AddPopupDialog(string id, string title, string body, GenericPopupDialogController.ButtonSetup[] buttons, Call<AtlasParams> icon, bool closable, bool urgent)
+		public void AddPopupDialog(string id, string title, string body, GenericPopupDialogController.ButtonSetup[] buttons, Call<GameObject> onClick, bool closable, bool urgent)
 		{
-			AddPopupDialog(id, title, body, buttons);
+			AddPopupDialog(id, title, body, buttons, onClick, closable, urgent, POPUP_PREFAB, 0, 0);
+		}
+
+		/// <summary>
+		/// The same from the prefab, in the dialog queue of the priority (the popups' own for 0).
+		/// </summary>
+		public void AddPopupDialog(string id, string title, string body, GenericPopupDialogController.ButtonSetup[] buttons, Call<GameObject> onClick, bool closable, bool urgent, string prefab, int priority, int subPriority)
+		{
+			log.Info("AddPopupDialog: ", id, " ", title, " ", body, " buttons: ", buttons.Length);
+			Call<GameObject> setUp = Call<GameObject>.Make(g => g.GetOrCreateComponent<GenericPopupDialogController>().Init(title, body, buttons, onClick));
+			if (priority > 0)
+			{
+				UIManager.Inst.QueueDialog(id, prefab, setUp, priority, subPriority);
+			}
+			else
+			{
+				UIManager.Inst.QueuePopup(id, prefab, setUp, !closable);
+			}
+		}
+
+		/// <summary>
+		/// A popup that can't be closed (a ban): no buttons.
+		/// </summary>
+		public void AddUnclosablePopupDialog(string id, string title, string body, string icon)
+		{
+			AddPopupDialog(id, title, body, new GenericPopupDialogController.ButtonSetup[0], null, false, false);
+		}
+
+		/// <summary>
+		/// A message box defined in the data store at contextPath (its "title" and "body" texts, which
+		/// may refer to the data at dataContext, e.g. a broadcast's "msg"), with one button (buttonId,
+		/// "ok" when empty) that tells onClick.
+		/// </summary>
+		public void AddPopupDialog(string id, string contextPath, Call<GameObject> onClick, string dataContext, string buttonId)
+		{
+			GenericPopupDialogController.ButtonSetup[] buttons =
+			{
+				new GenericPopupDialogController.ButtonSetup { id = string.IsNullOrEmpty(buttonId) ? "ok" : buttonId, label = "[/s.ok]" }
+			};
+			AddPopupDialog(id, "[" + contextPath + ".title]", "[" + contextPath + ".body]", buttons, onClick, true, false);
+		}
+
+		/// <summary>
+		/// A popup telling of an error, with the same buttons and callback.
+		/// </summary>
+		public void AddErrorPopupDialog(string id, string title, string body, GenericPopupDialogController.ButtonSetup[] buttons, Call<GameObject> onClick, bool closable, bool urgent)
+		{
+			log.Warn("AddErrorPopupDialog: ", id, " ", body);
+			AddPopupDialog(id, title, body, buttons, onClick, closable, urgent);
+		}
+
+		/// <summary>
+		/// Opens the relocation's friend picker on the friends in the data store ("dialog.relocate").
+		/// </summary>
+		public void QueryRelocate()
+		{
+			UIManager.Inst.QueueDialog(DialogTags.RELOCATION_FRIEND_SELECTOR, "UIAssets/Prefabs/Relocation/" + DialogTags.RELOCATION_FRIEND_SELECTOR + ".prefab",
+				Call<GameObject>.Make(g => g.GetComponent<FriendSelectionController>().Init()));
+		}
+
+		/// <summary>
+		/// Fetches the release notes with the id ("-1" for the newest) from the framework and opens
+		/// the What's New dialog on them.
+		/// </summary>
+		public void SpawnReleaseNotes(string noteId)
+		{
+			RootView.Inst.FrameworkComms.GetReleaseNotes(noteId, Call<FrameworkResponse>.Make(resp =>
+			{
+				FrameworkReleaseNotesDescr descr = resp.Successful ? JSONUtils.DeserialiseStr<FrameworkReleaseNotesDescr>(resp.Data) : null;
+				if (descr == null || descr.error != 0 || descr.releaseNotes == null)
+				{
+					log.Warn("No release notes for ", noteId);
+					return;
+				}
+				Spawn(DialogTags.WHATS_NEW_DIALOG, Call<GameObject>.Make(g => g.GetComponent<WhatsNewController>().Init(descr)));
+			}));
 		}
 
 		private void Spawn(string tag, Call<GameObject> onSpawned)

@@ -62,8 +62,8 @@ namespace Game.Utils
 			}
 		}
 
-        [DllImport ("__Internal")]
-        private static extern string GetAdvertisingIdentifiers();
+        // The native plug-in's call, answered by its stand-in.
+        private static string GetAdvertisingIdentifiers() { return AdvertisingIdentifiersPlugin.GetAdvertisingIdentifiers(); }
 
         public DeviceInformation()
         {

@@ -1,19 +1,42 @@
+using Lib.Core.Process;
+using Lib.Engine.Entity.UI.UIManagement;
+using Lib.Engine.GameData;
+using UnityEngine;
+
 namespace Game.Utils
 {
 	/// <summary>
-	/// The generic popup dialog; so far its button descriptions, which GameEventManager.AddPopupDialog
-	/// takes.
+	/// The generic popup dialog: a title, a body and its buttons, each a child object named by the
+	/// button's id. A click on a button tells the popup's callback with that button's object and
+	/// closes the popup.
 	/// </summary>
-	public static class GenericPopupDialogController
+	public class GenericPopupDialogController : DialogController
 	{
 		public enum ButtonType
 		{
 			GenBlue,
+			Red,
+			Gold,
 		}
 
 		/// <summary>
-		/// One button: its look, the id reported when clicked, and its label text.
+		/// One button: its look, the id reported when clicked, its label text, the data store path
+		/// its label reads, and whether the back key presses it.
 		/// </summary>
+		public class ButtonSetup
+		{
+			public ButtonType buttonType;
+			public string id;
+			public string label;
+			public string contextpath;
+			public bool isBackButtonDefault;
+		}
+
+		private Call<GameObject> mOnClick;
+
+		public string Title { get; private set; }
+		public string Body { get; private set; }
+
 		/// <summary>
 		/// The one "OK" button of a popup that only tells something.
 		/// </summary>
@@ -22,11 +45,35 @@ namespace Game.Utils
 			return new ButtonSetup[] { new ButtonSetup { buttonType = type, id = "OK", label = "[/s.ok]" } };
 		}
 
-		public class ButtonSetup
+		/// <summary>
+		/// Sets up the popup; the texts go through the data store's Process.
+		/// </summary>
+		public void Init(string title, string body, ButtonSetup[] buttons, Call<GameObject> onClick)
 		{
-			public ButtonType buttonType;
-			public string id;
-			public string label;
+			Title = Context.Root.Process(title);
+			Body = Context.Root.Process(body);
+			mOnClick = onClick;
+			foreach (ButtonSetup b in buttons)
+			{
+				new GameObject(b.id).transform.SetParent(transform);
+			}
+		}
+
+		public void OnButtonClick(string id)
+		{
+			for (int i = 0; i < transform.childCount; i++)
+			{
+				GameObject button = transform.GetChild(i).gameObject;
+				if (button.name == id)
+				{
+					if (mOnClick != null)
+					{
+						mOnClick.Process(button);
+					}
+					Close();
+					return;
+				}
+			}
 		}
 	}
 }

@@ -91,6 +91,14 @@ namespace Game.Comms.Base
 			return userPos.Replace(',', '_').Replace('.', '_');
 		}
 
+		/// <summary>
+		/// Renames the player; the server answers with the player's "name" property.
+		/// </summary>
+		public void ChangePlayerName(string name)
+		{
+			Out("name," + name);
+		}
+
 		public void SetChatLanguage(string language)
 		{
 			Out("lang," + language);

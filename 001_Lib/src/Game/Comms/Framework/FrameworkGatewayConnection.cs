@@ -20,6 +20,7 @@ namespace Game.Comms.Framework
 		private const string ENDPOINT_SET_PUSH = "setPush";
 		private const string ENDPOINT_PUT_AUTH_CODE = "putAuthorisationCode";
 		private const string ENDPOINT_KEEP_ALIVE = "keepAlive";
+		private const string ENDPOINT_GET_RELEASE_NOTES = "getReleaseNotes";
 
 		private readonly Dictionary<string, Call<FrameworkResponse>> mPending = new Dictionary<string, Call<FrameworkResponse>>();
 		private int mNextCorrelationId = 1;
@@ -52,6 +53,12 @@ namespace Game.Comms.Framework
 		public void PutAccountLink(string linkingDataJson, Call<FrameworkResponse> callback)
 		{
 			Send(ENDPOINT_PUT_ACCOUNT_LINK, null, linkingDataJson, callback);
+		}
+
+		/// <summary>The release notes page with the id ("-1" for the newest), as JSON.</summary>
+		public void GetReleaseNotes(string noteId, Call<FrameworkResponse> callback)
+		{
+			Send(ENDPOINT_GET_RELEASE_NOTES, new[] { noteId }, null, callback);
 		}
 
 		/// <summary>Saves the player's UI language, JSON {"language": ...}.</summary>

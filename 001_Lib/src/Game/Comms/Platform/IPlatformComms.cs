@@ -16,5 +16,6 @@ namespace Game.Comms.Platform
 		void SetPlayerId(string playerId);
 		void SetAppboyUserid(string userId);
 		void CallInstallPixels(string playerId);
+		void ShowAchievementWindow();
 	}
 }

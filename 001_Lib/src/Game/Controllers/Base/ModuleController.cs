@@ -16,6 +16,14 @@ namespace Game.Controllers.Base
 
 		public bool IsPlacement { get { return mIsPlacement; } }
 
+		/// <summary>
+		/// At its type's top level ("level" reaching "type.maxLevel").
+		/// </summary>
+		public bool IsMaxLevel
+		{
+			get { return CurrentContext.GetValueOrElse("level", 0) >= CurrentContext.GetValueOrElse("type.maxLevel", 0); }
+		}
+
 		private UnityEngine.Vector2 mGridSize;
 
 		/// <summary>

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Game.Comms.Framework;
-using Game.Comms.REST;
 using Game.Descriptor;
 using Game.Descriptor.Framework;
 using Game.Entity;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Lib.Core;
 using Lib.Core.Data;
-using Lib.Core.Data.Components;
 using Lib.Core.Logging;
 using Lib.Core.Process;
 using Lib.Core.Utils;

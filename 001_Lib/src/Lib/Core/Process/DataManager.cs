@@ -9,7 +9,7 @@ namespace Lib.Core.Process
 	/// <summary>
 	/// Loads the client's data files by URL from the Resources folder under Application.dataPath and
 	/// hands them to the caller's callback (at once: nothing here is downloaded). Images load as
-	/// textures, models (".fbx") as game objects, binary packs (".bytes") as their bytes, anything
+	/// textures, models (".fbx") and prefabs (".prefab") as game objects, binary packs (".bytes") as their bytes, anything
 	/// else as a text asset. A URL set in the data overrides loads from its replacement. This build
 	/// ships no art, so a texture is a blank placeholder named after its URL, and a missing model is a
 	/// blank object; a missing text file loads as null.
@@ -117,9 +117,19 @@ namespace Lib.Core.Process
 			}
 		}
 
+		public void Load(string url, Action<object> onLoaded)
+		{
+			onLoaded(LoadNow(url));
+		}
+
 		public void Load<A>(string url, Action<object, A> onLoaded, A a)
 		{
 			onLoaded(LoadNow(url), a);
+		}
+
+		public void Load<A, B>(string url, Action<object, A, B> onLoaded, A a, B b)
+		{
+			onLoaded(LoadNow(url), a, b);
 		}
 
 		private object LoadNow(string url)
@@ -150,7 +160,7 @@ namespace Lib.Core.Process
 				log.Warn("File not found: ", url);
 				return null;
 			}
-			if (ext == ".fbx")
+			if (ext == ".fbx" || ext == ".prefab")
 			{
 				return Resources.Load(url.StripExtension(), typeof(GameObject));
 			}

@@ -7,6 +7,31 @@ namespace Lib.Core.Process
 	{
 		public static float TimeScale = 1f;
 
+		private static float sDt;
+
+		/// <summary>
+		/// Takes the frame's delta time; Game calls it once a frame before its updates.
+		/// </summary>
+		public static void Update()
+		{
+			sDt = UnityEngine.Time.deltaTime;
+		}
+
+		public static float GetDt()
+		{
+			return sDt;
+		}
+
+		public static float GetTimeSeconds()
+		{
+			return UnityEngine.Time.time;
+		}
+
+		public static float GetRealTimeSinceStartup()
+		{
+			return UnityEngine.Time.realtimeSinceStartup;
+		}
+
 		public static float GetGameTimeSeconds()
 		{
 			return UnityEngine.Time.time;

@@ -18,5 +18,16 @@ namespace Lib.Core.Utils
 				return WebUtility.HtmlDecode(text);
 			}
 		}
+
+		extension(UICamera)
+		{
+			/// <summary>
+			/// Drops the input lock that a component holds (a reload starts with none).
+			/// </summary>
+			public static void ClearAllLockData()
+			{
+				InputManager.Inst.SetLocked(null);
+			}
+		}
 	}
 }

@@ -27,6 +27,24 @@ namespace Lib.Core.Utils
 		/// <summary>
 		/// The numbers comma-separated, as StringToIntArray reads them.
 		/// </summary>
+		/// <summary>
+		/// A duration in seconds as its two largest units: 90061 gives "1d 1h", 3720 "1h 2m",
+		/// 125 "2m 5s", 42 "42s".
+		/// </summary>
+		public static string FormatTime(int seconds)
+		{
+			int d = seconds / 86400, h = seconds % 86400 / 3600, m = seconds % 3600 / 60, s = seconds % 60;
+			if (d > 0)
+			{
+				return d + "d " + h + "h";
+			}
+			if (h > 0)
+			{
+				return h + "h " + m + "m";
+			}
+			return m > 0 ? m + "m " + s + "s" : s + "s";
+		}
+
 		public static string IntArrayToString(int[] values)
 		{
 			return string.Join(",", values);

@@ -7,6 +7,13 @@ namespace Lib.Engine.Audio
 	/// </summary>
 	public class AudioEngine : Lib.Core.Utils.Singleton<AudioEngine>
 	{
+		/// <summary>
+		/// There is no sound device to open and no bank to load.
+		/// </summary>
+		public void Init()
+		{
+		}
+
 		public SoundInitParams GetSoundFromBankName(string bankName)
 		{
 			return new SoundInitParams();

@@ -19,6 +19,36 @@ namespace Lib.Engine.Entity
 	{
 		private static readonly Logger log = Log.GetLoggerForClass(typeof(EntityManager));
 
+		private Entity mEntityRoot;
+
+		/// <summary>
+		/// The scene object that the entities' game objects go under (the Game's inspector field).
+		/// </summary>
+		public GameObject EntityGameObjectRoot { get; set; }
+
+		/// <summary>
+		/// The root of the entity tree (the game's entity from game/Game.txt hangs from it).
+		/// </summary>
+		public Entity EntityRoot
+		{
+			get
+			{
+				if (mEntityRoot == null)
+				{
+					mEntityRoot = new Entity();
+					mEntityRoot.Id = "root";
+				}
+				return mEntityRoot;
+			}
+		}
+
+		/// <summary>
+		/// The entities run nothing on the scheduler, so a new one needs nothing moved to it.
+		/// </summary>
+		public void OnSchedulerRecreated()
+		{
+		}
+
 		public Entity CreateEntity(string className, EntityParams entityParams)
 		{
 			foreach (var type in typeof(Entity).Assembly.GetTypes())

@@ -9,6 +9,14 @@ namespace Lib.Engine.GameData {
     }
 
     /// <summary>
+    /// The string under the key, or orElse where the key is missing.
+    /// </summary>
+    public static string GetValueOrElse(this Context context, string key, string orElse) {
+      string value;
+      return context.TryGetValue(key, out value) ? value : orElse;
+    }
+
+    /// <summary>
     /// Writes a JSON-like dump with a trailing comma after every entry, so it is meant for reading,
     /// not for parsing. A shared builder lets nested calls append in place.
     /// </summary>

@@ -28,6 +28,35 @@ namespace Lib.Engine.Graphics
 		private readonly Dictionary<string, GfxTextureAtlas> mTextureAtlases = new Dictionary<string, GfxTextureAtlas>();
 		private FxManager mFxManager;
 		private readonly ParametricCurves mParametricCurves = new ParametricCurves();
+		private readonly List<string> mFonts = new List<string>();
+		private Lib.Core.Profile.PerformanceSample mRenderSample;
+
+		/// <summary>
+		/// Sets up the render's profiling sample under the game update's.
+		/// </summary>
+		public void Init(Lib.Core.Profile.PerformanceSample parentSample)
+		{
+			mRenderSample = Lib.Core.Profile.PerformanceManager.Inst.CreatePerformanceSample("Gfx.Render", parentSample);
+		}
+
+		/// <summary>
+		/// The fonts the game's texts use, by name.
+		/// </summary>
+		public void RegisterFont(string name)
+		{
+			if (!mFonts.Contains(name))
+			{
+				mFonts.Add(name);
+			}
+		}
+
+		/// <summary>
+		/// Drops the shared texture atlases (a reload makes them again on use).
+		/// </summary>
+		public void UnloadTextures()
+		{
+			mTextureAtlases.Clear();
+		}
 
 		public FxManager FxManager
 		{
@@ -132,6 +161,10 @@ namespace Lib.Engine.Graphics
 
 		public void Render(float dt)
 		{
+			if (mRenderSample != null)
+			{
+				mRenderSample.Start();
+			}
 			if (mFxManager != null)
 			{
 				mFxManager.Update(dt);
@@ -139,6 +172,10 @@ namespace Lib.Engine.Graphics
 			for (int i = 0; i < mRenderActions.Count; i++)
 			{
 				mRenderActions[i].Render();
+			}
+			if (mRenderSample != null)
+			{
+				mRenderSample.Stop();
 			}
 		}
 

@@ -22,6 +22,18 @@ namespace Lib.Engine.Graphics
 			HIGH,
 		}
 
+		/// <summary>
+		/// The kind of device the settings were chosen for (sent to the base server).
+		/// </summary>
+		public enum Device
+		{
+			Low,
+			Medium,
+			High,
+		}
+
+		public Device CurrentDevice = Device.High;
+
 		public Level FxEvents = Level.High;
 		public MemoryLevelType MemoryLevel = MemoryLevelType.HIGH;
 
@@ -51,6 +63,20 @@ namespace Lib.Engine.Graphics
 		public void ApplySettings()
 		{
 			TimesApplied++;
+		}
+
+		/// <summary>
+		/// The settings by name, for the client's info report.
+		/// </summary>
+		public System.Collections.Generic.Dictionary<string, object> QualitySettingsDictionary()
+		{
+			return new System.Collections.Generic.Dictionary<string, object>
+			{
+				{ "device", CurrentDevice.ToString() },
+				{ "fxEvents", FxEvents.ToString() },
+				{ "memoryLevel", MemoryLevel.ToString() },
+				{ "dynamicShield", DynamicShield.ToString() },
+			};
 		}
 
 		public bool IsLowMemoryDevice()

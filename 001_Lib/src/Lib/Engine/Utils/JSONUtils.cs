@@ -8,6 +8,14 @@ namespace Lib.Engine.Utils
 	public static class JSONUtils
 	{
 		/// <summary>
+		/// The JSON text read into a new T (its public fields by name).
+		/// </summary>
+		public static T DeserialiseStr<T>(string json)
+		{
+			return Newtonsoft.Json.JsonConvert.DeserializeObject<T>(json);
+		}
+
+		/// <summary>
 		/// The value under key as an int: a number (a fraction cut to its whole part) or a string
 		/// holding a whole number; defaultValue when the key is absent, null or anything else.
 		/// </summary>

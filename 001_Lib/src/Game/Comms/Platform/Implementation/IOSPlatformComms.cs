@@ -5,8 +5,8 @@ namespace Game.Comms.Platform.Implementation
 {
 	/// <summary>
 	/// The iOS platform. This build has no native plug-in behind it: the carrier is unknown, wifi
-	/// is reported off, bragging is unavailable, and the push, engagement and install-tracking
-	/// calls are only logged.
+	/// is reported off, bragging is unavailable, and the push, engagement, install-tracking and
+	/// achievements calls are only logged.
 	/// </summary>
 	public class IOSPlatformComms : IPlatformComms
 	{
@@ -50,6 +50,12 @@ namespace Game.Comms.Platform.Implementation
 		public void CallInstallPixels(string playerId)
 		{
 			log.Info("CallInstallPixels: ", playerId);
+		}
+
+		/// <summary>The platform's achievements window: the native plug-in isn't there, so only logged.</summary>
+		public void ShowAchievementWindow()
+		{
+			log.Info("ShowAchievementWindow");
 		}
 	}
 }

@@ -28,6 +28,17 @@ namespace Game.UIControllers.Common.MultiStateButton
 			set { mButtonEnabled = value; }
 		}
 
+		/// <summary>
+		/// Puts the text on the button's labels.
+		/// </summary>
+		public void SetText(string text)
+		{
+			foreach (UILabel label in GetComponentsInChildren<UILabel>())
+			{
+				label.text = text;
+			}
+		}
+
 		public bool Selected
 		{
 			get { return mSelected; }

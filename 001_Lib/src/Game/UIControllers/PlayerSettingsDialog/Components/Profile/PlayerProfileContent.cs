@@ -5,15 +5,10 @@ using UnityEngine;
 using Lib.Core.Logging;
 using Lib.Core.Process;
 using Lib.Core.Utils;
-using Lib.Engine.Entity.Content.Dialogs;
 using Lib.Engine.Entity.ReportMethods;
 using Lib.Engine.Entity.UI.UIManagement;
-using Lib.Engine.Extensions;
-using UnityEngine.SocialPlatforms.Impl;
 using Lib.Engine.GameData;
-using Lib.Engine.Extensions.JSON;
 
-using Game.Assets.UI.Utility;
 using Game.Controllers.Base;
 using Game.Controllers.Managers;
 using Game.Entity;
@@ -25,7 +20,6 @@ using Game.UIControllers.Common.ToggleButton;
 using Game.UIControllers.PersistentBaseHUD;
 using Game.UIControllers.PersistentBaseHUD.Components;
 using UIControllers.PersistentBaseHUD.Components.Desktop;
-using Game.UIControllers.StoreDialog;
 using Game.Utils;
 using Lib.Engine.Components;
 

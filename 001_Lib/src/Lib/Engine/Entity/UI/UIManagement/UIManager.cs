@@ -59,6 +59,15 @@ namespace Lib.Engine.Entity.UI.UIManagement
 		}
 
 		/// <summary>
+		/// The same in the queue of the given priority (the user's dialogs where there is none);
+		/// the queue opens its dialogs in turn, so the sub-priority only names the place asked for.
+		/// </summary>
+		public void QueueDialog(string tag, string prefabPath, Call<GameObject> onSpawned, int priority, int subPriority)
+		{
+			Queue(mQueues.Find(q => q.Priority == priority) ?? FindLast(DialogQueue.Settings.UserSpawnedDialogLayer), tag, prefabPath, onSpawned);
+		}
+
+		/// <summary>
 		/// Opens a popup dialog, above the user's dialogs; an unclosable one stays through view
 		/// switches.
 		/// </summary>
