@@ -22,8 +22,7 @@ namespace Game
 		/// </summary>
 		public string GetValueOrElse(string key, string orElse)
 		{
-			string value;
-			return TryGetValue(key, out value) ? value : orElse;
+			return ContextUtils.GetValueOrElse(this, key, orElse);
 		}
 	}
 }

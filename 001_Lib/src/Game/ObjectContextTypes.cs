@@ -471,7 +471,7 @@ namespace Game
                 // entry (falling back to the raw one).
                 if (modifiers != null)
                 {
-                    ObjectContext item_mod = items.Exists((i - 1).ToString()) as ObjectContext;
+                    Context item_mod = items.Exists((i - 1).ToString()) as Context;
                     if (item_mod != null)
                     {
                         if (modifiers.ContainsKey(item))
