@@ -47,8 +47,7 @@ using Xunit;
 public class LibDialogsTests : IClassFixture<CommsFixture>, IDisposable
 {
 	private readonly CommsFixture mF;
-	private readonly string mOldDataPath = Application.dataPath;
-	private readonly string mDataPath = Path.Combine(Path.GetTempPath(), "dialogtest-" + Guid.NewGuid().ToString("N"));
+	private readonly TestResources mResources = new TestResources();
 	private GameServiceProvider mGsp;
 
 	public LibDialogsTests(CommsFixture fixture)
@@ -63,7 +62,6 @@ public class LibDialogsTests : IClassFixture<CommsFixture>, IDisposable
 		UIManager.Inst.AddQueue(new DialogQueue(50, null, DialogQueue.Settings.UserSpawnedDialogLayer));
 		UIManager.Inst.OnGameReady();
 		RootView.Inst.BaseControl = new BaseController();
-		Application.dataPath = mDataPath;
 		Config.Inst.SetGatewaySSL_IP_Hostname("127.0.0.1", "localhost");
 		Config.Inst.GATEWAY_SERVER_PORTS_SSL = new[] { mF.Server.GatewayPort };
 	}
@@ -75,11 +73,7 @@ public class LibDialogsTests : IClassFixture<CommsFixture>, IDisposable
 			mGsp.UserTriggeredDisconnect = true;
 			mGsp.Dispose();
 		}
-		Application.dataPath = mOldDataPath;
-		if (Directory.Exists(mDataPath))
-		{
-			Directory.Delete(mDataPath, true);
-		}
+		mResources.Dispose();
 	}
 
 	// As Game.cs: signed in to the gateway as a new guest, the player's id in Config.
@@ -131,9 +125,7 @@ public class LibDialogsTests : IClassFixture<CommsFixture>, IDisposable
 	// A prefab file in the test's Resources folder: the scripts it carries, a full name a line.
 	private void Prefab(string path, params string[] scripts)
 	{
-		string full = Path.Combine(mDataPath, "Resources", path);
-		Directory.CreateDirectory(Path.GetDirectoryName(full));
-		File.WriteAllLines(full, scripts);
+		File.WriteAllLines(mResources.FilePath(path), scripts);
 	}
 
 	// --- What's New -------------------------------------------------------------------------------

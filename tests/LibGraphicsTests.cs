@@ -22,12 +22,10 @@ using Xunit;
 [Collection("Engine")]
 public class LibGraphicsTests : IDisposable
 {
-	private readonly string mOldDataPath = Application.dataPath;
-	private readonly string mDataPath = Path.Combine(Path.GetTempPath(), "gfxtest-" + Guid.NewGuid().ToString("N"));
+	private readonly TestResources mResources = new TestResources();
 
 	public LibGraphicsTests()
 	{
-		Application.dataPath = mDataPath;
 		Singleton<DescrManager>.RecreateSingleton();
 		Singleton<Gfx>.RecreateSingleton();
 		Singleton<GfxQualitySettings>.RecreateSingleton();
@@ -36,15 +34,12 @@ public class LibGraphicsTests : IDisposable
 
 	public void Dispose()
 	{
-		Application.dataPath = mOldDataPath;
-		if (Directory.Exists(mDataPath)) { Directory.Delete(mDataPath, true); }
+		mResources.Dispose();
 	}
 
 	private void Write(string path, string json)
 	{
-		string full = Path.Combine(mDataPath, "Resources", path);
-		Directory.CreateDirectory(Path.GetDirectoryName(full));
-		File.WriteAllText(full, json.Replace('\'', '"'));
+		mResources.Write(path, json);
 	}
 
 	private static Descr LoadDescr(string url)

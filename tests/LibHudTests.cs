@@ -25,8 +25,7 @@ using Xunit;
 public class LibHudTests : System.IDisposable
 {
 	private BaseController mBase;
-	private readonly string mOldDataPath = Application.dataPath;
-	private string mDataPath;
+	private TestResources mResources;
 
 	public LibHudTests()
 	{
@@ -47,18 +46,16 @@ public class LibHudTests : System.IDisposable
 	public void Dispose()
 	{
 		RootView.Inst.DisposeView();
-		Application.dataPath = mOldDataPath;
-		if (mDataPath != null && Directory.Exists(mDataPath))
+		if (mResources != null)
 		{
-			Directory.Delete(mDataPath, true);
+			mResources.Dispose();
 		}
 	}
 
 	// The base, battle and sector views, from descriptors in a Resources folder of the test's own.
 	internal void Views()
 	{
-		mDataPath = Path.Combine(Path.GetTempPath(), "hudtest-" + System.Guid.NewGuid().ToString("N"));
-		Application.dataPath = mDataPath;
+		mResources = new TestResources();
 		Singleton<DescrManager>.RecreateSingleton();
 		Singleton<Gfx>.RecreateSingleton();
 		Singleton<GfxQualitySettings>.RecreateSingleton();
@@ -78,9 +75,7 @@ public class LibHudTests : System.IDisposable
 		};
 		for (int i = 0; i < files.Length; i += 2)
 		{
-			string full = Path.Combine(mDataPath, "Resources", files[i]);
-			Directory.CreateDirectory(Path.GetDirectoryName(full));
-			File.WriteAllText(full, files[i + 1].Replace('\'', '"'));
+			mResources.Write(files[i], files[i + 1]);
 		}
 	}
 

@@ -17,29 +17,24 @@ using Xunit;
 public class LibStartupPiecesTests : IClassFixture<CommsFixture>, IDisposable
 {
 	private readonly CommsFixture mComms;
-	private readonly string mOldDataPath = Application.dataPath;
 	private readonly string mOldStatusUrl = Config.Inst.MAINTENANCE_URL;
-	private readonly string mDataPath = Path.Combine(Path.GetTempPath(), "startuptest-" + Guid.NewGuid().ToString("N"));
+	private readonly TestResources mResources = new TestResources();
 
 	public LibStartupPiecesTests(CommsFixture comms)
 	{
 		mComms = comms;
-		Application.dataPath = mDataPath;
 		Context.Init();
 	}
 
 	public void Dispose()
 	{
-		Application.dataPath = mOldDataPath;
+		mResources.Dispose();
 		Config.Inst.SetMaintenanceURL(mOldStatusUrl);
-		if (Directory.Exists(mDataPath)) { Directory.Delete(mDataPath, true); }
 	}
 
 	private void Write(string path, string json)
 	{
-		string full = Path.Combine(mDataPath, "Resources", path);
-		Directory.CreateDirectory(Path.GetDirectoryName(full));
-		File.WriteAllText(full, json.Replace('\'', '"'));
+		mResources.Write(path, json);
 	}
 
 	[Fact]

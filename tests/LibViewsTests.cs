@@ -39,8 +39,7 @@ public class RootViewMessenger : IBaseMessenger
 public class LibViewsTests : IClassFixture<CommsFixture>, IDisposable
 {
 	private readonly CommsFixture mF;
-	private readonly string mOldDataPath = Application.dataPath;
-	private readonly string mDataPath = Path.Combine(Path.GetTempPath(), "viewtest-" + Guid.NewGuid().ToString("N"));
+	private readonly TestResources mResources = new TestResources();
 	private readonly RootView mRoot;
 
 	private const string GridDescr = "['GameViewDescr', {'TileSize': 10, 'ViewAngle': 90, 'Cells': {'Val': {'x': 20, 'y': 20}}, 'ZoomLevelSettingsPath': 'zoom'}]";
@@ -49,7 +48,6 @@ public class LibViewsTests : IClassFixture<CommsFixture>, IDisposable
 	public LibViewsTests(CommsFixture fixture)
 	{
 		mF = fixture;
-		Application.dataPath = mDataPath;
 		Context.Init();
 		Singleton<DescrManager>.RecreateSingleton();
 		Singleton<Gfx>.RecreateSingleton();
@@ -71,15 +69,12 @@ public class LibViewsTests : IClassFixture<CommsFixture>, IDisposable
 	public void Dispose()
 	{
 		mRoot.DisposeView();
-		Application.dataPath = mOldDataPath;
-		if (Directory.Exists(mDataPath)) { Directory.Delete(mDataPath, true); }
+		mResources.Dispose();
 	}
 
 	private void Write(string path, string json)
 	{
-		string full = Path.Combine(mDataPath, "Resources", path);
-		Directory.CreateDirectory(Path.GetDirectoryName(full));
-		File.WriteAllText(full, json.Replace('\'', '"'));
+		mResources.Write(path, json);
 	}
 
 	/// <summary>Frames as Game runs them: the engine's components, then the root view.</summary>
@@ -349,7 +344,7 @@ public class LibViewsTests : IClassFixture<CommsFixture>, IDisposable
 		Assert.True(baseView.IsDisposed);
 
 		mRoot.DisableLoadingScreen();
-		File.Delete(Path.Combine(mDataPath, "Resources", "view/base/descriptor.txt"));
+		File.Delete(mResources.FilePath("view/base/descriptor.txt"));
 		Singleton<DescrManager>.RecreateSingleton();
 		CommonView sector = mRoot.CurrentView;
 		mRoot.RequestBaseView();
