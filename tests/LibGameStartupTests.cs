@@ -18,51 +18,10 @@ using Xunit;
 // The startup through Game as host/ starts it (its scene, SetPlayerInfo, StartPreInit, frames),
 // against the server stand-in, with the data under 001_Lib/Resources. Each test has a scene of its
 // own and leaves a new, not yet started Game behind (CommsFixture.NewGame).
-[Collection("Engine")]
-public class LibGameStartupTests : IClassFixture<CommsFixture>, IDisposable
+public class LibGameStartupTests : FromTheStart
 {
-	private readonly CommsFixture mF;
-	private readonly string mOldDataPath = Application.dataPath;
-	private Game.Game mGame;
-
-	public LibGameStartupTests(CommsFixture fixture)
+	public LibGameStartupTests(CommsFixture fixture) : base(fixture)
 	{
-		mF = fixture;
-		Singleton<RootView>.RecreateSingleton();
-		Singleton<UIManager>.RecreateSingleton();
-		Singleton<GameEventManager>.RecreateSingleton();
-		Singleton<UserFacingErrorMessage>.RecreateSingleton();
-		GatewayConnection.ClearGatewayNodeId();
-		PlayerPrefs.DeleteKey("game.locale");
-	}
-
-	public void Dispose()
-	{
-		mF.Server.StatusJson = new StandInServer().StatusJson;
-		mF.Server.NextAuthentication = null;
-		if (mGame != null)
-		{
-			Engine.Quit();
-			Host.RunUntil(() => !mGame.IsDisconnecting, 5);
-			UnityEngine.Object.Destroy(mGame.UIRoot);
-			UnityEngine.Object.Destroy(mGame.EntityGameObjectRoot);
-			UnityEngine.Object.Destroy(mGame.LoadingScreen.gameObject);
-			UnityEngine.Object.Destroy(mGame.gameObject);
-		}
-		Application.dataPath = mOldDataPath;
-		Application.quitRequested = false;
-		CommsFixture.NewGame();
-	}
-
-	private void Start(string statusUrl = null)
-	{
-		mGame = Host.CreateScene(Host.FindDataPath());
-		Host.Start(mGame, Host.LaunchParameters(statusUrl ?? mF.Server.StatusUrl, mF.Server.GatewayPort, mF.Server.Combat.Port, Guid.NewGuid().ToString("N")), mF.Server.GatewayPort, null);
-	}
-
-	private static bool Until(Func<bool> done)
-	{
-		return Host.RunUntil(done, 20);
 	}
 
 	private static bool Shows(string message)
