@@ -282,7 +282,7 @@ public class LibGraphicsTests : IDisposable
 		Assert.Equal(5f, panel.Position.x);
 		Assert.Equal(UnityEngine.Time.time, panel.Scale, 2);
 		Assert.Equal(128, panel.Color.a);
-		Assert.Equal(0, panel.Color.r);
+		Assert.Equal(255, panel.Color.r);
 	}
 
 	[Fact]

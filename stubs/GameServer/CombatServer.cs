@@ -6,11 +6,17 @@
 // - A client's Command with connect joins that battle: the server sends the BattleDesc and then a
 //   BattleState every tick, each worked out from the battle so far: a full state with the
 //   countdown, countdown ticks, then the battle, where ships move toward the nearest enemy and,
-//   in range, fire shots whose hits lower the target's health, and each kill of the second side
-//   wins the first a star (three at most); once a side is gone (or the time is up), two quiet
+//   in range, fire shots (projectile "bolt") whose hits lower the target's health, and each kill
+//   of the second side wins the first a star (three at most). A carrier sends its squadron
+//   ("wasp") to the target instead, which hits once there; a disruptor's shots do no harm but put
+//   the target in stasis (it neither moves nor fires) for 400 ms, renewed by each hit. Each
+//   ship's state carries its weapon (slot 1: cannon, hangar or stasisProjector) with its fire
+//   status and range. Once a side is gone (or the time is up), two quiet
 //   ticks for the last hits to play out and then the end (mapId and battleLog), with each
 //   player's outcome (1 won, 0 lost), after which the link is closed.
-// A tick is 200 ms of battle time; TickMillis is the real time between the states sent.
+// A tick is 200 ms of battle time; TickMillis is the real time between the states sent. While
+// Answering is false the battles stand still and send nothing (a server that stopped answering).
+// The gateway stand-in hands it battles in process (CreateBattle).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -35,6 +41,18 @@ namespace GameServer
 		public const float DEFAULT_HEALTH = 400f;
 		public const int MAP_ID = 101;
 		public const int END_TICKS = 2;
+		/// <summary>The ship types that fight otherwise than with a cannon, the weapons, the shots and squadrons.</summary>
+		public const string CARRIER = "carrier";
+		public const string DISRUPTOR = "disruptor";
+		public const string CANNON = "cannon";
+		public const string HANGAR = "hangar";
+		public const string STASIS_PROJECTOR = "stasisProjector";
+		public const string PROJECTILE = "bolt";
+		public const string STRIKERS = "wasp";
+		public const float PROJECTILE_SPEED = 2000f;
+		public const float STRIKER_SPEED = 200f;
+		public const uint STASIS = 400;
+		public const uint SQUADRON_IDS = 1000;
 
 		private readonly CalvoLio mModel = new CalvoLio();
 		private readonly Dictionary<string, GPCombatCreateBattleRequest> mRequests = new Dictionary<string, GPCombatCreateBattleRequest>();
@@ -43,6 +61,8 @@ namespace GameServer
 
 		public int Port { get; private set; }
 		public volatile int TickMillis = 200;
+		/// <summary>While false the battles stand still: no state is sent, the links stay open.</summary>
+		public volatile bool Answering = true;
 
 		public void Start(int port = 0)
 		{
@@ -64,6 +84,17 @@ namespace GameServer
 				{
 					c.Close();
 				}
+			}
+		}
+
+		/// <summary>
+		/// Sets up a battle for the clients' connects, as a battle request on the socket does.
+		/// </summary>
+		public void CreateBattle(GPCombatCreateBattleRequest request)
+		{
+			lock (mRequests)
+			{
+				mRequests[request.battleId] = request;
 			}
 		}
 
@@ -99,10 +130,7 @@ namespace GameServer
 					GPCombatCreateBattleRequest request = AsBattleRequest(body);
 					if (request != null)
 					{
-						lock (mRequests)
-						{
-							mRequests[request.battleId] = request;
-						}
+						CreateBattle(request);
 						return;
 					}
 					Command command = Decode<Command>(body);
@@ -123,6 +151,10 @@ namespace GameServer
 					Send(stream, battle.Desc());
 					while (true)
 					{
+						while (!Answering)
+						{
+							Thread.Sleep(TickMillis);
+						}
 						BattleState state = battle.Next();
 						Send(stream, state);
 						if (state.battleLogSpecified)
@@ -198,6 +230,16 @@ namespace GameServer
 			public float X, Y, Rotation;
 			public float Health, MaxHealth;
 			public bool Alive { get { return Health > 0; } }
+			public ComponentState.FireStatus Fire = ComponentState.FireStatus.CHARGING;
+			/// <summary>Battle time left in stasis, and the stasis time a hit gave since the last state.</summary>
+			public uint StasisLeft, StasisSent;
+			public Squadron Squadron;
+		}
+
+		private class Squadron
+		{
+			public uint Id;
+			public float X, Y;
 		}
 
 		/// <summary>
@@ -306,7 +348,7 @@ namespace GameServer
 				}
 				mBattleTime = mBattleTime > TICK ? mBattleTime - TICK : 0;
 				state.battleTime = mBattleTime;
-				Dictionary<Ship, ShipState> changed = new Dictionary<Ship, ShipState>();
+				List<Ship> changed = new List<Ship>();
 				foreach (Ship s in mShips)
 				{
 					if (!s.Alive)
@@ -318,6 +360,13 @@ namespace GameServer
 					{
 						break;
 					}
+					Changed(changed, s);
+					s.Fire = s.Squadron != null ? ComponentState.FireStatus.Flying : ComponentState.FireStatus.CHARGING;
+					if (s.StasisLeft > 0)
+					{
+						s.StasisLeft = s.StasisLeft > TICK ? s.StasisLeft - TICK : 0;
+						continue;
+					}
 					float dx = target.X - s.X, dy = target.Y - s.Y;
 					float dist = (float)Math.Sqrt(dx * dx + dy * dy);
 					if (dist > RANGE)
@@ -326,11 +375,18 @@ namespace GameServer
 						s.X += dx / dist * step;
 						s.Y += dy / dist * step;
 						s.Rotation = (float)Math.Atan2(dy, dx);
-						changed[s] = ShipStateOf(s, false);
 						continue;
 					}
+					if (s.TypeId == CARRIER)
+					{
+						Launch(players, s, target, changed);
+						continue;
+					}
+					s.Fire = ComponentState.FireStatus.firing;
 					ProjectileState shot = new ProjectileState();
 					shot.id = mNextProjectile++;
+					shot.projectiletype = PROJECTILE;
+					shot.timeToTarget = dist / PROJECTILE_SPEED;
 					shot.startX = s.X;
 					shot.startY = s.Y;
 					shot.targetX = target.X;
@@ -338,16 +394,17 @@ namespace GameServer
 					shot.hitId = target.Id;
 					shot.state = ProjectileState.ExplosionState.HIT;
 					players[s.Side].projectilestates.Add(shot);
-					target.Health = Math.Max(0f, target.Health - DAMAGE);
-					changed[target] = ShipStateOf(target, false);
-					if (!target.Alive && target.Side == 1 && mStars < 3)
+					Changed(changed, target);
+					if (s.TypeId == DISRUPTOR)
 					{
-						players[0].starstates.Add(new Star { id = ++mStars });
+						target.StasisLeft = target.StasisSent = STASIS;
+						continue;
 					}
+					Hit(players, target, DAMAGE);
 				}
-				foreach (KeyValuePair<Ship, ShipState> c in changed)
+				foreach (Ship c in changed)
 				{
-					players[c.Key.Side].fleetstate.shipstates.Add(c.Value);
+					players[c.Side].fleetstate.shipstates.Add(ShipStateOf(c, false));
 				}
 				int winner = Winner();
 				if ((winner >= 0 || mBattleTime == 0) && mEndTicks-- <= 0)
@@ -362,6 +419,61 @@ namespace GameServer
 				return state;
 			}
 
+
+			/// <summary>
+			/// The hit lowers the target's health; each kill of the second side wins the first a
+			/// star (three at most).
+			/// </summary>
+			private void Hit(PlayerState[] players, Ship target, float damage)
+			{
+				target.Health = Math.Max(0f, target.Health - damage);
+				if (!target.Alive && target.Squadron != null)
+				{
+					players[target.Side].strikersstates.Add(new StrikersState { id = target.Squadron.Id, hit = StrikersState.StrikersHitState.PARENT_DEATH, health = 0f });
+					target.Squadron = null;
+				}
+				if (!target.Alive && target.Side == 1 && mStars < 3)
+				{
+					players[0].starstates.Add(new Star { id = ++mStars });
+				}
+			}
+
+			/// <summary>
+			/// A carrier in range has its squadron (launched from its hangar, slot 1) fly to the
+			/// target at STRIKER_SPEED and, once there, hit it each tick; the squadron of a carrier
+			/// that died is reported lost with it.
+			/// </summary>
+			private void Launch(PlayerState[] players, Ship carrier, Ship target, List<Ship> changed)
+			{
+				Squadron sq = carrier.Squadron;
+				if (sq == null)
+				{
+					sq = carrier.Squadron = new Squadron { Id = SQUADRON_IDS + carrier.Id, X = carrier.X, Y = carrier.Y };
+				}
+				carrier.Fire = ComponentState.FireStatus.Flying;
+				float dx = target.X - sq.X, dy = target.Y - sq.Y;
+				float dist = (float)Math.Sqrt(dx * dx + dy * dy);
+				float step = Math.Min(STRIKER_SPEED, dist);
+				if (dist > 0)
+				{
+					sq.X += dx / dist * step;
+					sq.Y += dy / dist * step;
+				}
+				if (step == dist)
+				{
+					Changed(changed, target);
+					Hit(players, target, DAMAGE);
+				}
+				players[carrier.Side].strikersstates.Add(new StrikersState { id = sq.Id, strikerstype = STRIKERS, ownerInd = carrier.Id, slotInd = 1, targetId = target.Id, x = sq.X, y = sq.Y, health = 1f });
+			}
+
+			private static void Changed(List<Ship> changed, Ship s)
+			{
+				if (!changed.Contains(s))
+				{
+					changed.Add(s);
+				}
+			}
 
 			private PlayerState[] Players(BattleState state)
 			{
@@ -386,6 +498,13 @@ namespace GameServer
 				ss.x = s.X;
 				ss.y = s.Y;
 				ss.rotation = s.Rotation;
+				if (s.StasisSent > 0)
+				{
+					ss.entity.stasisTime = s.StasisSent / 1000f;
+					s.StasisSent = 0;
+				}
+				string weapon = s.TypeId == CARRIER ? HANGAR : s.TypeId == DISRUPTOR ? STASIS_PROJECTOR : CANNON;
+				ss.entity.components.Add(new ComponentState { index = 1, componentid = weapon, fire = s.Alive ? s.Fire : ComponentState.FireStatus.OFF, modmaxrange = RANGE });
 				return ss;
 			}
 

@@ -37,6 +37,7 @@ namespace Game.Controllers
 			SetDefaultType<BaseObjectController>();
 			RegisterMultiple<ModuleController>(MODULE_TAGS_ALL);
 			Register<ModuleController>("ShipFactory", false);
+			Register<MinefieldController>("Minefield", false);
 			Register<BasePlayerInfoController>("PlayerInfo", false);
 			Register<MissionsController>("Missions", false);
 			Register<BaseShipController>("Ship", false);

@@ -595,6 +595,7 @@ namespace Game.Controllers
             {
                 if (CurrentState != CombatState.End)
                 {
+                    ProcessPlayerStates(battleState, endStateTime);
                     DoBattleEnd(battleState);
                     CurrentState = CombatState.End;
                 }
@@ -847,6 +848,7 @@ namespace Game.Controllers
                     Singleton<AudioStateMixer>.Inst != null)
                 {
                     mBattleOutcomeRecieved = true;
+                    mBattleOutcome = playerState.battleOutcome;
                 }
             }
            

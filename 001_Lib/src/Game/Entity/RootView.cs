@@ -331,12 +331,19 @@ namespace Game.Entity
 		}
 
 		/// <summary>
-		/// Leaves a battle (or its replay) for the view shown before it.
+		/// Leaves a battle (or its replay) for the view shown before it; the base is out of combat
+		/// and the battle's controller goes.
 		/// </summary>
 		public void RequestPreviousView(string battleLog, string battleIdShort, bool fromReplay)
 		{
 			log.Info("Leaving battle ", battleIdShort, fromReplay ? " (replay)" : string.Empty);
+			CombatController combat = CombatControl;
+			BaseInCombat = false;
 			RequestPreviousView();
+			if (combat != null)
+			{
+				combat.Dispose();
+			}
 		}
 
 		/// <summary>
@@ -371,9 +378,12 @@ namespace Game.Entity
 			previous();
 		}
 
+		/// <summary>
+		/// The battle's view, of the BaseCombat type while the player's base is attacked.
+		/// </summary>
 		public void RequestCombatView(CombatController combat)
 		{
-			RequestView(ViewType.Combat, COMBAT_VIEW_DESCR, () => new CombatView(), combat);
+			RequestView(BaseInCombat ? ViewType.BaseCombat : ViewType.Combat, COMBAT_VIEW_DESCR, () => new CombatView(), combat);
 		}
 
 		/// <summary>

@@ -506,11 +506,13 @@ namespace Game.Controllers.Combat
                         RemoveStatusModifier(status);
                     }
 
-                    // sMod is a copy and is not written back into the list, so these assignments
-                    // do not change the stored modifier.
                     sMod.type = status;
                     sMod.totalTime = time;
                     sMod.remainingTime = time;
+                    if (time != 0)
+                    {
+                        mShipStatusModifiers[sIdx] = sMod;
+                    }
                 }
             }
         }

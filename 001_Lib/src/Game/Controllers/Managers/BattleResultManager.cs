@@ -16,6 +16,20 @@ namespace Game.Controllers.Managers
 	{
 		public const string BATTLE_LOG_CONTEXT = "battleLog";
 
+		/// <summary>
+		/// Records the battle's result under its id, from the two sides' participant data
+		/// ("userId", "name").
+		/// </summary>
+		public void RecordBattle(string battleId, Context attacker, Context defender, bool attackerWon)
+		{
+			Context b = Context.Root.Get(BATTLE_LOG_CONTEXT + "." + battleId);
+			b["attackerId"] = attacker.GetValueOrElse("userId", 0).ToString();
+			b["attackerName"] = attacker.GetValueOrElse("name", string.Empty);
+			b["defenderId"] = defender.GetValueOrElse("userId", 0).ToString();
+			b["defenderName"] = defender.GetValueOrElse("name", string.Empty);
+			b["attackerWon"] = attackerWon ? 1 : 0;
+		}
+
 		public string GetNemisis()
 		{
 			return MostWins(false);

@@ -1,23 +1,30 @@
 using System.Collections.Generic;
 using Game.Controllers.Combat;
+using Game.Utils;
 using Game.Visual;
 using UnityEngine;
 
 namespace Game.Entity.Combat
 {
 	/// <summary>
-	/// A ship of a battle: it follows its controller's place and shows a Striker for each striker
-	/// squadron its controller launches.
+	/// A ship of a battle: it follows its controller's place, shows a Striker for each striker
+	/// squadron its controller launches and keeps the fire arc of each of its weapons.
 	/// </summary>
 	public class Ship : BattleObject, ICombatEntity
 	{
 		public static bool sShipDebugging = false;
 
 		private readonly Dictionary<CombatStrickerController, Striker> mStrikers = new Dictionary<CombatStrickerController, Striker>();
+		private readonly List<FireArc> mFireArcs = new List<FireArc>();
 
 		public CombatShipController ShipController { get { return Controller as CombatShipController; } }
 		public bool HasEscaped { get { return ShipController != null && ShipController.HasEscaped; } }
 		public ICollection<Striker> Strikers { get { return mStrikers.Values; } }
+
+		/// <summary>
+		/// The fire arcs of the ship's weapons, in the order of its components, as of the last update.
+		/// </summary>
+		public List<FireArc> FireArcs { get { return mFireArcs; } }
 
 		/// <summary>
 		/// The squadrons launch from the ship; the stand-in ships have no slot offsets.
@@ -37,6 +44,15 @@ namespace Game.Entity.Combat
 			if (ShipController == null)
 			{
 				return;
+			}
+			List<CombatShipComponentController> weapons = ShipController.Components;
+			for (int i = 0; weapons != null && i < weapons.Count; i++)
+			{
+				if (mFireArcs.Count <= i)
+				{
+					mFireArcs.Add(new FireArc());
+				}
+				mFireArcs[i].Init(this, weapons[i]);
 			}
 			foreach (CombatStrickerController sc in ShipController.Strikers)
 			{

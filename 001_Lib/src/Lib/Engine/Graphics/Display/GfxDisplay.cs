@@ -114,7 +114,15 @@ namespace Lib.Engine.Graphics.Display
 			}
 			if (result.ColorDirty)
 			{
-				display.Color = result.Color;
+				// A keyframe of alpha alone keeps the display's own colour.
+				Color32 color = result.Color;
+				if (result.Color.r == 0f && result.Color.g == 0f && result.Color.b == 0f)
+				{
+					color.r = display.Color.r;
+					color.g = display.Color.g;
+					color.b = display.Color.b;
+				}
+				display.Color = color;
 			}
 		}
 	}
