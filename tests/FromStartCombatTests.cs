@@ -1,3 +1,4 @@
+extern alias server;
 using System.Collections.Generic;
 using Game;
 using GameHost;
@@ -5,6 +6,11 @@ using Game.Controllers;
 using Game.Controllers.Combat;
 using Game.Controllers.Managers;
 using Game.Entity;
+using Game.Entity.Combat;
+using game.combat.comms;
+using server::GameServer;
+using Game.Utils;
+using Lib.Engine.Entity.UI.UIManagement;
 using Lib.Engine.GameData;
 using Lib.Engine.Graphics;
 using Xunit;
@@ -36,6 +42,16 @@ public class FromStartCombatTests : FromTheStart
 		return root.CombatControl;
 	}
 
+	/// <summary>The first of the values that is above the one before it, -1 for none.</summary>
+	private static int Rise(List<float> values)
+	{
+		for (int i = 1; i < values.Count; i++)
+		{
+			if (values[i] > values[i - 1]) return i;
+		}
+		return -1;
+	}
+
 	[Fact]
 	public void AnAttackOnTheBaseIsFoughtInTheCombatViewAndEndsBackInTheBaseWithItsResult()
 	{
@@ -63,5 +79,59 @@ public class FromStartCombatTests : FromTheStart
 		string raider = Context.Root.Get("battleLog." + second)["attackerId"] as string;
 		Assert.Equal(1, BattleResultManager.Inst.GetNumOfSucessfullAttacksByOpponentAgainstPlayer(raider));
 		Assert.Equal(raider, BattleResultManager.Inst.GetNemisis());
+	}
+
+	[Fact]
+	public void ACombatServerThatStopsAnsweringShowsTheStallThenTheDisconnectPopupAndGoesBack()
+	{
+		StartToBaseView();
+		string battle;
+		CombatController combat = Attack("raider", "frigate,frigate", out battle);
+		mF.Server.Combat.Answering = false;
+
+		Assert.True(Until(() => InternetStatusComponent.CombatIssue), "the stall warning");
+		Assert.True(Until(() => UIManager.Inst.FindOpenDialog(Game.Game.COMBAT_DISCONNECT_GENERIC) != null));
+		Assert.True(RootView.Inst.CurrentView is CombatView);
+		UIManager.Inst.FindOpenDialog(Game.Game.COMBAT_DISCONNECT_GENERIC).GetComponent<GenericPopupDialogController>().OnButtonClick("ok");
+		Assert.True(Until(Host.InBaseView));
+		Assert.False(RootView.Inst.BaseInCombat);
+		Assert.Null(Context.Root.Exists(BattleResultManager.BATTLE_LOG_CONTEXT + "." + battle));
+	}
+
+	[Fact]
+	public void TheBattlesStatesDriveStasisStrikersTurretsAndFireArcs()
+	{
+		StartToBaseView();
+		string battle;
+		// Carrier 1, disruptor 2 and raider 3 against my frigates 4 and 5 (the disruptor's and
+		// the raider's target).
+		CombatController combat = Attack("carrier,disruptor,raider", "frigate,frigate", out battle);
+		CombatView view = (CombatView)RootView.Inst.CurrentView;
+		List<float> stasis = new List<float>();
+		combat.GetShipFromBattleStateId(5).OnStatusModifiersUpdate += (type, left) =>
+		{
+			if (type == CombatController.STATUS_MODIFIERS.DEBUFF_STASIS.ToString()) stasis.Add(left);
+		};
+		CombatShipComponentController cannon = combat.GetShipFromBattleStateId(3).GetShipComponentByServerIndex(1);
+		Ship carrier = view.Ships.Find(s => s.ShipController.ServerIndex == 1);
+		Ship raider = view.Ships.Find(s => s.ShipController.ServerIndex == 3);
+
+		Assert.True(Until(() => cannon.FireStatus == ComponentState.FireStatus.firing), "the raider's cannon fires");
+		Assert.Equal(CombatServer.RANGE, cannon.RangeMax);
+		FireArc arc = raider.FireArcs[0];
+		Assert.Equal(-1f, arc.cosa);
+		Assert.Equal(CombatServer.RANGE, arc.maxRange);
+		Assert.Equal(25f, arc.ownerRadius);
+		Assert.Equal(raider.GetServerPos().x, arc.x);
+
+		// The disruptor's hits renew the stasis before it runs out: its time left rises again.
+		Assert.True(Until(() => Rise(stasis) > 0), "the stasis is renewed");
+		Assert.DoesNotContain(0f, stasis.GetRange(0, Rise(stasis)));
+
+		Assert.True(Until(() => carrier.Strikers.Count == 1), "the carrier's squadron shows");
+		CombatStrickerController wasp = Assert.Single(carrier.ShipController.Strikers);
+		Assert.Equal(4u, wasp.AttackingId);
+		Assert.True(Until(() => wasp.Status == ComponentState.FireStatus.Flying));
+		Assert.True(Until(Host.InBaseView));
 	}
 }
