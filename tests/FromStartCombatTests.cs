@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Game;
 using GameHost;
 using Game.Controllers;
+using Game.Controllers.Base;
 using Game.Controllers.Combat;
 using Game.Controllers.Managers;
 using Game.Entity;
@@ -133,5 +134,28 @@ public class FromStartCombatTests : FromTheStart
 		Assert.Equal(4u, wasp.AttackingId);
 		Assert.True(Until(() => wasp.Status == ComponentState.FireStatus.Flying));
 		Assert.True(Until(Host.InBaseView));
+	}
+
+	[Fact]
+	public void TheBasesMinefieldGoesOffUnderTheRaiderAndIsGoneFromTheBaseAfterTheBattle()
+	{
+		const string minefield = "s,7001,kind,Minefield";
+		// Before the A/B config, whose data load makes the base's objects.
+		mF.Server.BaseLinesOnJoin.Insert(0, minefield);
+		try
+		{
+			StartToBaseView();
+			MinefieldController minefieldController = Assert.IsType<MinefieldController>(RootView.Inst.BaseControl.FindObj("7001"));
+			string battle;
+			CombatShipController raider = Attack("raider", "frigate,frigate", out battle).GetShipFromBattleStateId(1);
+
+			Assert.True(Until(() => raider.Health == 1f - CombatServer.MINE_DAMAGE / 400f), "the blast hits the raider");
+			Assert.True(Until(Host.InBaseView));
+			Assert.True(Until(() => minefieldController.IsDisposed), "the minefield is gone");
+		}
+		finally
+		{
+			mF.Server.BaseLinesOnJoin.Remove(minefield);
+		}
 	}
 }

@@ -11,7 +11,9 @@
 //   ("wasp") to the target instead, which hits once there; a disruptor's shots do no harm but put
 //   the target in stasis (it neither moves nor fires) for 400 ms, renewed by each hit. Each
 //   ship's state carries its weapon (slot 1: cannon, hangar or stasisProjector) with its fire
-//   status and range. Once a side is gone (or the time is up), two quiet
+//   status and range. A base's minefield (CreateBattle with its ids) lies at (0, 0) and goes off
+//   under the first attacking ship within 300 of it, hitting it for 200; the gateway is told
+//   which went off once the end is sent and the client has left (closed its link). Once a side is gone (or the time is up), two quiet
 //   ticks for the last hits to play out and then the end (mapId and battleLog), with each
 //   player's outcome (1 won, 0 lost), after which the link is closed.
 // A tick is 200 ms of battle time; TickMillis is the real time between the states sent. While
@@ -53,9 +55,13 @@ namespace GameServer
 		public const float STRIKER_SPEED = 200f;
 		public const uint STASIS = 400;
 		public const uint SQUADRON_IDS = 1000;
+		public const float MINE_RADIUS = 300f;
+		public const float MINE_DAMAGE = 200f;
 
 		private readonly CalvoLio mModel = new CalvoLio();
 		private readonly Dictionary<string, GPCombatCreateBattleRequest> mRequests = new Dictionary<string, GPCombatCreateBattleRequest>();
+		private readonly Dictionary<string, string[]> mMinefields = new Dictionary<string, string[]>();
+		private readonly Dictionary<string, Action<List<string>>> mOnEnded = new Dictionary<string, Action<List<string>>>();
 		private readonly List<TcpClient> mClients = new List<TcpClient>();
 		private TcpListener mListener;
 
@@ -92,9 +98,20 @@ namespace GameServer
 		/// </summary>
 		public void CreateBattle(GPCombatCreateBattleRequest request)
 		{
+			CreateBattle(request, new string[0], null);
+		}
+
+		/// <summary>
+		/// The same for a battle at a base with minefields (their ids); onEnded is told, once the
+		/// end is sent, which of them went off.
+		/// </summary>
+		public void CreateBattle(GPCombatCreateBattleRequest request, string[] minefields, Action<List<string>> onEnded)
+		{
 			lock (mRequests)
 			{
 				mRequests[request.battleId] = request;
+				mMinefields[request.battleId] = minefields;
+				mOnEnded[request.battleId] = onEnded;
 			}
 		}
 
@@ -139,15 +156,19 @@ namespace GameServer
 						return;
 					}
 					GPCombatCreateBattleRequest battleRequest;
+					string[] minefields;
+					Action<List<string>> onEnded;
 					lock (mRequests)
 					{
 						mRequests.TryGetValue(command.connect.battleId, out battleRequest);
+						mMinefields.TryGetValue(command.connect.battleId, out minefields);
+						mOnEnded.TryGetValue(command.connect.battleId, out onEnded);
 					}
 					if (battleRequest == null)
 					{
 						return;
 					}
-					Battle battle = new Battle(battleRequest);
+					Battle battle = new Battle(battleRequest, minefields);
 					Send(stream, battle.Desc());
 					while (true)
 					{
@@ -159,6 +180,11 @@ namespace GameServer
 						Send(stream, state);
 						if (state.battleLogSpecified)
 						{
+							if (onEnded != null)
+							{
+								WaitClosed(stream);
+								onEnded(battle.SpentMinefields);
+							}
 							return;
 						}
 						Thread.Sleep(TickMillis);
@@ -168,6 +194,25 @@ namespace GameServer
 			catch (Exception)
 			{
 				// The client went away.
+			}
+		}
+
+		/// <summary>
+		/// Waits (10 s at most) for the client to leave the battle and close its link.
+		/// </summary>
+		private static void WaitClosed(Stream stream)
+		{
+			stream.ReadTimeout = 10000;
+			byte[] chunk = new byte[256];
+			try
+			{
+				while (stream.Read(chunk, 0, chunk.Length) > 0)
+				{
+				}
+			}
+			catch (IOException)
+			{
+				// Timed out.
 			}
 		}
 
@@ -258,8 +303,13 @@ namespace GameServer
 			private uint mStars;
 			private int mEndTicks = END_TICKS;
 
-			public Battle(GPCombatCreateBattleRequest request)
+			private readonly List<string> mMinefields = new List<string>();
+			/// <summary>The minefields that went off, in order.</summary>
+			public readonly List<string> SpentMinefields = new List<string>();
+
+			public Battle(GPCombatCreateBattleRequest request, string[] minefields)
 			{
+				mMinefields.AddRange(minefields);
 				mRequest = request;
 				mUsers[0] = int.Parse(request.p1);
 				mUsers[1] = int.Parse(request.p2);
@@ -402,6 +452,7 @@ namespace GameServer
 					}
 					Hit(players, target, DAMAGE);
 				}
+				Mines(players, changed);
 				foreach (Ship c in changed)
 				{
 					players[c.Side].fleetstate.shipstates.Add(ShipStateOf(c, false));
@@ -465,6 +516,28 @@ namespace GameServer
 					Hit(players, target, DAMAGE);
 				}
 				players[carrier.Side].strikersstates.Add(new StrikersState { id = sq.Id, strikerstype = STRIKERS, ownerInd = carrier.Id, slotInd = 1, targetId = target.Id, x = sq.X, y = sq.Y, health = 1f });
+			}
+
+			/// <summary>
+			/// The base's minefields lie between the fleets, at (0, 0): each goes off under the first
+			/// attacking ship within MINE_RADIUS of it, a blast from there that hits the ship.
+			/// </summary>
+			private void Mines(PlayerState[] players, List<Ship> changed)
+			{
+				foreach (string mine in mMinefields.ToArray())
+				{
+					Ship s = mShips.Find(x => x.Side == 0 && x.Alive && x.X * x.X + x.Y * x.Y <= MINE_RADIUS * MINE_RADIUS);
+					if (s == null)
+					{
+						return;
+					}
+					ProjectileState blast = new ProjectileState { id = mNextProjectile++, projectiletype = PROJECTILE, startX = 0, startY = 0, targetX = s.X, targetY = s.Y, hitId = s.Id, state = ProjectileState.ExplosionState.HIT };
+					players[1].projectilestates.Add(blast);
+					Hit(players, s, MINE_DAMAGE);
+					Changed(changed, s);
+					mMinefields.Remove(mine);
+					SpentMinefields.Add(mine);
+				}
 			}
 
 			private static void Changed(List<Ship> changed, Ship s)

@@ -1,14 +1,20 @@
 // Stand-in for the game's servers (part of StandInServer): attacks on a player's base. The
 // gateway hands the battle to the combat server stand-in first (the raider, a new player id, is
-// its first side, the base's defenders its second) and then tells the player's base the line
-// "combat.BaseAttacked,<battleId>,<raiderId>", which the client takes to its combat script library.
+// its first side, the base's defenders its second, with the base's minefields: its instances of
+// kind Minefield, from its kept lines and the lines every base sends on join) and then tells the
+// player's base the line "combat.BaseAttacked,<battleId>,<raiderId>", which the client takes to
+// its combat script library. Once the battle is over, each minefield that went off is gone: the
+// base's event "Minefield,<id>,d" goes to the player through the hydra link (a base proxy line).
+using System.Collections.Generic;
 using com.belvora.net.proto;
 
 namespace GameServer
 {
 	public partial class StandInServer
 	{
+		private const string MINEFIELD = "Minefield";
 		private int mNextBattle = 1;
+		private readonly HashSet<string> mSpentMinefields = new HashSet<string>();
 
 		/// <summary>
 		/// Attacks the player's base with the raider's ships (a comma list of ship types) against
@@ -18,20 +24,50 @@ namespace GameServer
 		{
 			string battleId;
 			string raiderId;
+			List<string> minefields = new List<string>();
 			lock (mLock)
 			{
 				battleId = "b" + mNextBattle++;
 				raiderId = (mNextPlayerId++).ToString();
+				List<string> lines = new List<string>(mBaseProperties[playerId].Values);
+				lines.AddRange(BaseLinesOnJoin);
+				foreach (string line in lines)
+				{
+					string[] t = line.Split(',');
+					if (t.Length == 4 && t[0] == "s" && t[2] == "kind" && t[3] == MINEFIELD && !mSpentMinefields.Contains(playerId + ":" + t[1]))
+					{
+						minefields.Add(t[1]);
+					}
+				}
 			}
-			Combat.CreateBattle(new GPCombatCreateBattleRequest { battleId = battleId, p1 = raiderId, p2 = playerId, f1 = attackers, f2 = defenders });
+			GPCombatCreateBattleRequest request = new GPCombatCreateBattleRequest { battleId = battleId, p1 = raiderId, p2 = playerId, f1 = attackers, f2 = defenders };
+			Combat.CreateBattle(request, minefields.ToArray(), spent => MinefieldsSpent(playerId, spent));
+			SendToPlayer(playerId, GPActions.BASE_RESPONSE, new GPBaseResponse { msg = "combat.BaseAttacked," + battleId + "," + raiderId + "\n" });
+			return battleId;
+		}
+
+		private void MinefieldsSpent(string playerId, List<string> spent)
+		{
+			foreach (string id in spent)
+			{
+				lock (mLock)
+				{
+					mSpentMinefields.Add(playerId + ":" + id);
+					mBaseProperties[playerId].Remove(id + ",kind");
+				}
+				SendToPlayer(playerId, GPActions.HYDRA_RESPONSE, new GPHydraResponse { msg = MINEFIELD + "," + id + ",d" });
+			}
+		}
+
+		private void SendToPlayer(string playerId, GPActions actionId, object payload)
+		{
 			foreach (Session s in Sessions())
 			{
 				if (s.PlayerId == playerId)
 				{
-					s.Send(ActionHandler.GP_SERVER, GPActions.BASE_RESPONSE, new GPBaseResponse { msg = "combat.BaseAttacked," + battleId + "," + raiderId + "\n" });
+					s.Send(ActionHandler.GP_SERVER, actionId, payload);
 				}
 			}
-			return battleId;
 		}
 	}
 }

@@ -52,8 +52,8 @@ namespace Game.Descriptor.Combat
 			bool defended = root.BaseInCombat;
 			bool won = combat.BattleOutcome == 1;
 			BattleResultManager.Inst.RecordBattle(battleId, defended ? opponent : player, defended ? player : opponent, defended != won);
-			connection.ForceDispose();
 			root.RequestPreviousView(battleLog, battleId, false);
+			connection.ForceDispose();
 		}
 
 		/// <summary>
