@@ -61,25 +61,90 @@ namespace UnityEngine
 			get { return mActiveSelf && (mTransform.parent == null || mTransform.parent.gameObject.activeInHierarchy); }
 		}
 
-		/// <summary>Object.Instantiate's copy: name, layer and components, with the components'
-		/// fields copied one level deep, placed at the given position.</summary>
+		/// <summary>
+		/// Object.Instantiate's copy, placed at the given position: the whole hierarchy (names,
+		/// layers, active states, local positions, components), the scripts' serialized fields
+		/// (public or [SerializeField]; the stand-ins' widgets, all their fields) copied, with
+		/// references to objects inside the hierarchy pointed at their copies and lists copied.
+		/// The copy is active (the stand-in's prefabs are inactive objects) and wakes once it is whole.
+		/// </summary>
 		internal GameObject CloneAt(Vector3 position)
 		{
-			GameObject copy = new GameObject(name);
-			copy.layer = layer;
+			Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
+			List<Component> originals = new List<Component>();
+			GameObject copy = CopyHierarchy(copies, originals);
+			foreach (Component c in originals)
+			{
+				CopyFields(c, (Component)copies[c], copies);
+			}
 			copy.transform.position = position;
+			copy.SetActive(true);
+			return copy;
+		}
+
+		private GameObject CopyHierarchy(Dictionary<Object, Object> copies, List<Component> originals)
+		{
+			GameObject copy = new GameObject(name);
+			copy.mActiveSelf = false;
+			copy.layer = layer;
+			copy.transform.localPosition = mTransform.localPosition;
+			copies[this] = copy;
+			copies[mTransform] = copy.transform;
 			foreach (Component c in mComponents)
 			{
-				if (c is Transform) { continue; }
-				Component nc = copy.AddComponent(c.GetType());
-				// The script's own fields; its life in the engine (awake, started) is the copy's own.
-				for (Type t = c.GetType(); t != typeof(Component) && t != typeof(MonoBehaviour); t = t.BaseType)
+				if (c is Transform || c.mDestroyed) { continue; }
+				copies[c] = copy.AddComponent(c.GetType());
+				originals.Add(c);
+			}
+			foreach (Transform child in mTransform.Children)
+			{
+				GameObject childCopy = child.gameObject.CopyHierarchy(copies, originals);
+				childCopy.transform.SetParent(copy.transform);
+				childCopy.transform.localPosition = child.localPosition;
+				childCopy.mActiveSelf = child.gameObject.mActiveSelf;
+			}
+			return copy;
+		}
+
+		private static void CopyFields(Component from, Component to, Dictionary<Object, Object> copies)
+		{
+			for (Type t = from.GetType(); t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour); t = t.BaseType)
+			{
+				bool script = !Resources.IsStandIn(t);
+				foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
 				{
-					foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+					if (f.IsInitOnly || (script && !Resources.IsSerialized(f)))
 					{
-						f.SetValue(nc, f.GetValue(c));
+						continue;
 					}
+					f.SetValue(to, CopyValue(f.GetValue(from), copies));
 				}
+			}
+			Behaviour behaviour = to as Behaviour;
+			if (behaviour != null)
+			{
+				behaviour.enabled = ((Behaviour)from).enabled;
+			}
+		}
+
+		private static object CopyValue(object value, Dictionary<Object, Object> copies)
+		{
+			Object obj = value as Object;
+			Object mapped;
+			if (!ReferenceEquals(obj, null) && copies.TryGetValue(obj, out mapped))
+			{
+				return mapped;
+			}
+			System.Collections.IList list = value as System.Collections.IList;
+			if (list == null || (!(value is Array) && !value.GetType().IsGenericType))
+			{
+				return value;
+			}
+			System.Collections.IList copy = value is Array ? (System.Collections.IList)((Array)value).Clone() : (System.Collections.IList)Activator.CreateInstance(value.GetType());
+			for (int i = 0; i < list.Count; i++)
+			{
+				object item = CopyValue(list[i], copies);
+				if (value is Array) { copy[i] = item; } else { copy.Add(item); }
 			}
 			return copy;
 		}
