@@ -1,6 +1,7 @@
 extern alias server;
 using System.Collections.Generic;
 using Game;
+using Game.Accounts;
 using GameHost;
 using Game.Controllers;
 using Game.Controllers.Base;
@@ -12,6 +13,8 @@ using game.combat.comms;
 using server::GameServer;
 using Game.Utils;
 using Lib.Engine.Entity.UI.UIManagement;
+using Lib.Core.Utils;
+using Lib.Engine.Descriptor;
 using Lib.Engine.GameData;
 using Lib.Engine.Graphics;
 using Xunit;
@@ -23,6 +26,15 @@ public class FromStartCombatTests : FromTheStart
 {
 	public FromStartCombatTests(CommsFixture fixture) : base(fixture)
 	{
+		// A new process's graphics, descriptors, atlas manifest and sign-in, not those other test
+		// classes left (loaded from Resources folders of their own, a login still running).
+		Singleton<UserAccountManager>.RecreateSingleton();
+		Singleton<DescrManager>.RecreateSingleton();
+		Singleton<Gfx>.RecreateSingleton();
+		Singleton<GfxQualitySettings>.RecreateSingleton();
+		Singleton<AtlasManifestLoader>.RecreateSingleton();
+		// Battle time as the stand-in keeps it: a state every 200 ms.
+		mF.Server.Combat.TickMillis = 200;
 	}
 
 	public override void Dispose()
