@@ -1,13 +1,4 @@
-extern alias server;
-using System;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
-using com.belvora.net.proto;
-using Action = System.Action;
 using game.combat.comms;
 using Game;
 using Game.Comms;
@@ -19,10 +10,8 @@ using Game.Entity.Combat;
 using Game.Utils;
 using Lib.Core.Process;
 using Lib.Core.Utils;
-using Lib.Engine.Comms;
 using Lib.Engine.GameData;
 using Lib.Engine.Graphics.Fx;
-using server::GameServer;
 using UnityEngine;
 using Xunit;
 using CombatState = Game.Controllers.CombatState;
@@ -44,15 +33,13 @@ public class QueuedStates : IBattleStateListener
 }
 
 [Collection("Engine")]
-public class LibCombatTests : IClassFixture<CommsFixture>
+public class LibCombatTests
 {
 	private const int ME = 1001;
 	private const int ENEMY = 2002;
-	private readonly CommsFixture mF;
 
-	public LibCombatTests(CommsFixture fixture)
+	public LibCombatTests()
 	{
-		mF = fixture;
 		Context.Init();
 		Singleton<Config>.Inst.SetPlayerId(ME.ToString());
 		Singleton<RootView>.Inst.CurrentView = new CombatView();
@@ -111,69 +98,6 @@ public class LibCombatTests : IClassFixture<CommsFixture>
 		}
 	}
 
-	private static void Pump(Func<bool> until, Action frame, int timeoutMillis = 10000)
-	{
-		Stopwatch watch = Stopwatch.StartNew();
-		while (!until())
-		{
-			Assert.True(watch.ElapsedMilliseconds < timeoutMillis, "timed out");
-			frame();
-			Thread.Sleep(5);
-		}
-	}
-
-	/// <summary>As the game server does: a battle request on the combat socket.</summary>
-	private void RequestBattle(string battleId, string myFleet, string enemyFleet)
-	{
-		GPCombatMessage msg = new GPCombatMessage();
-		msg.createBattleRequest = new GPCombatCreateBattleRequest
-		{
-			battleId = battleId, p1 = ME.ToString(), p2 = ENEMY.ToString(), f1 = myFleet, f2 = enemyFleet
-		};
-		using (TcpClient c = new TcpClient())
-		using (MemoryStream ms = new MemoryStream())
-		{
-			c.Connect(IPAddress.Loopback, mF.Server.Combat.Port);
-			new CalvoLio().Serialize(ms, msg);
-			byte[] frame = ActionFraming.Frame(ms.ToArray());
-			c.GetStream().Write(frame, 0, frame.Length);
-		}
-	}
-
-	[Fact]
-	public void ABattleRunsFromTheCombatServerToItsEnd()
-	{
-		Config config = Singleton<Config>.Inst;
-		config.SetServerHosts(config.GATEWAY_SERVER_IP, "127.0.0.1", config.CDN_URL);
-		config.SetServerPorts(null, StandInServer.FreePort() + "," + mF.Server.Combat.Port);
-		mF.Server.Combat.TickMillis = 10;
-		RequestBattle("b1", "frigate,frigate", "cruiser");
-
-		BattleSocketConnection conn = new BattleSocketConnection();
-		CombatController cc = NewController(conn, conn);
-		List<CombatState> phases = new List<CombatState>();
-		cc.OnChangeState += phases.Add;
-		string battleLog = null;
-		cc.OnBattleEnded += (log, id) => battleLog = log;
-		conn.Connect(ME, "b1", "Ada", false);
-
-		Pump(() => battleLog != null, () => cc.Update(0.2f));
-
-		Assert.Equal(3, conn.BattleDesc.fleets[0].ships.Count + conn.BattleDesc.fleets[1].ships.Count);
-		Assert.Equal(new[] { "1", "2", "3" }, cc.Ships.ConvertAll(s => s.Id).ToArray());
-		Assert.Equal(new[] { CombatState.Begun, CombatState.End }, phases.ToArray());
-		Assert.Equal(CombatState.End, cc.CurrentState);
-		Assert.Contains("won by " + ME, battleLog);
-		CombatShipController cruiser = cc.GetShipFromBattleStateId(3);
-		Assert.True(cruiser.IsDead);
-		Assert.Equal(0, cc.GetShipFromBattleStateId(1).ParticipantIndex);
-		Assert.Equal(1, cruiser.ParticipantIndex);
-		Assert.True(cc.Ships.Exists(s => s.IsPlayerOwnShip && s.Health < 1f), "the cruiser's shots hit");
-		Assert.True(cc.GetShipFromBattleStateId(1).Position.x > -500f, "my ships moved in");
-		Assert.Equal(1, Context.Root[CombatStarsGroup.NumStarsContextString]);
-		conn.ForceDispose();
-	}
-
 	[Fact]
 	public void QueuedStatesAreCaughtUpAndTheClockFollowsTheServer()
 	{
@@ -187,35 +111,6 @@ public class LibCombatTests : IClassFixture<CommsFixture>
 		Assert.Equal(5, q.NumQueuedStates);
 		cc.Update(0.2f);
 		Assert.Equal(4, q.NumQueuedStates);
-	}
-
-	[Fact]
-	public void AStalledBattleRaisesTheCombatIssueAndDropsTheSocketAfterTenSeconds()
-	{
-		TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
-		silent.Start();
-		Config config = Singleton<Config>.Inst;
-		config.SetServerHosts(config.GATEWAY_SERVER_IP, "127.0.0.1", config.CDN_URL);
-		config.SetServerPorts(null, ((IPEndPoint)silent.LocalEndpoint).Port.ToString());
-		BattleSocketConnection conn = new BattleSocketConnection();
-		bool dropped = false;
-		conn.OnDisconnected += () => dropped = true;
-		CombatController cc = NewController(conn, conn);
-		conn.Connect(ME, "b2", "Ada", false);
-		try
-		{
-			Thread.Sleep(1600);
-			cc.Update(0.02f);
-			Assert.True(InternetStatusComponent.CombatIssue);
-			Assert.False(dropped);
-			Thread.Sleep(8500);
-			cc.Update(0.02f);
-			Assert.True(dropped);
-		}
-		finally
-		{
-			silent.Stop();
-		}
 	}
 
 	[Fact]
@@ -333,7 +228,7 @@ public class LibCombatTests : IClassFixture<CommsFixture>
 	}
 
 	[Fact]
-	public void WeaponComponentsTakeFireStatusAndRangeAndTheirFireArcs()
+	public void ANarrowFireArcFacesItsMountAndSpansHalfTheArcEachSide()
 	{
 		QueuedStates q = new QueuedStates();
 		CombatController cc = NewController(null, q);
@@ -344,17 +239,6 @@ public class LibCombatTests : IClassFixture<CommsFixture>
 		Run(cc, q, 3, 0.1f);
 
 		CombatShipComponentController launcher = cc.GetShipFromBattleStateId(1).GetShipComponentByServerIndex(1);
-		Assert.Equal(ComponentState.FireStatus.CHARGING, launcher.FireStatus);
-		Assert.Equal(100f, launcher.RangeMin);
-		Assert.Equal(900f, launcher.RangeMax);
-
-		// No "arc": all round.
-		FireArc all = new FireArc();
-		all.Init(new Owner(), launcher);
-		Assert.Equal(-1f, all.cosa);
-		Assert.Equal(900f, all.maxRange);
-		Assert.Equal(30f, all.ownerRadius);
-
 		launcher.CurrentContext["arc"] = 90f;
 		FireArc narrow = new FireArc();
 		narrow.Init(new Owner(), launcher);

@@ -29,7 +29,8 @@ namespace GameServer
 			{
 				battleId = "b" + mNextBattle++;
 				raiderId = (mNextPlayerId++).ToString();
-				List<string> lines = new List<string>(mBaseProperties[playerId].Values);
+				Dictionary<string, string> props;
+				List<string> lines = mBaseProperties.TryGetValue(playerId, out props) ? new List<string>(props.Values) : new List<string>();
 				lines.AddRange(BaseLinesOnJoin);
 				foreach (string line in lines)
 				{
