@@ -2,21 +2,21 @@ extern alias server;
 using System.Collections.Generic;
 using Game;
 using Game.Accounts;
-using GameHost;
 using Game.Controllers;
 using Game.Controllers.Base;
 using Game.Controllers.Combat;
 using Game.Controllers.Managers;
 using Game.Entity;
 using Game.Entity.Combat;
-using game.combat.comms;
-using server::GameServer;
 using Game.Utils;
-using Lib.Engine.Entity.UI.UIManagement;
+using game.combat.comms;
+using GameHost;
 using Lib.Core.Utils;
 using Lib.Engine.Descriptor;
+using Lib.Engine.Entity.UI.UIManagement;
 using Lib.Engine.GameData;
 using Lib.Engine.Graphics;
+using server::GameServer;
 using Xunit;
 
 // The jobs of battles from the program's start: the stand-in attacks the player's base, the
@@ -99,7 +99,7 @@ public class FromStartCombatTests : FromTheStart
 	{
 		StartToBaseView();
 		string battle;
-		CombatController combat = Attack("raider", "frigate,frigate", out battle);
+		Attack("raider", "frigate,frigate", out battle);
 		mF.Server.Combat.Answering = false;
 
 		Assert.True(Until(() => InternetStatusComponent.CombatIssue), "the stall warning");
@@ -157,13 +157,13 @@ public class FromStartCombatTests : FromTheStart
 		try
 		{
 			StartToBaseView();
-			MinefieldController minefieldController = Assert.IsType<MinefieldController>(RootView.Inst.BaseControl.FindObj("7001"));
+			MinefieldController mines = Assert.IsType<MinefieldController>(RootView.Inst.BaseControl.FindObj("7001"));
 			string battle;
 			CombatShipController raider = Attack("raider", "frigate,frigate", out battle).GetShipFromBattleStateId(1);
 
 			Assert.True(Until(() => raider.Health == 1f - CombatServer.MINE_DAMAGE / 400f), "the blast hits the raider");
 			Assert.True(Until(Host.InBaseView));
-			Assert.True(Until(() => minefieldController.IsDisposed), "the minefield is gone");
+			Assert.True(Until(() => mines.IsDisposed), "the minefield is gone");
 		}
 		finally
 		{

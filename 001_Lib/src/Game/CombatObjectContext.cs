@@ -28,8 +28,6 @@ namespace Game
 		private static readonly string[] floatKeys = new string[]
 		{
 			"aoeSize",
-			"arc",
-			"direction",
 			"health",
 			"radius",
 			"rangeMax",
