@@ -78,6 +78,7 @@ public class FromStartCombatTests : FromTheStart
 		Assert.True(Until(Host.InBaseView));
 		Assert.True(ships.Exists(s => s.IsPlayerOwnShip && s.Health < 1f) && ships.Exists(s => s.IsDead && !s.IsPlayerOwnShip), "health fell");
 		Assert.False(RootView.Inst.BaseInCombat);
+		Assert.Null(UIManager.Inst.FindOpenDialog(Game.Game.COMBAT_DISCONNECT_GENERIC));
 		Assert.Equal(1, combat.BattleOutcome);
 		Context log = Context.Root.Get("battleLog." + first);
 		Assert.Equal(me, log["defenderId"]);

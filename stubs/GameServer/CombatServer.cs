@@ -12,10 +12,11 @@
 //   the target in stasis (it neither moves nor fires) for 400 ms, renewed by each hit. Each
 //   ship's state carries its weapon (slot 1: cannon, hangar or stasisProjector) with its fire
 //   status and range. A base's minefield (CreateBattle with its ids) lies at (0, 0) and goes off
-//   under the first attacking ship within 300 of it, hitting it for 200; the gateway is told
-//   which went off once the end is sent and the client has left (closed its link). Once a side is gone (or the time is up), two quiet
-//   ticks for the last hits to play out and then the end (mapId and battleLog), with each
-//   player's outcome (1 won, 0 lost), after which the link is closed.
+//   under the first attacking ship within 300 of it, hitting it for 200. Once a side is gone (or
+//   the time is up), two quiet ticks for the last hits to play out and then the end (mapId and
+//   battleLog), with each player's outcome (1 won, 0 lost), after which the link is closed; for
+//   a battle handed over with CreateBattle's onEnded, once the client has closed it, and the
+//   gateway is then told which minefields went off.
 // A tick is 200 ms of battle time; TickMillis is the real time between the states sent. While
 // Answering is false the battles stand still and send nothing (a server that stopped answering).
 // The gateway stand-in hands it battles in process (CreateBattle).
