@@ -210,8 +210,9 @@ public class LibCommsTests : IClassFixture<CommsFixture>
 		Pump(gsp, () => received.Count == 2);
 
 		Assert.Equal("s,base,name,Home\ni,base,level,3\n", received[0]);
-		// The join: "r", the player's info object, what was kept, the A/B config and game flags.
-		Assert.Matches("^r\ns,[0-9]+,kind,PlayerInfo\ns,base,name,Home\ni,base,level,3\nabt,,\ncgf\n$", received[1]);
+		// The join: "r", the player's info object, the player's base and what was kept, the A/B
+		// config and game flags.
+		Assert.Matches("^r\ns,[0-9]+,kind,PlayerInfo\n(.+\n)+s,base,name,Home\ni,base,level,3\nabt,,\ncgf\n$", received[1]);
 		Stop(gsp);
 	}
 

@@ -411,7 +411,7 @@ namespace GameServer
 				{
 					id = (mNextPlayerId++).ToString();
 					mPlayers[key] = id;
-					mBaseProperties[id] = new Dictionary<string, string>();
+					mBaseProperties[id] = NewBase(id);
 				}
 				return id;
 			}

@@ -22,7 +22,12 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute
 	{
-		public RequireComponent(Type requiredComponent) {}
+		public readonly Type m_Type0;
+
+		public RequireComponent(Type requiredComponent)
+		{
+			m_Type0 = requiredComponent;
+		}
 	}
 
 	[AttributeUsage(AttributeTargets.Class)]

@@ -1,6 +1,7 @@
 // Stands in for UnityEngine.GameObject: a named object that holds components (found on it and its
 // children too) and can be activated and deactivated with its children. Find looks a live, active
-// object up by name among those made so far. AddComponent also takes a class's name.
+// object up by name among those made so far. AddComponent also takes a class's name, and adds
+// first the components that the class's [RequireComponent] names and the object lacks.
 using System;
 using System.Collections.Generic;
 
@@ -182,6 +183,13 @@ namespace UnityEngine
 
 		public Component AddComponent(Type type)
 		{
+			foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true))
+			{
+				if (!mComponents.Exists(c => required.m_Type0.IsInstanceOfType(c) && !c.mDestroyed))
+				{
+					AddComponent(required.m_Type0);
+				}
+			}
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.mGameObject = this;
 			mComponents.Add(c);

@@ -4,6 +4,7 @@ using Game.Controllers.Base;
 using Game.Descriptor;
 using Game.Entity;
 using Game.Params;
+using Game.UIControllers.PersistentBaseHUD;
 using Game.Visual;
 using Lib.Core.Logging;
 using Lib.Core.Process;
@@ -125,11 +126,30 @@ namespace Game
 				{
 					if (!mHuds.ContainsKey(name))
 					{
-						mHuds[name] = Resources.Load(name, typeof(GameObject)) as GameObject;
+						mHuds[name] = MakeHud(name);
 					}
 				}
 			}
 			mRootView.OnHudsCreated();
+		}
+
+		/// <summary>
+		/// A copy of the HUD's prefab. The persistent HUD (the one with a BaseHudController) is
+		/// made once and kept across views as the root view's HudController.
+		/// </summary>
+		private GameObject MakeHud(string name)
+		{
+			GameObject prefab = Resources.Load(name, typeof(GameObject)) as GameObject;
+			if (prefab.GetComponent<BaseHudController>() != null && mRootView.HudController != null)
+			{
+				return mRootView.HudController.gameObject;
+			}
+			GameObject hud = (GameObject)Object.Instantiate(prefab, Vector3.zero, Quaternion.identity);
+			if (hud.GetComponent<BaseHudController>() != null)
+			{
+				mRootView.HudController = hud.GetComponent<BaseHudController>();
+			}
+			return hud;
 		}
 
 		/// <summary>
@@ -173,7 +193,11 @@ namespace Game
 			mBackgroundPlanets.Clear();
 			foreach (GameObject hud in mHuds.Values)
 			{
-				Object.Destroy(hud);
+				BaseHudController persistent = Singleton<RootView>.Inst.HudController;
+				if (persistent == null || hud != persistent.gameObject)
+				{
+					Object.Destroy(hud);
+				}
 			}
 			mHuds.Clear();
 			foreach (GfxViewport vp in mBackdropViewports)

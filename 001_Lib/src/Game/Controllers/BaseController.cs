@@ -29,6 +29,7 @@ namespace Game.Controllers
 		private readonly Dictionary<string, ModuleController> mQueues = new Dictionary<string, ModuleController>();
 
 		public event Action<BaseObjectController> OnNewBaseObject;
+		public event Action<ObjectController> OnNewObject;
 		public event Action<ModuleController, ProgressState, string> OnModuleStartConstruction;
 		public event Action<ModuleController, string> OnModuleStopConstruction;
 
@@ -47,13 +48,18 @@ namespace Game.Controllers
 		/// <summary>
 		/// Makes the base's object of the kind for the id, on its node of the base's instance data;
 		/// it is the base's main object of its kind ("ShipFactory", "PlayerInfo", ...). Listeners
-		/// hear of each new base object that isn't a module.
+		/// hear of each new object (OnNewObject), and apart of each new base object that isn't a
+		/// module (OnNewBaseObject).
 		/// </summary>
 		public ObjectController CreateBaseObject(string id, string kind)
 		{
 			ObjectController obj = Create(id, kind);
 			obj.SetContext(BASE_INSTANCE_CONTEXT_STR + "." + id);
 			mMainObjects[kind] = obj;
+			if (OnNewObject != null)
+			{
+				OnNewObject(obj);
+			}
 			BaseObjectController baseObj = obj as BaseObjectController;
 			if (baseObj != null && OnNewBaseObject != null)
 			{

@@ -251,7 +251,10 @@ namespace Game.Entity
 		}
 
 		/// <summary>
-		/// A property the base server set: the player's info object hears of its own.
+		/// A property the base server set: the player's info object hears of its own, and the
+		/// player's "homePlanet" and "homeSector" become the home planet and sector; a mission's
+		/// "&lt;mission&gt;.state" goes to the missions object; the "kind" of a new instance, once the
+		/// base's objects are made, makes its object.
 		/// </summary>
 		public void OnBasePropertySet(string id, string name, object value, bool isId)
 		{
@@ -259,6 +262,23 @@ namespace Game.Entity
 			if (isId && info != null && info.Id == id)
 			{
 				info.OnBasePropertySet(name, value);
+			}
+			if (isId && id == Config.Inst.USER_ID && name == "homePlanet")
+			{
+				HomePlanet = (int)value;
+			}
+			if (isId && id == Config.Inst.USER_ID && name == "homeSector")
+			{
+				HomeSector = (int)value;
+			}
+			MissionsController missions = isId && BaseControl != null ? BaseControl.FindObj(id) as MissionsController : null;
+			if (missions != null && name.EndsWith(".state"))
+			{
+				missions.SetMissionState(name.Substring(0, name.Length - ".state".Length), value as string);
+			}
+			if (isId && name == "kind" && BaseControl != null && BaseControl.InitialDataLoaded)
+			{
+				BaseControl.RefreshInstancesContext();
 			}
 		}
 
@@ -340,11 +360,15 @@ namespace Game.Entity
 		}
 
 		/// <summary>
-		/// The game quits: the view and the base's controller go.
+		/// The game quits: the view, the HUD and the base's controller go.
 		/// </summary>
 		public void Dispose()
 		{
 			DisposeView();
+			if (HudController != null)
+			{
+				UnityEngine.Object.Destroy(HudController.gameObject);
+			}
 			if (BaseControl != null)
 			{
 				BaseControl.Dispose();

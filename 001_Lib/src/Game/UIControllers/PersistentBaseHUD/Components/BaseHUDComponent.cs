@@ -6,7 +6,8 @@ namespace Game.UIControllers.PersistentBaseHUD.Components
 	/// <summary>
 	/// The base of the persistent HUD's parts. On Start it runs Init, then hears from the root view
 	/// of every view switch (OnViewSwitch) and of the base going into or out of combat
-	/// (OnBaseCombat) until it is destroyed.
+	/// (OnBaseCombat) until it is destroyed. A part made once the base's data is in (the HUD comes
+	/// with the base view) hears of it on Start.
 	/// </summary>
 	public class BaseHUDComponent : MonoBehaviour
 	{
@@ -16,6 +17,10 @@ namespace Game.UIControllers.PersistentBaseHUD.Components
 			RootView.Inst.OnViewSwitch += OnViewSwitch;
 			RootView.Inst.OnBaseCombat += OnBaseCombat;
 			RefreshFullscreenButtonState();
+			if (RootView.Inst.BaseControl != null && RootView.Inst.BaseControl.InitialDataLoaded)
+			{
+				OnInitialBaseDataLoaded(true);
+			}
 		}
 
 		public virtual void Init()

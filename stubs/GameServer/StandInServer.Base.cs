@@ -1,0 +1,104 @@
+// Part of the server stand-in (StandInServer.cs): the player's base, kept for the run as the
+// property lines of its instances (the lines that the base join "c" sends after "r").
+// - A new player's base: the player's info (instance = player id) with the home planet, its sector
+//   and the protection; the Missions object with its first mission active; and modules at grid
+//   cells (instance ids <player id>01, 02, ...): the headquarters, a ship factory, a mine and a
+//   power node, each with its type (a link to objects.<type> of the client's ClientCfg.txt).
+// - AddModule, SetProtection and SetMission change the kept base and send the lines to the player
+//   if it is connected; a module's "kind" comes last, once its type and cell are there.
+using System.Collections.Generic;
+using System.Globalization;
+using com.belvora.net.proto;
+
+namespace GameServer
+{
+	public partial class StandInServer
+	{
+		/// <summary>The home planet the stand-in gives out; its sector is the map id of its hundred.</summary>
+		public const int HOME_PLANET = 105;
+		public const int HOME_SECTOR = HOME_PLANET / 100 * 100;
+		public const string FIRST_MISSION = "MIS_TUT_01";
+
+		private readonly Dictionary<string, int> mModuleCount = new Dictionary<string, int>();
+
+		/// <summary>A new player's base, as its property lines by "instance,property".</summary>
+		private Dictionary<string, string> NewBase(string playerId)
+		{
+			Dictionary<string, string> props = new Dictionary<string, string>();
+			Set(props, "i", playerId, "homePlanet", HOME_PLANET.ToString());
+			Set(props, "i", playerId, "homeSector", HOME_SECTOR.ToString());
+			Set(props, "i", playerId, "protection", "24");
+			mModuleCount[playerId] = 0;
+			Set(props, "s", NextId(playerId), "kind", "Missions");
+			Set(props, "s", MissionsId(playerId), FIRST_MISSION + ".state", "active");
+			AddObject(props, NextId(playerId), "Module", "MOD_REB_HQ_01", 8, 8);
+			AddObject(props, NextId(playerId), "ShipFactory", "MOD_REB_FAC_01", 12, 6);
+			AddObject(props, NextId(playerId), "Module", "MOD_REB_MIN_01", 5, 11);
+			AddObject(props, NextId(playerId), "Module", "MOD_REB_NOD_01", 6, 9);
+			return props;
+		}
+
+		/// <summary>The instance id of the player's Missions object (its first base object).</summary>
+		public static string MissionsId(string playerId)
+		{
+			return playerId + "01";
+		}
+
+		/// <summary>Adds a module of the type at the cell to the player's base; its instance id.</summary>
+		public string AddModule(string playerId, string kind, string type, int x, int y)
+		{
+			string id = null;
+			Change(playerId, props => AddObject(props, id = NextId(playerId), kind, type, x, y));
+			return id;
+		}
+
+		/// <summary>Sets the hours of protection the player's base has left.</summary>
+		public void SetProtection(string playerId, int hours)
+		{
+			Change(playerId, props => Set(props, "i", playerId, "protection", hours.ToString(CultureInfo.InvariantCulture)));
+		}
+
+		/// <summary>Sets the state of a mission of the player ("active", "complete", "claim", ...).</summary>
+		public void SetMission(string playerId, string missionId, string state)
+		{
+			Change(playerId, props => Set(props, "s", MissionsId(playerId), missionId + ".state", state));
+		}
+
+		/// <summary>Changes the player's kept base and sends the new lines to the player's sessions.</summary>
+		private void Change(string playerId, System.Func<Dictionary<string, string>, string> change)
+		{
+			string lines;
+			lock (mLock)
+			{
+				lines = change(mBaseProperties[playerId]);
+			}
+			foreach (Session s in Sessions())
+			{
+				if (s.PlayerId == playerId)
+				{
+					s.Send(ActionHandler.GP_SERVER, GPActions.BASE_RESPONSE, new GPBaseResponse { msg = lines });
+				}
+			}
+		}
+
+		private string NextId(string playerId)
+		{
+			return playerId + (++mModuleCount[playerId]).ToString("00");
+		}
+
+		/// <summary>The lines of a new module; its kind is the last of them.</summary>
+		private static string AddObject(Dictionary<string, string> props, string id, string kind, string type, int x, int y)
+		{
+			return Set(props, "s", id, "type", ">!/objects." + type) + Set(props, "i", id, "x", x.ToString()) +
+				Set(props, "i", id, "y", y.ToString()) + Set(props, "s", id, "kind", kind);
+		}
+
+		/// <summary>Keeps the property line and gives it back, with its newline.</summary>
+		private static string Set(Dictionary<string, string> props, string form, string id, string property, string value)
+		{
+			string line = form + "," + id + "," + property + "," + value;
+			props[id + "," + property] = line;
+			return line + "\n";
+		}
+	}
+}
