@@ -1,14 +1,24 @@
 extern alias server;
+using System;
 using System.Linq;
+using System.Reflection;
 using Game;
+using Game.Controllers.Base;
 using Game.Entity;
+using Game.Entity.Base;
+using Game.Params;
 using Game.UIControllers;
+using Game.UIControllers.Common.MultiStateButton;
 using Game.UIControllers.PersistentBaseHUD;
 using Game.UIControllers.PersistentBaseHUD.Components;
+using Lib.Engine.Components;
+using Lib.Engine.Components.GUI;
 using Lib.Engine.Entity.UI.UIManagement;
+using server::GameServer;
 using UIControllers.PersistentBaseHUD.Components.Desktop;
 using UnityEngine;
 using Xunit;
+using Module = Game.Entity.Base.Module;
 using static LibHudTests;
 
 // The player's base in the base view and the desktop HUD on it, from the program's start against
@@ -19,21 +29,135 @@ public class FromStartBaseTests : FromTheStart
 	{
 	}
 
-	private static T Bar<T>(BaseHudController.AnchorPoint anchor) where T : BaseHUDComponent
+	/// <summary>The base view up, with the HUD's bars started.</summary>
+	private GameView BaseView()
 	{
+		StartToBaseView();
+		Assert.True(Until(() => RootView.Inst.HudController != null && Field<string>(Bar<DesktopBottomLeftController>(), "mStoreText").Length > 0));
+		return (GameView)RootView.Inst.CurrentView;
+	}
+
+	private static T Bar<T>() where T : BaseHUDComponent
+	{
+		BaseHudController.AnchorPoint anchor = (BaseHudController.AnchorPoint)Enum.Parse(typeof(BaseHudController.AnchorPoint), typeof(T).Name.Substring("Desktop".Length).Replace("Controller", ""));
 		return RootView.Inst.HudController.GetComponentsByAnchor(anchor).OfType<T>().Single();
 	}
 
-	[Fact]
-	public void TheHudComesWithTheBaseViewAndItsBarsOpenTheirDialogs()
+	private static string Id(int n)
 	{
-		StartToBaseView();
-		Assert.True(Until(() => RootView.Inst.HudController != null));
-		DesktopBottomLeftController bottomLeft = Bar<DesktopBottomLeftController>(BaseHudController.AnchorPoint.BottomLeft);
-		Until(() => Field<string>(bottomLeft, "mStoreText").Length > 0);
+		return Config.Inst.USER_ID + n.ToString("00");
+	}
 
-		bottomLeft.OnMissionButtonPress();
+	private static string Tooltip(Component bar)
+	{
+		Engine.RunFrame(1f);
+		return Field<TypeWriterTextComponent>(bar, "mTooltipLabel").GetComponent<UILabel>().text;
+	}
+
+	[Fact]
+	public void TheBaseViewShowsTheServersBaseAndAModuleItAddsLater()
+	{
+		GameView view = BaseView();
+		Assert.Equal(new[] { Id(3), Id(2), Id(4) }, view.ModuleEntityLayer.Children.OfType<Module>().Select(m => m.Id).ToArray());
+		Assert.Equal(3, view.Modules.Select(m => m.Pos).Distinct().Count());
+		Assert.Equal(view.Iso.cartGridToIsoCellCenter(new Vector2(8, 8), 4, 4), view.Modules.Single(m => m.Id == Id(2)).Pos);
+		Assert.Equal(Id(5), Assert.Single(view.BonusNodes).Id);
+
+		// The node powers the headquarters and the mine, the factory being too far.
+		view.DrawGrid = true;
+		Assert.True(Until(() => UnityEngine.GL.Vertices.Count > 0));
+		Assert.Equal(2 * (41 + 41), UnityEngine.GL.Vertices.Count);
+		Assert.Equal(new[] { Id(2), Id(4) }, ((PowerGrid)typeof(GameView).GetField("mPowerGrid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view)).Lines.Select(l => l.To.Id).OrderBy(i => i).ToArray());
+		Assert.Equal("miningarms/lb_green", view.Modules.Single(m => m.Id == Id(4)).MiningArm.Name);
+		Assert.Null(view.Modules.Single(m => m.Id == Id(2)).MiningArm);
+		BackgroundMeshInstance stars = (BackgroundMeshInstance)view.Backgrounds.Backgrounds[0].backgroundInstance;
+		Assert.Equal("atlases/backgrounds", stars.Atlas.Name);
+		Assert.Equal(40 * 6, stars.Primitive.Mesh.triangles.Length);
+
+		view.ScrollToGridCoordinates(new Vector2(10, 10), Vector2.one, 0f);
+		Vector3 first = view.GameCamera.transform.position;
+		view.ScrollToGridCoordinates(new Vector2(20, 12), Vector2.one, 0f);
+		Assert.Equal(view.Iso.cartGridToIsoCellCenter(new Vector2(10, 10), 1, 1), (Vector2)first);
+		Assert.Equal(view.Iso.cartGridToIsoCellCenter(new Vector2(20, 12), 1, 1), (Vector2)view.GameCamera.transform.position);
+
+		string turret = mF.Server.AddModule(Config.Inst.USER_ID, "Module", "MOD_REB_TUR_01", 20, 20);
+		Assert.True(Until(() => view.Modules.Count == 4));
+		Assert.Equal(view.Iso.cartGridToIsoCellCenter(new Vector2(20, 20), 2, 2), view.Modules.Single(m => m.Id == turret).Pos);
+		Assert.Equal(turret, view.ModuleEntityLayer.Children.OfType<Module>().Last().Id);
+	}
+
+	[Fact]
+	public void TheHudsBarsOpenTheirDialogsShowTooltipsAndTheProtection()
+	{
+		BaseView();
+		DesktopBottomLeftController bottomLeft = Bar<DesktopBottomLeftController>();
+		DesktopBottomRightController bottomRight = Bar<DesktopBottomRightController>();
+		DesktopTopLeftController topLeft = Bar<DesktopTopLeftController>();
+		DesktopTopCentreController topCentre = Bar<DesktopTopCentreController>();
+		DesktopTopRightController topRight = Bar<DesktopTopRightController>();
+		Tuple<System.Action, string>[] presses =
+		{
+			Tuple.Create<System.Action, string>(bottomLeft.OnStoreButtonPress, DialogTags.STORE_DIALOG),
+			Tuple.Create<System.Action, string>(bottomLeft.OnQueueButtonPress, DialogTags.PLAYER_SETTINGS_DIALOG),
+			Tuple.Create<System.Action, string>(bottomLeft.OnMissionButtonPress, DialogTags.MISSIONS_DIALOG),
+			Tuple.Create<System.Action, string>(bottomRight.OnBookmarkButtonPress, DialogTags.BOOKMARKS_DIALOG),
+			Tuple.Create<System.Action, string>(topLeft.OnPlayerAvatarPress, DialogTags.PLAYER_SETTINGS_DIALOG),
+			Tuple.Create<System.Action, string>(topLeft.OnMedalsPress, DialogTags.LEADERBOARD_DIALOG),
+			Tuple.Create<System.Action, string>(topLeft.OnBloodAmberPress, DialogTags.BLACKMARKET_DIALOG),
+			Tuple.Create<System.Action, string>(topCentre.OnResourcesButtonPressed, DialogTags.STORE_DIALOG),
+			Tuple.Create<System.Action, string>(topRight.OnBookmarkButtonPress, DialogTags.BOOKMARKS_DIALOG),
+			Tuple.Create<System.Action, string>(topRight.OnAllianceButtonPress, DialogTags.ALLIANCE_DIALOG),
+		};
+		foreach (Tuple<System.Action, string> press in presses)
+		{
+			press.Item1();
+			Assert.True(Until(() => UIManager.Inst.FindOpenDialog(press.Item2) != null), press.Item2);
+			Assert.True(Opened(press.Item2));
+		}
+		// The factory that the server sent enables its button.
+		Assert.True(Field<MultiStateButton>(bottomLeft, "mShipFactoryButton").ButtonEnabled);
+
+		bottomLeft.OnStoreButtonHover();
+		Assert.Equal("STORE", Tooltip(bottomLeft));
+		bottomRight.OnPlanetHover();
+		Assert.Equal("PLANET VIEW", Tooltip(bottomRight));
+		bottomRight.OnHoverOut();
+		Assert.Equal("", Tooltip(bottomRight));
+
+		// The planet and sector buttons ask for the home planet's and sector's views.
+		bottomRight.OnPlanetButtonPress();
+		bottomRight.OnSectorButtonPress();
+		Assert.Contains(mF.Capture.Lines.ToArray(), l => l.Contains("No view descriptor at " + RootView.PLANET_VIEW_DESCR));
+		Assert.Contains(mF.Capture.Lines.ToArray(), l => l.Contains("No view descriptor at " + RootView.SECTOR_VIEW_DESCR));
+
+		// The coins open the store at most once a second.
+		topLeft.OnCoinButtonPress();
+		Assert.True(Until(() => UIManager.Inst.FindOpenDialog(DialogTags.STORE_DIALOG) != null));
+		Assert.True(Opened(DialogTags.STORE_DIALOG));
+		topLeft.OnCoinButtonPress();
+		Engine.RunFrame(0.1f);
+		Assert.False(Opened(DialogTags.STORE_DIALOG));
+
+		// The base button shows the stored protection at once and follows the server's.
+		MultiStateButton baseButton = Field<MultiStateButton>(bottomRight, "BaseButton");
+		Assert.Equal("protected-active", baseButton.CurrentState);
+		mF.Server.SetProtection(Config.Inst.USER_ID, 0);
+		Assert.True(Until(() => baseButton.CurrentState == "active"));
+	}
+
+	[Fact]
+	public void TheMissionsButtonFollowsTheServersTargetMissionAndOpensTheMissions()
+	{
+		BaseView();
+		DesktopMissionsHUDButton button = RootView.Inst.HudController.gameObject.GetComponentsInChildren<DesktopMissionsHUDButton>(true).Single();
+		string missions = RootView.Inst.BaseControl.FindFirstObj<MissionsController>().FullContextStr;
+		Assert.Equal(missions + "." + StandInServer.FIRST_MISSION, button.GetComponent<ContextPathComponent>().FullContextPath);
+
+		mF.Server.SetMission(Config.Inst.USER_ID, "MIS_TUT_02", "active");
+		mF.Server.SetMission(Config.Inst.USER_ID, StandInServer.FIRST_MISSION, "");
+		Assert.True(Until(() => button.GetComponent<ContextPathComponent>().FullContextPath == missions + ".MIS_TUT_02"));
+
+		Bar<DesktopBottomLeftController>().OnMissionButtonPress();
 		Assert.True(Until(() => UIManager.Inst.FindOpenDialog(DialogTags.MISSIONS_DIALOG) != null));
-		Assert.True(Opened(DialogTags.MISSIONS_DIALOG));
 	}
 }

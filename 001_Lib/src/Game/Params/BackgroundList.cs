@@ -5,8 +5,8 @@ using Lib.Engine.Graphics;
 namespace Game.Params
 {
 	/// <summary>
-	/// The backdrop layers of one background set: for each of its viewport entries, the instance
-	/// placed in the viewport of that name (none when the viewport doesn't exist).
+	/// The backdrop layers of one background set: for each of its viewport entries, the mesh built
+	/// from its params in the viewport of that name (none when the viewport doesn't exist).
 	/// </summary>
 	public class BackgroundList : Disposable
 	{
@@ -30,8 +30,7 @@ namespace Game.Params
 				GfxViewport viewport = Gfx.Inst.GetViewport(vp.Viewport);
 				if (viewport != null)
 				{
-					info.backgroundInstance = new GfxInstanceBase();
-					info.backgroundInstance.Primitive = new GfxPrimitive(vp.MeshName, false, viewport.Root, GfxPrimitive.RendererType.Mesh);
+					info.backgroundInstance = new BackgroundMeshInstance(vp, viewport);
 				}
 				mBackgrounds.Add(info);
 			}

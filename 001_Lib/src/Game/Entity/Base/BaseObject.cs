@@ -21,6 +21,8 @@ namespace Game.Entity.Base
 			get { IGridPositionableController c = Controller as IGridPositionableController; return c != null ? c.GridSize : Vector2.one; }
 		}
 
+		protected GameView View { get { return mGameView; } }
+
 		public void SetGameView(GameView gameView)
 		{
 			mGameView = gameView;

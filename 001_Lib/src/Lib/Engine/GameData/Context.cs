@@ -210,7 +210,7 @@ namespace Lib.Engine.GameData
                 ContextNode outVal;
                 if (TryGetValue(key, out outVal))
                 {
-                    return outVal.GetContext();
+                    return outVal.GetContext() ?? outVal;
                 }
                 return null;
             }

@@ -107,14 +107,12 @@ namespace UIControllers.PersistentBaseHUD.Components.Desktop
         {
             // Listens for new base objects because PlayerInfo may not exist yet at Init.
             RootView.Inst.BaseControl.OnNewBaseObject += this.HandleOnNewBaseObject;
-            // BaseControl is used here without a null check, unlike in OnDestroy.
-            this.mPlayerInfoController = RootView.Inst.BaseControl.GetMainBaseObject("PlayerInfo") as BasePlayerInfoController;
-			if (this.mPlayerInfoController != null)
+            // BaseControl is used here without a null check, unlike in OnDestroy. A PlayerInfo that
+            // already exists is taken up as a new one is, its protection shown at once.
+            BasePlayerInfoController playerInfo = RootView.Inst.BaseControl.GetMainBaseObject("PlayerInfo") as BasePlayerInfoController;
+			if (playerInfo != null)
 			{
-				// Protection is not applied here when PlayerInfo already exists; it updates only
-				// on the next "protection" property event.
-				this.mPlayerInfoController.OnBaseProperty += this.OnPlayerInfoChanged;
-				this.mPlayerInfoController.OnDisposing += this.HandleOnPlayerInfoDisposing;
+				this.HandleOnNewBaseObject(playerInfo);
 			}
 
 			mBookmarksText = Context.Root.Process("[/s.bookmarks:U]");
