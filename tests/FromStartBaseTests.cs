@@ -62,6 +62,8 @@ public class FromStartBaseTests : FromTheStart
 		Assert.Equal(3, view.Modules.Select(m => m.Pos).Distinct().Count());
 		Assert.Equal(view.Iso.cartGridToIsoCellCenter(new Vector2(8, 8), 4, 4), view.Modules.Single(m => m.Id == Id(2)).Pos);
 		Assert.Equal(Id(5), Assert.Single(view.BonusNodes).Id);
+		Assert.Equal(StandInServer.HOME_PLANET, RootView.Inst.HomePlanet);
+		Assert.Equal(StandInServer.HOME_SECTOR, RootView.Inst.HomeSector);
 
 		// The node powers the headquarters and the mine, the factory being too far.
 		view.DrawGrid = true;
@@ -105,7 +107,9 @@ public class FromStartBaseTests : FromTheStart
 			Tuple.Create<System.Action, string>(topLeft.OnMedalsPress, DialogTags.LEADERBOARD_DIALOG),
 			Tuple.Create<System.Action, string>(topLeft.OnBloodAmberPress, DialogTags.BLACKMARKET_DIALOG),
 			Tuple.Create<System.Action, string>(topCentre.OnResourcesButtonPressed, DialogTags.STORE_DIALOG),
+			Tuple.Create<System.Action, string>(topRight.OnQueueButtonPress, DialogTags.PLAYER_SETTINGS_DIALOG),
 			Tuple.Create<System.Action, string>(topRight.OnBookmarkButtonPress, DialogTags.BOOKMARKS_DIALOG),
+			Tuple.Create<System.Action, string>(topRight.OnMissonsButtionPress, DialogTags.MISSIONS_DIALOG),
 			Tuple.Create<System.Action, string>(topRight.OnAllianceButtonPress, DialogTags.ALLIANCE_DIALOG),
 		};
 		foreach (Tuple<System.Action, string> press in presses)
@@ -130,13 +134,20 @@ public class FromStartBaseTests : FromTheStart
 		Assert.Contains(mF.Capture.Lines.ToArray(), l => l.Contains("No view descriptor at " + RootView.PLANET_VIEW_DESCR));
 		Assert.Contains(mF.Capture.Lines.ToArray(), l => l.Contains("No view descriptor at " + RootView.SECTOR_VIEW_DESCR));
 
-		// The coins open the store at most once a second.
+		// Each coin button opens the store at most once a second.
+		foreach (System.Action coins in new System.Action[] { topLeft.OnCoinButtonPress, topCentre.OnCoinsButtonPressed })
+		{
+			coins();
+			Assert.True(Until(() => UIManager.Inst.FindOpenDialog(DialogTags.STORE_DIALOG) != null));
+			Assert.True(Opened(DialogTags.STORE_DIALOG));
+			coins();
+			Engine.RunFrame(0.1f);
+			Assert.False(Opened(DialogTags.STORE_DIALOG));
+		}
+		Engine.RunFrame(1f);
 		topLeft.OnCoinButtonPress();
 		Assert.True(Until(() => UIManager.Inst.FindOpenDialog(DialogTags.STORE_DIALOG) != null));
 		Assert.True(Opened(DialogTags.STORE_DIALOG));
-		topLeft.OnCoinButtonPress();
-		Engine.RunFrame(0.1f);
-		Assert.False(Opened(DialogTags.STORE_DIALOG));
 
 		// The base button shows the stored protection at once and follows the server's.
 		MultiStateButton baseButton = Field<MultiStateButton>(bottomRight, "BaseButton");

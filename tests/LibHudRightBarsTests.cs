@@ -49,8 +49,7 @@ public class LibHudRightBarsTests : System.IDisposable
 
 	private static DesktopBottomRightController BottomRight()
 	{
-		DesktopBottomRightController hud = Hud<DesktopBottomRightController>("BaseButton", "PlanetButton", "SectorButton");
-		Part<TypeWriterTextComponent>(hud, "mTooltipLabel");
+		DesktopBottomRightController hud = Hud<DesktopBottomRightController>();
 		Engine.RunFrame(0.02f);
 		return hud;
 	}
@@ -96,11 +95,8 @@ public class LibHudRightBarsTests : System.IDisposable
 	public void MapButtonsStayInTheBaseWhileAModuleIsMoving()
 	{
 		Views();
-		string module = Path.Combine(Application.dataPath, "Resources", "GameAssets/Modules/mine/params.txt");
-		Directory.CreateDirectory(Path.GetDirectoryName(module));
-		File.WriteAllText(module, "{\"Class\": \"Module\"}");
 		Context.Root["objects.mine.gridSize"] = "2x2";
-		Context.Root["objects.mine.descriptor"] = "module/mine/descriptor.txt";
+		Context.Root["objects.mine.descriptor"] = "module/MOD_REB_MIN_01/descriptor.txt";
 		Context.Root["instances.base.m1.type"] = ">!/objects.mine";
 		RootView.Inst.BaseControl.CreateBaseObject("m1", "Module");
 		SwitchToBase();
@@ -116,21 +112,6 @@ public class LibHudRightBarsTests : System.IDisposable
 		Assert.Equal(100, MapOf(RootView.Inst.CurrentView));
 	}
 
-	[Fact]
-	public void PlayerProtectionChangesTheBaseButton()
-	{
-		BaseController bc = RootView.Inst.BaseControl;
-		BasePlayerInfoController info = (BasePlayerInfoController)bc.CreateBaseObject("info", "PlayerInfo");
-		DesktopBottomRightController hud = BottomRight();
-		MultiStateButton baseButton = Field<MultiStateButton>(hud, "BaseButton");
-
-		info.OnBasePropertySet("protection", 3);
-		Assert.Equal("protected-active", baseButton.CurrentState);
-		info.OnBasePropertySet("protection", 0);
-		Assert.Equal("active", baseButton.CurrentState);
-	}
-
-	// A player info that comes after the bar is taken up; once it is disposed, the next one is.
 	[Fact]
 	public void APlayerInfoThatComesLaterOrReplacesTheOldIsTakenUp()
 	{
@@ -151,26 +132,11 @@ public class LibHudRightBarsTests : System.IDisposable
 
 	private static DesktopTopRightController TopRight()
 	{
-		DesktopTopRightController hud = Hud<DesktopTopRightController>("ExitCombatButton", "FullScreenButton");
+		DesktopTopRightController hud = Hud<DesktopTopRightController>();
 		Engine.RunFrame(0.02f);
 		return hud;
 	}
 
-	[Fact]
-	public void TopRightButtonsOpenTheQueueBookmarksMissionsAndAlliance()
-	{
-		DesktopTopRightController hud = TopRight();
-		hud.OnQueueButtonPress();
-		Assert.True(Opened(DialogTags.PLAYER_SETTINGS_DIALOG));
-		hud.OnBookmarkButtonPress();
-		Assert.True(Opened(DialogTags.BOOKMARKS_DIALOG));
-		hud.OnMissonsButtionPress();
-		Assert.True(Opened(DialogTags.MISSIONS_DIALOG));
-		hud.OnAllianceButtonPress();
-		Assert.True(Opened(DialogTags.ALLIANCE_DIALOG));
-	}
-
-	// The button shows only in a battle, and leaves it for the view that was shown before.
 	[Fact]
 	public void ExitCombatGoesBackToThePreviousView()
 	{

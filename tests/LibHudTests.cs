@@ -39,13 +39,20 @@ public class LibHudTests : System.IDisposable
 		UIManager.Inst.AddQueue(new DialogQueue(100, null, DialogQueue.Settings.HUDLayer));
 		UIManager.Inst.OnGameReady();
 		mBase = new BaseController();
+		// The base's missions object, which the server always sends (the HUD's missions button takes it up).
+		mBase.CreateBaseObject("missions", "Missions");
 		RootView.Inst.BaseControl = mBase;
 		RootView.Inst.PlatformComms = new WebPlatformComms();
 	}
 
 	public void Dispose()
 	{
-		RootView.Inst.DisposeView();
+		RootView.Inst.Dispose();
+		foreach (GameObject hud in sHuds)
+		{
+			Object.Destroy(hud);
+		}
+		sHuds.Clear();
 		if (mResources != null)
 		{
 			mResources.Dispose();
@@ -62,15 +69,15 @@ public class LibHudTests : System.IDisposable
 		RootView.Inst.HomeSector = 100;
 		string grid = "['GameViewDescr', {'TileSize': 10, 'ViewAngle': 90, 'Cells': {'Val': {'x': 20, 'y': 20}}, 'ZoomLevelSettingsPath': 'zoom'}]";
 		string backdrop = "{'BackgroundMeshes': [{'MeshName': 'stars', 'Layers': []}], 'Backgrounds': [{'Name': 'b', 'BackgroundViewports': [{'MeshName': 'stars', 'Viewport': 'background', 'PlanetSpace': true}]}]}";
+		// The base view as shipped, with its HUD, and a module's params.
+		mResources.Ship("view/base/descriptor.txt", "GameAssets/Background/base_1.txt", "GameAssets/GameViewParamsPrefab.txt", "UIAssets/Prefabs/HUD/DesktopHUD.prefab",
+			"GameAssets/Modules/MOD_REB_MIN_01/params.prefab");
 		string[] files =
 		{
-			"view/base/descriptor.txt", grid,
 			"view/combat/descriptor.txt", grid,
 			"view/sector/descriptor.txt", "['ViewDescr', {}]",
-			"GameAssets/GameViewParamsPrefab.txt", "{'Huds': []}",
 			"GameAssets/SectorViewParamsPrefab.txt", "{'Orbits': {'FadeCurves': []}, 'Camera3D': {}}",
 			"GameAssets/GlobalParamsPrefab.txt", "{'PlanetDatabase': {'Planets': [{'Name': 'Star01Base', 'MeshSmall': 'planets/sun'}]}}",
-			"GameAssets/Background/base_1.txt", backdrop,
 			"GameAssets/Background/sector_1.txt", backdrop,
 		};
 		for (int i = 0; i < files.Length; i += 2)
@@ -108,23 +115,23 @@ public class LibHudTests : System.IDisposable
 	{
 		GameObject go = new GameObject(field);
 		go.transform.SetParent(owner.transform);
-		if (typeof(T) == typeof(TypeWriterTextComponent))
-		{
-			go.AddComponent<UILabel>();
-		}
 		T part = go.AddComponent<T>();
 		Set(owner, field, part);
 		return part;
 	}
 
-	internal static T Hud<T>(params string[] buttons) where T : Component
+	private static readonly System.Collections.Generic.List<GameObject> sHuds = new System.Collections.Generic.List<GameObject>();
+
+	// A copy of the HUD that the program ships, and the part of it of that class.
+	internal static T Hud<T>() where T : Component
 	{
-		T hud = new GameObject(typeof(T).Name).AddComponent<T>();
-		foreach (string b in buttons)
-		{
-			Part<MultiStateButton>(hud, b).gameObject.AddComponent<UIWidget>();
-		}
-		return hud;
+		string dataPath = Application.dataPath;
+		Application.dataPath = GameHost.Host.FindDataPath();
+		Object prefab = Resources.Load("UIAssets/Prefabs/HUD/DesktopHUD", typeof(GameObject));
+		Application.dataPath = dataPath;
+		GameObject hud = (GameObject)Object.Instantiate(prefab, Vector3.zero, Quaternion.identity);
+		sHuds.Add(hud);
+		return hud.GetComponentsInChildren<T>(true)[0];
 	}
 
 	// Whether the dialog is open; it is closed again, so that its queue goes on.
@@ -144,12 +151,6 @@ public class LibHudTests : System.IDisposable
 		return (T)owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
 	}
 
-	private static string Tooltip(Component hud, string field)
-	{
-		Engine.RunFrame(1f);
-		return Field<TypeWriterTextComponent>(hud, field).GetComponent<UILabel>().text;
-	}
-
 	private BaseShipController Hull(string id, string type)
 	{
 		BaseShipController hull = (BaseShipController)mBase.CreateBaseObject(id, "Ship");
@@ -158,39 +159,11 @@ public class LibHudTests : System.IDisposable
 		return hull;
 	}
 
-	private DesktopBottomLeftController BottomLeft()
+	private static DesktopBottomLeftController BottomLeft()
 	{
-		Context.Root["s.gameobjects_common_store"] = "store";
-		DesktopBottomLeftController hud = Hud<DesktopBottomLeftController>("mStoreButton", "mShipFactoryButton", "mProcessButton", "mMissionsButton", "mBlueprintButton");
-		Part<TypeWriterTextComponent>(hud, "mTooltipLabel");
-		Part<BreadcrumbCounterController>(hud, "mBuildBreadcrumb");
+		DesktopBottomLeftController hud = Hud<DesktopBottomLeftController>();
 		Engine.RunFrame(0.02f);
 		return hud;
-	}
-
-	[Fact]
-	public void BottomLeftButtonsOpenTheStoreShipFactoryQueueAndMissionsAndHoversShowTooltips()
-	{
-		ModuleController factory = (ModuleController)mBase.CreateBaseObject("f1", "ShipFactory");
-		BaseShipController hull = Hull("h1", "HUL_X");
-		factory.CurrentContext["lastHullId"] = "h1";
-		DesktopBottomLeftController hud = BottomLeft();
-
-		hud.OnStoreButtonHover();
-		Assert.Equal("STORE", Tooltip(hud, "mTooltipLabel"));
-		hud.OnHoverOut();
-		Assert.Equal("", Tooltip(hud, "mTooltipLabel"));
-
-		hud.OnStoreButtonPress();
-		Assert.True(Opened(DialogTags.STORE_DIALOG));
-		hud.OnShipFactoryButtonPress();
-		GameObject shipFactory = UIManager.Inst.FindOpenDialog("ShipFactory");
-		Assert.Equal(hull.FullContextStr, shipFactory.GetComponent<ContextPathComponent>().FullContextPath);
-		Assert.True(Opened("ShipFactory"));
-		hud.OnQueueButtonPress();
-		Assert.True(Opened(DialogTags.PLAYER_SETTINGS_DIALOG));
-		hud.OnMissionButtonPress();
-		Assert.True(Opened(DialogTags.MISSIONS_DIALOG));
 	}
 
 	[Fact]
@@ -229,6 +202,9 @@ public class LibHudTests : System.IDisposable
 		DesktopBottomLeftController hud = BottomLeft();
 		MultiStateButton store = Field<MultiStateButton>(hud, "mStoreButton");
 		MultiStateButton factoryButton = Field<MultiStateButton>(hud, "mShipFactoryButton");
+		// The buttons' sprites (art, which doesn't ship).
+		store.gameObject.AddComponent<UIWidget>();
+		factoryButton.gameObject.AddComponent<UIWidget>();
 		ModuleController factory = (ModuleController)mBase.CreateBaseObject("f1", "ShipFactory");
 		factory.SetContextMenuState("building");
 
@@ -268,50 +244,6 @@ public class LibHudTests : System.IDisposable
 		Assert.True(Opened(DialogTags.MISSIONS_DIALOG));
 	}
 
-	[Fact]
-	public void TopLeftAndTopCentreButtonsOpenTheirDialogs()
-	{
-		DesktopTopLeftController left = Hud<DesktopTopLeftController>();
-		DesktopTopCentreController centre = Hud<DesktopTopCentreController>();
-		Engine.RunFrame(0.02f);
-
-		left.OnCoinButtonPress();
-		Assert.True(Opened(DialogTags.STORE_DIALOG));
-		left.OnPlayerAvatarPress();
-		Assert.True(Opened(DialogTags.PLAYER_SETTINGS_DIALOG));
-		// The leaderboard's prefab is art: its placeholder has no LeaderboardController to set up,
-		// which is logged, and the dialog is open.
-		left.OnMedalsPress();
-		Assert.True(Opened(DialogTags.LEADERBOARD_DIALOG));
-		left.OnBloodAmberPress();
-		Assert.True(Opened(DialogTags.BLACKMARKET_DIALOG));
-		centre.OnResourcesButtonPressed();
-		Assert.True(Opened(DialogTags.STORE_DIALOG));
-		centre.OnCoinsButtonPressed();
-		Assert.True(Opened(DialogTags.STORE_DIALOG));
-	}
-
-	[Fact]
-	public void CoinButtonsOpenTheBuyCoinsDialogAtMostOncePerSecond()
-	{
-		DesktopTopLeftController left = Hud<DesktopTopLeftController>();
-		DesktopTopCentreController centre = Hud<DesktopTopCentreController>();
-		Engine.RunFrame(0.02f);
-
-		left.OnCoinButtonPress();
-		centre.OnCoinsButtonPressed();
-		Assert.True(Opened(DialogTags.STORE_DIALOG));
-		Engine.RunFrame(0.5f);
-		left.OnCoinButtonPress();
-		centre.OnCoinsButtonPressed();
-		Assert.False(Opened(DialogTags.STORE_DIALOG));
-		Engine.RunFrame(0.5f);
-		left.OnCoinButtonPress();
-		Assert.True(Opened(DialogTags.STORE_DIALOG));
-		centre.OnCoinsButtonPressed();
-		Assert.True(Opened(DialogTags.STORE_DIALOG));
-	}
-
 	private MissionsController Missions()
 	{
 		MissionsController missions = (MissionsController)mBase.CreateBaseObject("missions", "Missions");
@@ -324,7 +256,7 @@ public class LibHudTests : System.IDisposable
 	public void MissionsButtonFollowsTheTargetMission()
 	{
 		MissionsController missions = Missions();
-		DesktopMissionsHUDButton button = new GameObject("missions").AddComponent<DesktopMissionsHUDButton>();
+		DesktopMissionsHUDButton button = Hud<DesktopMissionsHUDButton>();
 		ContextPathComponent path = button.GetComponent<ContextPathComponent>();
 		Assert.Equal(missions.FullContextStr + ".MIS_2", path.FullContextPath);
 

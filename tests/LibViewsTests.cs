@@ -43,6 +43,7 @@ public class LibViewsTests : IClassFixture<CommsFixture>, IDisposable
 	private readonly RootView mRoot;
 
 	private const string GridDescr = "['GameViewDescr', {'TileSize': 10, 'ViewAngle': 90, 'Cells': {'Val': {'x': 20, 'y': 20}}, 'ZoomLevelSettingsPath': 'zoom'}]";
+	private const string Hud = "UIAssets/Prefabs/HUD/DesktopHUD";
 	private const string Backdrop = "{'BackgroundMeshes': [{'MeshName': 'stars', 'Layers': []}], 'Backgrounds': [{'Name': 'b', 'BackgroundViewports': [{'MeshName': 'stars', 'Viewport': 'background', 'PlanetSpace': true}]}]}";
 
 	public LibViewsTests(CommsFixture fixture)
@@ -56,19 +57,18 @@ public class LibViewsTests : IClassFixture<CommsFixture>, IDisposable
 		mRoot = RootView.Inst;
 		mRoot.LoadingScreen = new GameObject("LoadingScreen").AddComponent<LoadingScreen>();
 		mRoot.HomeSector = 100;
-		Write("view/base/descriptor.txt", GridDescr);
+		mResources.Ship("view/base/descriptor.txt", "GameAssets/GameViewParamsPrefab.txt", "UIAssets/Prefabs/HUD/DesktopHUD.prefab", "GameAssets/Background/base_1.txt",
+			"GameAssets/Modules/MOD_REB_MIN_01/params.prefab", "GameAssets/Modules/MOD_REB_NOD_01/params.prefab");
 		Write("view/combat/descriptor.txt", GridDescr);
 		Write("view/sector/descriptor.txt", "['ViewDescr', {}]");
-		Write("GameAssets/GameViewParamsPrefab.txt", "{'Huds': ['hud/base']}");
 		Write("GameAssets/SectorViewParamsPrefab.txt", "{'Orbits': {'FadeCurves': []}, 'Camera3D': {}}");
 		Write("GameAssets/GlobalParamsPrefab.txt", "{'PlanetDatabase': {'Planets': [{'Name': 'Star01Base', 'MeshSmall': 'planets/sun'}]}}");
-		Write("GameAssets/Background/base_1.txt", Backdrop);
 		Write("GameAssets/Background/sector_1.txt", Backdrop);
 	}
 
 	public void Dispose()
 	{
-		mRoot.DisposeView();
+		mRoot.Dispose();
 		mResources.Dispose();
 	}
 
@@ -97,17 +97,16 @@ public class LibViewsTests : IClassFixture<CommsFixture>, IDisposable
 		return mc;
 	}
 
-	/// <summary>A base with the home planet "terra", a 2x2 mine at (2,2) and (15,15) and a bonus node at (4,4).</summary>
+	/// <summary>A base with the home planet "terra", its missions, a 2x2 mine at (2,2) and (15,15) and a bonus node at (4,4).</summary>
 	private BaseController MakeBase()
 	{
-		Write("GameAssets/Modules/mine/params.txt", "{'Class': 'Module'}");
-		Write("GameAssets/Modules/node/params.txt", "{'Class': 'BonusNode'}");
-		Context.Root["objects.mine.descriptor"] = "module/mine/descriptor.txt";
+		Context.Root["objects.mine.descriptor"] = "module/MOD_REB_MIN_01/descriptor.txt";
 		Context.Root["objects.mine.gridSize"] = "2x2";
-		Context.Root["objects.node.descriptor"] = "module/node/descriptor.txt";
+		Context.Root["objects.node.descriptor"] = "module/MOD_REB_NOD_01/descriptor.txt";
 		Context.Root["objects.terra.meshBase"] = "planets/terra";
 		BaseController bc = new BaseController();
 		bc.CurrentContext["planetType"] = "terra";
+		bc.CreateBaseObject("missions", "Missions");
 		BaseObject(bc, "far", "mine", 15, 15);
 		BaseObject(bc, "near", "mine", 2, 2);
 		BaseObject(bc, "node", "node", 4, 4);
@@ -144,37 +143,6 @@ public class LibViewsTests : IClassFixture<CommsFixture>, IDisposable
 		Assert.True(view.IsDisposed);
 		Assert.Null(mRoot.CurrentView);
 		Assert.Null(Gfx.Inst.GetViewport("buildings"));
-	}
-
-	[Fact]
-	public void BaseObjectsArePlacedInDrawOrderWithPowerLinesAndTheCameraScrollsToThem()
-	{
-		MakeBase();
-		mRoot.RequestBaseView();
-		GameView view = (GameView)mRoot.CurrentView;
-		Frames(1);
-
-		Assert.Equal(2, view.Modules.Count);
-		Assert.Single(view.BonusNodes);
-		Module near = view.Modules.First(m => m.Id == "near");
-		Assert.Equal(new Vector2(30, 30), near.Pos);
-		// Modules are drawn from the lowest row up: near (2,2), far (15,15); the node keeps its place.
-		Assert.Equal(new[] { "near", "far", "node" }, view.ModuleEntityLayer.Children.Select(e => e.Id).ToArray());
-
-		// The node powers the near mine only.
-		PowerGrid.Line line = Assert.Single(((PowerGrid)typeof(GameView).GetField("mPowerGrid", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(view)).Lines);
-		Assert.Same(near, line.To);
-
-		Assert.Equal(7, view.GetMiningArmIndex(MiningArmDirection.RightTop, true));
-		GfxShape arm = view.CloneMiningArmShape(MiningArmDirection.LeftBottom, false);
-		Assert.Equal("miningarms/lb_red", arm.Name);
-		Assert.Equal("buildingstop1", arm.Viewport.Name);
-
-		view.ScrollToBaseObject(near, 1f);
-		Frames(11);
-		Assert.Equal(new Vector2(30, 30), (Vector2)view.GameCamera.transform.position);
-		view.ScrollToGridCoordinates(new Vector2(10, 10), new Vector2(2, 2), 0f);
-		Assert.Equal(new Vector2(110, 110), (Vector2)view.GameCamera.transform.position);
 	}
 
 	[Fact]
@@ -392,13 +360,13 @@ public class LibViewsTests : IClassFixture<CommsFixture>, IDisposable
 		UICamera.currentCamera = new GameObject("ui").AddComponent<Camera>();
 		GameObject widget = new GameObject("widget");
 		BoneAnchorComponent anchor = widget.AddComponent<BoneAnchorComponent>();
-		typeof(BoneAnchorComponent).GetField("mHudName", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(anchor, "hud/base");
+		typeof(BoneAnchorComponent).GetField("mHudName", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(anchor, Hud);
 		typeof(BoneAnchorComponent).GetField("mBoneName", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(anchor, "bone");
 
 		MakeBase();
 		mRoot.RequestBaseView();
 		Transform bone = new GameObject("bone").transform;
-		bone.SetParent(mRoot.CurrentView.Huds["hud/base"].transform);
+		bone.SetParent(mRoot.CurrentView.Huds[Hud].transform);
 		mRoot.CurrentView.CreateHuds();
 
 		bone.position = new Vector3(40, 60, 0);

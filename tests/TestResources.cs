@@ -28,6 +28,15 @@ public sealed class TestResources : IDisposable
 		File.WriteAllText(FilePath(path), json.Replace('\'', '"'));
 	}
 
+	// Copies files that the program ships (001_Lib/Resources) into the folder.
+	public void Ship(params string[] paths)
+	{
+		foreach (string path in paths)
+		{
+			File.Copy(Path.Combine(GameHost.Host.FindDataPath(), "Resources", path), FilePath(path), true);
+		}
+	}
+
 	public void Dispose()
 	{
 		Application.dataPath = mOldDataPath;
