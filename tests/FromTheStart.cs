@@ -29,6 +29,8 @@ public abstract class FromTheStart : IClassFixture<CommsFixture>, IDisposable
 		Singleton<UIManager>.RecreateSingleton();
 		Singleton<GameEventManager>.RecreateSingleton();
 		Singleton<UserFacingErrorMessage>.RecreateSingleton();
+		Singleton<UserAccountManager>.RecreateSingleton();
+		Singleton<GameLoginController>.RecreateSingleton();
 		GatewayConnection.ClearGatewayNodeId();
 		PlayerPrefs.DeleteKey("game.locale");
 	}

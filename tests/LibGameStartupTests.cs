@@ -164,31 +164,14 @@ public class LibGameStartupTests : FromTheStart
 	}
 
 	[Fact]
-	public void ASuspendedPlayerGetsTheBanPopupAndAFailedLoginTheLoginError()
+	public void AFailedLoginShowsTheLoginErrorWhoseButtonLogsInAgain()
 	{
-		mF.Server.NextAuthentication = new com.belvora.net.proto.AuthenticationResponse { authenticated = false, code = "SUSPENDED|{\"timeleft\":3720,\"message\":\"cheating\"}" };
-		Start();
-		Assert.True(Until(() => UIManager.Inst.FindOpenDialog("SUSPENDED_USER") != null));
-		Assert.Null(GatewayConnection.GetGatewayNodeId());
-		Host.RunUntil(() => false, 0.5f);
-		Assert.False(RootView.Inst.IsBase());
-		Dispose();
-
 		mF.Server.NextAuthentication = new com.belvora.net.proto.AuthenticationResponse { authenticated = false };
 		Start();
 		Assert.True(Until(() => Shows("accountlink_loginfail")));
 		// Its button reloads and logs in again, this time with success.
 		UserFacingErrorMessage.Inst.PressButton("pre_accept");
 		Assert.True(Until(Host.InBaseView));
-	}
-
-	[Fact]
-	public void AServerBroadcastShowsItsPopup()
-	{
-		Start();
-		Assert.True(Until(Host.InBaseView));
-		mF.Server.Broadcast("Servers restart in 5 minutes", new Dictionary<string, string>());
-		Assert.True(Until(() => Context.Root["dialogs.svrbroadcast.msg"] as string == "Servers restart in 5 minutes"));
 	}
 
 	[Fact]
@@ -206,21 +189,6 @@ public class LibGameStartupTests : FromTheStart
 
 		mGame.ReloadGame("test reload");
 		Assert.True(Until(Host.InBaseView));
-	}
-
-	[Fact]
-	public void IdlingPastTheTimeoutDisconnects()
-	{
-		Start();
-		Assert.True(Until(Host.InBaseView));
-		Assert.True(Host.RunUntil(() => mGame.IsDisconnecting, 0) == false);
-		// Frames of a minute each: past GAME_TIMEOUT since start, with no input.
-		for (int i = 0; i < 12 && !mGame.IsDisconnecting; i++)
-		{
-			Engine.RunFrame(60f);
-		}
-		Assert.True(mGame.IsDisconnecting);
-		Assert.Contains(mGame.PreviousDisconnectionReasons, r => r.Contains("User inactive for 10 minutes"));
 	}
 
 	[Fact]

@@ -4,7 +4,7 @@
 //   404);
 // - the TLS gateway, with a self-signed certificate for localhost made at start. Each message is a
 //   CalvoLio-serialized Action framed by the client's ActionFraming. It authenticates any UserInfo
-//   (a new player id on first sight), answers pings, and answers base, sector, hydra and framework
+//   (a new player id on first sight; a guest by its token, StandInServer.Guests.cs), answers pings, and answers base, sector, hydra and framework
 //   messages from the state it keeps for the run, in the client's line format.
 // - the studio's login page and the framework's account-link endpoints (StandInServer.Accounts.cs).
 // - the dialogs' answers: release notes and their images, renames, leaderboards (StandInServer.Dialogs.cs).
@@ -327,7 +327,8 @@ namespace GameServer
 				{
 					UserInfo info = (UserInfo)mServer.Decode(action.payload, typeof(UserInfo));
 					bool isNew;
-					PlayerId = mServer.PlayerFor(info, out isNew);
+					string newGuestToken;
+					PlayerId = mServer.PlayerFor(info, out isNew, out newGuestToken);
 					Action reply = new Action();
 					reply.handler = ActionHandler.GATEWAY;
 					reply.actionId = (int)Actions.AUTHENTICATE;
@@ -337,7 +338,7 @@ namespace GameServer
 					{
 						PlayerId = null;
 					}
-					reply.payload = mServer.Encode(answer ?? new AuthenticationResponse { authenticated = true, playerid = PlayerId, isNew = isNew, code = "LOGIN_SUCCESS", sessionId = Guid.NewGuid().ToString("N") });
+					reply.payload = mServer.Encode(answer ?? new AuthenticationResponse { authenticated = true, playerid = PlayerId, isNew = isNew, code = newGuestToken == null ? "LOGIN_SUCCESS" : "LOGIN_SUCCESS_GUEST|" + newGuestToken, sessionId = Guid.NewGuid().ToString("N") });
 					Send(reply);
 				}
 				else if (action.handler == ActionHandler.GP_GATEWAY && action.actionId == (int)GPActions.PING)
@@ -400,9 +401,10 @@ namespace GameServer
 		#endregion
 		#region Answers, from the state kept for the run
 
-		private string PlayerFor(UserInfo info, out bool isNew)
+		private string PlayerFor(UserInfo info, out bool isNew, out string newGuestToken)
 		{
-			string key = info.socialNetwork + ":" + info.authType + ":" + info.authData;
+			newGuestToken = null;
+			string key = info.socialNetwork == SocialNetwork.GUEST ? GuestKey(info.authData, out newGuestToken) : info.socialNetwork + ":" + info.authType + ":" + info.authData;
 			lock (mLock)
 			{
 				string id;

@@ -1,8 +1,8 @@
 // Not a Unity type: the engine stand-in's own frame loop, which Unity keeps inside the player.
-// Engine.RunFrame (and Pause/Quit, the player going to the background and quitting) is for the
-// host and the tests only. Each frame runs Start once, then Update and
-// LateUpdate on live, enabled components of active objects, then their coroutines and Invoke
-// timers. An exception in a script is logged and the frame goes on, as in Unity.
+// Engine.RunFrame (and Pause/Quit, the player going to the background and quitting, and PressKey,
+// a key pressed for the next frame) is for the host and the tests only. Each frame runs Start
+// once, then Update and LateUpdate on live, enabled components of active objects, then their
+// coroutines and Invoke timers. An exception in a script is logged and the frame goes on, as in Unity.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -86,6 +86,13 @@ namespace UnityEngine
 					Send(t.Owner, t.Method);
 				}
 			}
+			Input.sKeysDown.Clear();
+		}
+
+		/// <summary>The device presses the key: Input.GetKeyDown answers true for it during the next frame.</summary>
+		public static void PressKey(KeyCode key)
+		{
+			Input.sKeysDown.Add(key);
 		}
 
 		/// <summary>The player goes to the background (true) or comes back: OnApplicationPause to the live scripts.</summary>

@@ -9,6 +9,7 @@ using Lib.Core.Logging;
 using Lib.Core.Process;
 using Lib.Core.Utils;
 using Lib.Engine.Entity.UI.UIManagement;
+using Lib.Engine.GameData;
 using Lib.Engine.Utils;
 using UnityEngine;
 
@@ -152,17 +153,18 @@ namespace Game.UIControllers
 		}
 
 		/// <summary>
-		/// A message box defined in the data store at contextPath (its "title" and "body" texts, which
-		/// may refer to the data at dataContext, e.g. a broadcast's "msg"), with one button (buttonId,
-		/// "ok" when empty) that tells onClick.
+		/// A message box defined in the data store at contextPath (its "title", "body" and "button"
+		/// texts, read in the data at dataContext, so they may refer to it, e.g. a broadcast's
+		/// "[msg]"), with one button (buttonId, "ok" when empty) that tells onClick.
 		/// </summary>
 		public void AddPopupDialog(string id, string contextPath, Call<GameObject> onClick, string dataContext, string buttonId)
 		{
+			Context data = string.IsNullOrEmpty(dataContext) ? Context.Root : Context.Root.Get(dataContext);
 			GenericPopupDialogController.ButtonSetup[] buttons =
 			{
-				new GenericPopupDialogController.ButtonSetup { id = string.IsNullOrEmpty(buttonId) ? "ok" : buttonId, label = "[/s.ok]" }
+				new GenericPopupDialogController.ButtonSetup { id = string.IsNullOrEmpty(buttonId) ? "ok" : buttonId, label = data.Process("[" + contextPath + ".button]") }
 			};
-			AddPopupDialog(id, "[" + contextPath + ".title]", "[" + contextPath + ".body]", buttons, onClick, true, false);
+			AddPopupDialog(id, data.Process("[" + contextPath + ".title]"), data.Process("[" + contextPath + ".body]"), buttons, onClick, true, false);
 		}
 
 		/// <summary>

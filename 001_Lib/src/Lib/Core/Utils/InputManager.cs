@@ -10,7 +10,8 @@ namespace Lib.Core.Utils
 	/// <summary>
 	/// Reads the pointer each frame and hands its actions to the registered receivers, the latest
 	/// registered first, until one takes it (the receiver holding the lock gets them alone):
-	/// ACTION_DOWN on a press, ACTION_DRAG for each move while pressed, ACTION_RELEASE on release.
+	/// ACTION_DOWN on a press, ACTION_DRAG for each move while pressed, ACTION_RELEASE on release,
+	/// and ACTION_BACK when the back key (Escape) is pressed.
 	/// It keeps when the last input came, for the game's idle timeout.
 	/// </summary>
 	public class InputManager : Singleton<InputManager>
@@ -129,6 +130,12 @@ namespace Lib.Core.Utils
 				Send(ACTION_RELEASE);
 			}
 			mWasPressed = mPressed;
+
+			if (Input.GetKeyDown(KeyCode.Escape))
+			{
+				LastInputTime = TimeManager.GetRealTimeSinceStartup();
+				Send(ACTION_BACK);
+			}
 
 			if (mLocked != null)
 			{

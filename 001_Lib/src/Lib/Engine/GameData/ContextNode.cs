@@ -76,9 +76,13 @@ namespace Lib.Engine.GameData
 			return this;
 		}
 
+		/// <summary>
+		/// A value node answers with an empty context of its own: Exists finds the value, and
+		/// nothing is found below it.
+		/// </summary>
 		public virtual Context GetContext()
 		{
-			return null;
+			return new ContextMap(mKey);
 		}
 
 		public virtual object GetRawValue(string key)

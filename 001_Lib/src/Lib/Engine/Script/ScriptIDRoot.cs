@@ -47,6 +47,7 @@ namespace Lib.Engine.Script {
         } else {
           RemoveObject();
           GenerateName();
+          AddToRegistry();
         }
         if (OnNameChanged != null) {
           OnNameChanged();
