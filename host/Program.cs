@@ -3,6 +3,8 @@
 // the client's log, and stops the stand-in. Exit code 0 once the base view is up, 1 if the game
 // quit or didn't get there in time. Against a stand-in started on its own
 // (`dotnet run --project stubs/GameServer`): --status URL --gateway PORT --combat PORT --cert FILE.
+// The player is a new guest, or with --guest-token TOKEN the guest of that token (each run prints
+// the guest token it played with).
 extern alias server;
 using System;
 using System.Collections.Generic;
@@ -15,6 +17,8 @@ namespace GameHost
 	public static class Program
 	{
 		private const float STARTUP_TIMEOUT_SECONDS = 120f;
+		/// <summary>Where the game saves the token the gateway gives a new guest.</summary>
+		private const string GUEST_TOKEN_PREF = "GuestToken";
 
 		public static int Main(string[] args)
 		{
@@ -47,16 +51,18 @@ namespace GameHost
 			}
 			else
 			{
-				Console.Error.WriteLine("usage: Host --with-server | --status URL --gateway PORT --combat PORT --cert FILE");
+				Console.Error.WriteLine("usage: Host --with-server | --status URL --gateway PORT --combat PORT --cert FILE [--guest-token TOKEN]");
 				return 2;
 			}
 
 			try
 			{
 				Game.Game game = Host.CreateScene(Host.FindDataPath());
-				Host.Start(game, Host.LaunchParameters(statusUrl, gatewayPort, combatPort, Guid.NewGuid().ToString("N")), gatewayPort, certificate);
+				string guestToken = options.ContainsKey("--guest-token") ? options["--guest-token"] : string.Empty;
+				Host.Start(game, Host.LaunchParameters(statusUrl, gatewayPort, combatPort, guestToken), gatewayPort, certificate);
 				bool ready = Host.RunUntil(Host.InBaseView, STARTUP_TIMEOUT_SECONDS);
 				Console.WriteLine(ready ? "Base view reached: player " + Game.Config.Inst.USER_ID : "Base view not reached" + (Application.quitRequested ? " (the game quit)" : " in " + STARTUP_TIMEOUT_SECONDS + " seconds"));
+				Console.WriteLine("Guest token: " + PlayerPrefs.GetString(GUEST_TOKEN_PREF, guestToken));
 				Engine.Quit();
 				return ready ? 0 : 1;
 			}

@@ -134,7 +134,9 @@ namespace Game.Data
 
 		/// <summary>
 		/// Loads the texts: a JSON object of text keys, each a JSON object of texts by language.
-		/// The text in the language goes to s.key (the English one where it has none).
+		/// The text in the language goes to s.key (the English one where it has none); a key that
+		/// starts with '/' is a data store path from the root (a message box's texts:
+		/// "/dialog.messagebox.dc.title").
 		/// </summary>
 		public void LoadLocaleData(string url, MultiStageCallback onLoaded)
 		{
