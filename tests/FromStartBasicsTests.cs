@@ -1,3 +1,4 @@
+extern alias server;
 using System.Collections.Generic;
 using System.Linq;
 using com.belvora.net.proto;
@@ -153,6 +154,16 @@ public class FromStartBasicsTests : FromTheStart
 		Engine.RunFrame(Host.FRAME_SECONDS);
 		Assert.False(Application.quitRequested);
 
+		Engine.PressKey(KeyCode.Escape);
+		Engine.RunFrame(Host.FRAME_SECONDS);
+		Assert.True(Application.quitRequested);
+	}
+
+	[Fact]
+	public void EscapeOnTheCheckTheConnectionMessageQuits()
+	{
+		Start("http://127.0.0.1:" + server::GameServer.StandInServer.FreePort() + "/status");
+		Assert.True(Until(() => UserFacingErrorMessage.Inst.Message == "pre_check_internet"));
 		Engine.PressKey(KeyCode.Escape);
 		Engine.RunFrame(Host.FRAME_SECONDS);
 		Assert.True(Application.quitRequested);

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Lib.Core.Logging;
 using Lib.Core.Utils;
+using Lib.Engine.Event;
 using UnityEngine;
 
 namespace Game.Accounts
@@ -10,8 +11,9 @@ namespace Game.Accounts
 	/// failed login): one message, by its text key, with its buttons. A button runs its callback;
 	/// the back button quits the game when AutoQuitOnBackButton is set, or runs the first button's
 	/// callback when BackButtonToTriggerDialogButtonCallback is set. RemoveMessage clears it all.
+	/// While a message shows, it takes the back key from InputManager.
 	/// </summary>
-	public class UserFacingErrorMessage : Singleton<UserFacingErrorMessage>
+	public class UserFacingErrorMessage : Singleton<UserFacingErrorMessage>, IEvent
 	{
 		private static readonly Logger log = Log.GetLoggerForClass(typeof(UserFacingErrorMessage));
 
@@ -33,6 +35,7 @@ namespace Game.Accounts
 		{
 			log.Info("ShowMessage: ", textKey);
 			Message = textKey;
+			InputManager.Inst.Register(this);
 		}
 
 		public void ShowButton(string textKey, EventDelegate onPressed)
@@ -43,6 +46,7 @@ namespace Game.Accounts
 
 		public void RemoveMessage()
 		{
+			InputManager.Inst.Unregister(this);
 			Message = null;
 			mButtons.Clear();
 			AutoQuitOnBackButton = false;
@@ -78,5 +82,27 @@ namespace Game.Accounts
 				mButtons[0].Value.Execute();
 			}
 		}
+
+		bool IEvent.OnInputChanged(int action)
+		{
+			if (action != InputManager.ACTION_BACK || Message == null)
+			{
+				return false;
+			}
+			PressBack();
+			return true;
+		}
+
+		void IEvent.OnNGUIPress(Collider collider) {}
+		void IEvent.OnNGUIEnd() {}
+		bool IEvent.OnResize() { return false; }
+		bool IEvent.OnDelay() { return false; }
+		bool IEvent.OnEnter() { return false; }
+		bool IEvent.OnLeave() { return false; }
+		void IEvent.OnLockedUpdate() {}
+		bool IEvent.OnLockRemoved() { return false; }
+		void IEvent.OnDown() {}
+		void IEvent.OnMove() {}
+		void IEvent.OnUp() {}
 	}
 }
