@@ -156,6 +156,24 @@ public class FromStartBaseTests : FromTheStart
 		Assert.True(Until(() => baseButton.CurrentState == "active"));
 	}
 
+	// The HUD is made once: a new view (as after a battle) takes up the same one, and it goes when
+	// the game quits.
+	[Fact]
+	public void TheHudOutlivesItsViewAndGoesWithTheGame()
+	{
+		GameView first = BaseView();
+		BaseHudController hud = RootView.Inst.HudController;
+		RootView.Inst.RequestBaseView();
+		Assert.True(Until(GameHost.Host.InBaseView));
+		Assert.True(first.IsDisposed);
+		Assert.True(hud);
+		Assert.Same(hud, RootView.Inst.HudController);
+		Assert.Same(hud.gameObject, RootView.Inst.CurrentView.Huds.Values.Single());
+
+		Engine.Quit();
+		Assert.False(hud);
+	}
+
 	[Fact]
 	public void TheMissionsButtonFollowsTheServersTargetMissionAndOpensTheMissions()
 	{
