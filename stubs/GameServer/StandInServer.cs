@@ -8,6 +8,7 @@
 //   messages from the state it keeps for the run, in the client's line format.
 // - the studio's login page and the framework's account-link endpoints (StandInServer.Accounts.cs).
 // - the dialogs' answers: release notes and their images, renames, leaderboards (StandInServer.Dialogs.cs).
+// - the player's base: its objects, protection, home and missions, and changes to them (StandInServer.Base.cs).
 // Tests start it in-process on free ports; Program.cs starts it as a console program.
 using System;
 using System.Collections.Generic;
