@@ -8,6 +8,7 @@
 //   messages from the state it keeps for the run, in the client's line format.
 // - the studio's login page and the framework's account-link endpoints (StandInServer.Accounts.cs).
 // - the dialogs' answers: release notes and their images, renames, leaderboards (StandInServer.Dialogs.cs).
+// - the chat: channels, their players, lines said in them relayed to their players (StandInServer.Chat.cs).
 // Tests start it in-process on free ports; Program.cs starts it as a console program.
 using System;
 using System.Collections.Generic;
@@ -380,7 +381,11 @@ namespace GameServer
 						break;
 					case GPActions.HYDRA_MESSAGE:
 						GPHydraMessage hydraMsg = (GPHydraMessage)mServer.Decode(payload, typeof(GPHydraMessage));
-						Send(ActionHandler.GP_SERVER, GPActions.HYDRA_RESPONSE, new GPHydraResponse { msg = mServer.AnswerHydra(hydraMsg.taskType, hydraMsg.msg) });
+						string hydraAnswer = mServer.AnswerHydra(PlayerId, hydraMsg.taskType, hydraMsg.msg);
+						if (hydraAnswer != null)
+						{
+							Send(ActionHandler.GP_SERVER, GPActions.HYDRA_RESPONSE, new GPHydraResponse { msg = hydraAnswer });
+						}
 						break;
 					case GPActions.FRAMEWORK_MESSAGE:
 						GPFrameworkApiMessage fwMsg = (GPFrameworkApiMessage)mServer.Decode(payload, typeof(GPFrameworkApiMessage));
@@ -422,7 +427,8 @@ namespace GameServer
 		/// confirmed; the join "c,playerId" is answered "r", the player's own info object
 		/// ("s,playerId,kind,PlayerInfo"), the properties kept so far and the lines every base
 		/// sends on joining; a rename "name,..." is answered as in
-		/// StandInServer.Dialogs.cs; other lines (device type, settings) get no answer.
+		/// StandInServer.Dialogs.cs; the chat language "lang,<language>" is kept (StandInServer.Chat.cs);
+		/// other lines (device type, settings) get no answer.
 		/// </summary>
 		private string AnswerBase(string playerId, string msg)
 		{
@@ -441,6 +447,10 @@ namespace GameServer
 					{
 						props[t[1] + "," + t[2]] = line;
 						answer.Append(line).Append('\n');
+					}
+					else if (t[0] == "lang" && t.Length == 2)
+					{
+						SetChatLanguage(playerId, t[1]);
 					}
 					else if (t[0] == "name" && t.Length >= 2)
 					{
@@ -521,9 +531,15 @@ namespace GameServer
 			}
 		}
 
-		/// <summary>A task is confirmed with the number of tasks of its type so far.</summary>
-		private string AnswerHydra(string taskType, string msg)
+		/// <summary>A chat task is said in its channel (StandInServer.Chat.cs), unanswered; another
+		/// task is confirmed with the number of tasks of its type so far.</summary>
+		private string AnswerHydra(string playerId, string taskType, string msg)
 		{
+			if (taskType == CHAT_TASK)
+			{
+				RelayChat(playerId, msg);
+				return null;
+			}
 			lock (mLock)
 			{
 				int count;

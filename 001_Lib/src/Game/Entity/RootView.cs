@@ -12,6 +12,7 @@ using Game.Controllers.Meta.Sector;
 using Game.Data;
 using Game.Leaderboard;
 using Game.UIControllers;
+using Game.UIControllers.ChatDialog.Components;
 using Game.UIControllers.ContextMenu;
 using Game.UIControllers.PersistentBaseHUD;
 using Game.Utils;
@@ -534,8 +535,12 @@ namespace Game.Entity
 			}
 		}
 
+		/// <summary>
+		/// The chat opens with the HUDs.
+		/// </summary>
 		internal void OnHudsCreated()
 		{
+			ChatUIController.Open();
 			if (OnHudReady != null)
 			{
 				OnHudReady();

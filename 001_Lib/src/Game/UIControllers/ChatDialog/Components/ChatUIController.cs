@@ -1,20 +1,36 @@
+using System;
 using System.Collections.Generic;
 using System.Text;
+using Game.Entity;
 using Game.UIControllers.ChatDialog.Data;
 using Lib.Core.Logging;
+using Lib.Engine.Entity.UI.UIManagement;
 using UnityEngine;
 
 namespace Game.UIControllers.ChatDialog.Components
 {
     /// <summary>
-    /// The chat dialog's controller, as far as its rows and tabs use it: the colours of each kind of
-    /// message, the list of ignored players, the hyperlink markup, and the layout of its rows (its
-    /// children, oldest first, stacked downwards; the oldest are hidden once the characters shown
-    /// would pass the panel's vertex budget).
+    /// The chat dialog, on the HUDChat layer from the HUD's making on. It takes the chat lines that
+    /// RootView hands on (the hydra chat task's lines without the task): "join,&lt;channel&gt;",
+    /// "leave,&lt;channel&gt;" and "msg,&lt;channel&gt;,&lt;header and body&gt;" (as ChatMessageInfo
+    /// parses it). It keeps a tab per kind of channel (planet, sector, group, alliance), each on the
+    /// channel it joined, and shows the active tab's messages as rows (its children, oldest first,
+    /// stacked downwards; the oldest are hidden once the characters shown would pass the panel's
+    /// vertex budget). A message with the id of one shown is its translation or original: the row
+    /// holds both, showing the translation where the player translates the original's language.
+    /// It also holds the colours of each kind of message, the ignored players and the link markup.
     /// </summary>
-    public class ChatUIController : MonoBehaviour
+    public class ChatUIController : DialogController
     {
         private static Logger log = Log.GetLoggerForClass(typeof(ChatUIController));
+
+        public const string DIALOG_TAG = "Chat";
+        public const string PREFAB = "UIAssets/Prefabs/ChatDialog/ChatDialog.prefab";
+        private const int HUD_CHAT_LAYER = 80;
+
+        private const string JOIN = "join";
+        private const string LEAVE = "leave";
+        private const string MESSAGE = "msg";
 
         /// <summary>
         /// NGUI draws each character as a quad of four vertices.
@@ -27,6 +43,25 @@ namespace Game.UIControllers.ChatDialog.Components
         private int MaxVerts = 65000;
         [SerializeField]
         private UIScrollView ScrollView = null;
+
+        [SerializeField]
+        private string RowPrefab = "UIAssets/Prefabs/ChatDialog/ChatRow.prefab";
+        [SerializeField]
+        private int MaxMessages = 50;
+        [SerializeField]
+        private int MaxCharacters = 256;
+        [SerializeField]
+        private float AlertFadeTime = 0.5f;
+        [SerializeField]
+        private ChatChannelType StartTab = ChatChannelType.Planet;
+        [SerializeField]
+        private UISprite PlanetTabAlert = null;
+        [SerializeField]
+        private UISprite SectorTabAlert = null;
+        [SerializeField]
+        private UISprite GroupTabAlert = null;
+        [SerializeField]
+        private UISprite AllianceTabAlert = null;
 
         [SerializeField]
         private Color ChatColour = Color.white;
@@ -44,6 +79,176 @@ namespace Game.UIControllers.ChatDialog.Components
         private Color HyperlinkColour = new Color(0f, 1f, 1f);
 
         private readonly HashSet<string> mIgnoredPlayers = new HashSet<string>();
+        private readonly Dictionary<ChatChannelType, ChatTab> mTabs = new Dictionary<ChatChannelType, ChatTab>();
+        private ChatTab mActiveTab;
+        private GameObject mRowPrefab;
+
+        /// <summary>
+        /// Opens the chat in the HUDChat layer, unless it is open.
+        /// </summary>
+        public static void Open()
+        {
+            if (UIManager.Inst.FindOpenDialog(DIALOG_TAG) == null)
+            {
+                UIManager.Inst.QueueDialog(DIALOG_TAG, PREFAB, null, HUD_CHAT_LAYER, 0);
+            }
+        }
+
+        /// <summary>
+        /// The tabs are made here, once the prefab's fields are set, and the chat lines heard.
+        /// </summary>
+        private void Start()
+        {
+            mRowPrefab = (GameObject)Resources.Load(RowPrefab, typeof(GameObject));
+            mTabs[ChatChannelType.Planet] = new ChatTab(this, ChatChannelType.Planet, PlanetTabAlert, AlertFadeTime, MaxMessages);
+            mTabs[ChatChannelType.Sector] = new ChatTab(this, ChatChannelType.Sector, SectorTabAlert, AlertFadeTime, MaxMessages);
+            mTabs[ChatChannelType.Group] = new ChatTab(this, ChatChannelType.Group, GroupTabAlert, AlertFadeTime, MaxMessages);
+            mTabs[ChatChannelType.Alliance] = new ChatTab(this, ChatChannelType.Alliance, AllianceTabAlert, AlertFadeTime, MaxMessages);
+            OnTabClicked(StartTab);
+            RootView.Inst.OnChatMessage += OnChatMessage;
+        }
+
+        protected override void OnDestroy()
+        {
+            RootView.Inst.OnChatMessage -= OnChatMessage;
+            base.OnDestroy();
+        }
+
+        public ChatTab ActiveTab { get { return mActiveTab; } }
+
+        public ChatTab GetTab(ChatChannelType channel)
+        {
+            ChatTab tab;
+            return mTabs.TryGetValue(channel, out tab) ? tab : null;
+        }
+
+        /// <summary>
+        /// A tab's button: its tab becomes the active one and its messages are shown.
+        /// </summary>
+        public void OnTabClicked(ChatChannelType channel)
+        {
+            if (mActiveTab != null)
+            {
+                mActiveTab.OnDeactivate();
+            }
+            mActiveTab = mTabs[channel];
+            mActiveTab.OnActivate();
+            foreach (ChatRowController row in Rows())
+            {
+                row.transform.SetParent(null);
+                Destroy(row.gameObject);
+            }
+            foreach (ChatMessageInfo msg in mActiveTab.Messages)
+            {
+                ShowMessage(msg);
+            }
+        }
+
+        private void OnChatMessage(string line)
+        {
+            string[] parts = line.Split(',', 3);
+            ChatChannelInfo channel = new ChatChannelInfo(parts.Length > 1 ? parts[1] : string.Empty);
+            ChatTab tab = channel.IsValid ? GetTab(channel.Channel) : null;
+            if (tab == null)
+            {
+                log.Warn("Chat line of no known channel dropped: ", line);
+                return;
+            }
+            switch (parts[0])
+            {
+                case JOIN:
+                    tab.OnJoinChannel(channel);
+                    if (tab == mActiveTab)
+                    {
+                        OnTabClicked(tab.Channel);
+                    }
+                    break;
+                case LEAVE:
+                    tab.OnLeaveChannel(channel);
+                    break;
+                case MESSAGE:
+                    OnChannelMessage(tab, channel, parts.Length > 2 ? parts[2] : string.Empty);
+                    break;
+                default:
+                    log.Warn("Unknown chat line dropped: ", line);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// A message of a channel the tab is on goes into its history and, on the active tab, into
+        /// the rows; one whose header ChatMessageInfo refuses is dropped.
+        /// </summary>
+        private void OnChannelMessage(ChatTab tab, ChatChannelInfo channel, string str)
+        {
+            if (tab.ChannelInfo.ChId != channel.ChId)
+            {
+                log.Warn("Chat message of a channel not joined dropped: ", channel.ChId);
+                return;
+            }
+            ChatMessageInfo msg;
+            try
+            {
+                msg = new ChatMessageInfo(ChatMessageType.Chat, str, MaxCharacters);
+            }
+            catch (ArgumentException e)
+            {
+                log.Error("Chat message with a bad header dropped: ", str, " (", e.Message, ")");
+                return;
+            }
+            if (!msg.IsValid)
+            {
+                log.Error("Chat message with a bad header dropped: ", str);
+                return;
+            }
+            tab.AddMessage(msg);
+            if (tab == mActiveTab)
+            {
+                ShowMessage(msg);
+                RemoveRowsOutOfHistory();
+            }
+        }
+
+        /// <summary>
+        /// A new row for a new message id; for an id shown, the row's translation or original.
+        /// </summary>
+        private void ShowMessage(ChatMessageInfo msg)
+        {
+            foreach (ChatRowController shown in Rows())
+            {
+                if (shown.MessageInfo.MessageId == msg.MessageId)
+                {
+                    shown.TranslatedMessageInfo = msg;
+                    bool translate = Config.Inst.ShouldTranslateLanguage(shown.OriginalMessageInfo.SourceLanguage);
+                    shown.SetData(translate ? shown.TranslatedMessageInfo : shown.OriginalMessageInfo, mActiveTab.Channel);
+                    return;
+                }
+            }
+            ChatRowController row = ((GameObject)Instantiate(mRowPrefab, Vector3.zero, Quaternion.identity)).GetComponent<ChatRowController>();
+            AddRow(row);
+            row.SetData(msg, mActiveTab.Channel);
+        }
+
+        /// <summary>
+        /// The rows whose messages the tab's history no longer holds go.
+        /// </summary>
+        private void RemoveRowsOutOfHistory()
+        {
+            HashSet<string> kept = new HashSet<string>();
+            foreach (ChatMessageInfo msg in mActiveTab.Messages)
+            {
+                kept.Add(msg.MessageId);
+            }
+            foreach (ChatRowController row in Rows())
+            {
+                if (!kept.Contains(row.MessageInfo.MessageId))
+                {
+                    row.transform.SetParent(null);
+                    Destroy(row.gameObject);
+                }
+            }
+            CheckMaxVertsAndUpdateRowPosition(true);
+        }
 
         public bool IgnoreIconEnabled { get { return IgnoreIcon; } }
         public bool ScrollViewEnabled { get; set; }
