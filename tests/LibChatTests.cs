@@ -1,14 +1,11 @@
 using System;
 using System.Linq;
-using System.Reflection;
-using Game;
-using Game.Entity;
 using Game.UIControllers.ChatDialog.Components;
 using Game.UIControllers.ChatDialog.Data;
-using UnityEngine;
 using Xunit;
 
-// The chat's message and channel parsing, its tabs and its rows. A chat header is
+// The rules of the chat's message and channel parsing and of its tabs' history (the jobs, from the
+// start, are in FromStartChatTests). A chat header is
 // "msgid@player@attributes:timestamp@sourcelang@targetlang@body", the player field "id,tag,name".
 [Collection("Engine")]
 public class LibChatTests
@@ -17,56 +14,6 @@ public class LibChatTests
 	{
 		return new ChatMessageInfo(ChatMessageType.Chat, str, maxCharacters);
 	}
-
-	// Sets a private inspector field, as the editor does for a prefab.
-	private static void SetSerialized(object component, string field, object value)
-	{
-		component.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(component, value);
-	}
-
-	private static T Part<T>(GameObject row, string field) where T : Component
-	{
-		GameObject go = new GameObject(field);
-		go.transform.SetParent(row.transform);
-		T part = go.AddComponent<T>();
-		SetSerialized(row.GetComponent<ChatRowController>(), field, part);
-		return part;
-	}
-
-	// A row as its prefab makes it, taken into a chat dialog.
-	private static ChatRowController MakeRow(ChatUIController controller)
-	{
-		GameObject go = new GameObject("row");
-		ChatRowController row = go.AddComponent<ChatRowController>();
-		foreach (string field in new[] { "IgnoreButton", "UnignoreButton", "IgnoreButtonBoarder" })
-		{
-			Part<UIWidget>(go, field);
-		}
-		foreach (string field in new[] { "NameLabel", "BodyLabel", "SysMessageLabel", "SysMsgWithButton" })
-		{
-			Part<UILabel>(go, field);
-		}
-		Part<Collider>(go, "BodyCollider");
-		controller.AddRow(row);
-		return row;
-	}
-
-	private static UILabel Label(ChatRowController row, string field)
-	{
-		return (UILabel)row.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(row);
-	}
-
-	private static bool Shown(ChatRowController row, string field)
-	{
-		return ((UIWidget)row.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(row)).gameObject.activeSelf;
-	}
-
-	private static ChatUIController MakeController()
-	{
-		return new GameObject("chat").AddComponent<ChatUIController>();
-	}
-
-	// --- The jobs ---
 
 	[Fact]
 	public void AMessageHeaderParsesIntoItsPartsAndSetNewBodyReplacesTheBody()
@@ -146,111 +93,6 @@ public class LibChatTests
 		Assert.Single(group.Messages);
 	}
 
-	[Fact]
-	public void AMessageOnAnInactiveTabShowsTheAlertUntilTheTabIsActivated()
-	{
-		UISprite alert = new GameObject("alert").AddComponent<UISprite>();
-		ChatTab tab = new ChatTab(null, ChatChannelType.Group, alert, 0.5f, 10);
-		Assert.Equal(0f, alert.alpha);
-
-		tab.AddMessage(Chat("m1@1,,A@0:1@@@hi"));
-		Engine.RunFrame(0.3f);
-		Engine.RunFrame(0.3f);
-		Engine.RunFrame(0.3f);
-		Assert.Equal(1f, alert.alpha);
-
-		tab.OnActivate();
-		for (int i = 0; i < 3; ++i)
-		{
-			Engine.RunFrame(0.3f);
-		}
-		Assert.Equal(0f, alert.alpha);
-
-		// While active, new messages raise no alert.
-		tab.AddMessage(Chat("m2@1,,A@0:1@@@again"));
-		Engine.RunFrame(0.3f);
-		Assert.Equal(0f, alert.alpha);
-	}
-
-	[Fact]
-	public void ARowShowsItsMessagesNameAndBody()
-	{
-		ChatRowController row = MakeRow(MakeController());
-
-		row.SetData(Chat("m1@1234,ABC,Nova@0:1700000000@en_US@@hello [b]all[/b]"), ChatChannelType.Sector);
-		Assert.Equal("[\u200BABC] Nova", Label(row, "NameLabel").text);
-		Assert.Equal("hello [\u200Bb]all[\u200B/b]", Label(row, "BodyLabel").text);
-		Assert.True(Label(row, "BodyLabel").enabled);
-		Assert.False(Label(row, "SysMessageLabel").enabled);
-
-		// In the alliance channel the tag is left out.
-		row.SetData(Chat("m2@1234,ABC,Nova@0:1700000000@en_US@@hi"), ChatChannelType.Alliance);
-		Assert.Equal("Nova", Label(row, "NameLabel").text);
-	}
-
-	[Fact]
-	public void TheIgnoreAndUnignoreButtonsChangeTheSendersIgnoreState()
-	{
-		ChatUIController controller = MakeController();
-		ChatRowController row = MakeRow(controller);
-		ChatRowController other = MakeRow(controller);
-		ChatMessageInfo msg = Chat("m1@1234,,Nova@0:1@@@hello");
-		row.SetData(msg, ChatChannelType.Sector);
-		other.SetData(Chat("m2@1234,,Nova@0:2@@@again"), ChatChannelType.Sector);
-		Assert.True(Shown(row, "IgnoreButton"));
-		Assert.False(Shown(row, "UnignoreButton"));
-
-		row.OnIgnoreButtonClick();
-		Assert.True(controller.IsPlayerIgnored(msg.Player));
-		Assert.False(Shown(other, "IgnoreButton"));
-		Assert.True(Shown(other, "UnignoreButton"));
-
-		row.OnUnIgnoreButtonClick();
-		Assert.False(controller.IsPlayerIgnored(msg.Player));
-		Assert.True(Shown(row, "IgnoreButton"));
-		Assert.False(Shown(row, "UnignoreButton"));
-	}
-
-	[Fact]
-	public void AClickOnARowSwitchesBetweenTheOriginalAndTheTranslatedBody()
-	{
-		ChatRowController row = MakeRow(MakeController());
-		ChatMessageInfo original = Chat("m1@1234,,Nova@0:1@fr_FR@@bonjour");
-		ChatMessageInfo translated = Chat("m1@1234,,Nova@0:1@fr_FR@en_US@hello");
-		row.SetData(original, ChatChannelType.Sector);
-		row.TranslatedMessageInfo = translated;
-
-		row.OnRowClicked();
-		Assert.Equal("hello", Label(row, "BodyLabel").text);
-		row.OnRowClicked();
-		Assert.Equal("bonjour", Label(row, "BodyLabel").text);
-	}
-
-	[Fact]
-	public void AMapLinkInTheBodyIsShownAsALinkAndOpensThatMapWhenClicked()
-	{
-		RootView.RecreateSingleton();
-		ChatRowController row = MakeRow(MakeController());
-		row.SetData(Chat("m1@1234,,Nova@0:1@@@meet at 305,12,7 now"), ChatChannelType.Sector);
-		UILabel body = Label(row, "BodyLabel");
-		Assert.Equal("meet at [00FFFF][u]305,12,7[/u][-] now", body.text);
-
-		// A UI camera of one world unit a pixel, centred on the row; the label's characters are one
-		// unit wide from its left edge, so the mouse goes over the link's first character.
-		Camera camera = new GameObject("ui camera").AddComponent<Camera>();
-		camera.orthographicSize = Screen.height / 2f;
-		camera.aspect = (float)Screen.width / Screen.height;
-		UICamera.mainCamera = camera;
-		int linkIndex = body.processedText.IndexOf("305");
-		Input.mousePosition = new Vector3(Screen.width / 2f - body.width / 2f + linkIndex + 0.5f, Screen.height / 2f, 0);
-
-		row.OnHyperlinkClick();
-		Assert.Equal(305, RootView.Inst.MetaMapId);
-		Assert.Equal(new Vector2(12, 7), RootView.Inst.MetaCoords);
-	}
-
-	// --- The parsing rules ---
-
 	[Theory]
 	[InlineData("0", false, false)]
 	[InlineData("1", true, false)]
@@ -316,20 +158,5 @@ public class LibChatTests
 		{
 			Assert.False(new ChatChannelInfo(str).IsValid, str);
 		}
-	}
-
-	[Fact]
-	public void TheLocalPlayersOwnMessagesOfferNoIgnoreButtons()
-	{
-		ChatUIController controller = MakeController();
-		ChatRowController row = MakeRow(controller);
-		ChatMessageInfo own = Chat("m1@" + Config.Inst.USER_ID + ",,Me@0:1@@@mine");
-		Assert.True(own.Player.IsLocalPlayer);
-		row.SetData(own, ChatChannelType.Sector);
-		Assert.False(Shown(row, "IgnoreButton"));
-		Assert.False(Shown(row, "UnignoreButton"));
-
-		row.OnIgnoreButtonClick();
-		Assert.False(controller.IsPlayerIgnored(own.Player));
 	}
 }

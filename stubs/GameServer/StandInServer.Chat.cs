@@ -116,7 +116,8 @@ namespace GameServer
 			}
 		}
 
-		private void SendChat(string playerId, string line)
+		/// <summary>Sends a chat line as it is to the player's sessions (a test may send one the client refuses).</summary>
+		public void SendChat(string playerId, string line)
 		{
 			foreach (Session s in Sessions())
 			{
