@@ -240,24 +240,25 @@ public class LibCommsTests : IClassFixture<CommsFixture>
 		Assert.Equal("-1:*", messenger.Lines[0]);
 
 		sector.MoveMeta(7, "fleet1", 10, 20, "7");
-		Pump(gsp, () => messenger.Lines.Count == 2);
-		sector.Attack(7, "fleet1", "pirate9", "npc");
 		Pump(gsp, () => messenger.Lines.Count == 3);
+		sector.Attack(7, "fleet1", "pirate9", "npc");
+		Pump(gsp, () => messenger.Lines.Count == 4);
 		sector.ConnectToMeta(7);
-		Pump(gsp, () => messenger.Lines.Count == 5);
+		Pump(gsp, () => messenger.Lines.Count == 7);
 
-		Assert.Equal("7:m|fleet1|10|20|7", messenger.Lines[1]);
-		Assert.Equal("7:a|fleet1|pirate9|npc", messenger.Lines[2]);
-		Assert.Equal("7:n|7", messenger.Lines[3]);
-		Assert.Equal("7:o|fleet1|10|20|7", messenger.Lines[4]);
+		Assert.Equal("7:f|fleet1|x|10", messenger.Lines[1]);
+		Assert.Equal("7:f|fleet1|y|20", messenger.Lines[2]);
+		Assert.Equal("7:a|fleet1|pirate9|npc", messenger.Lines[3]);
+		Assert.Equal("7:n|7|3600|1000", messenger.Lines[4]);
+		Assert.Equal("7:f|fleet1|x|10", messenger.Lines[5]);
 
 		// A disabled link sends nothing.
 		sector.Enable(false);
 		sector.Warp(7, "fleet1", 1, 1);
 		sector.Enable(true);
 		sector.Ping(7, "123");
-		Pump(gsp, () => messenger.Lines.Count == 6);
-		Assert.Equal("7:cpong|123", messenger.Lines[5]);
+		Pump(gsp, () => messenger.Lines.Count == 8);
+		Assert.Equal("7:cpong|123", messenger.Lines[7]);
 		sector.Dispose();
 		Stop(gsp);
 	}

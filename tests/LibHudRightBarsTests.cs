@@ -25,13 +25,16 @@ public class LibHudRightBarsTests : System.IDisposable
 		mHud.Dispose();
 	}
 
-	// The views of LibHudTests, and the planet's.
+	// The views of LibHudTests, and the planet's as shipped.
 	private void Views()
 	{
 		mHud.Views();
-		string planet = Path.Combine(Application.dataPath, "Resources", "view/planet/descriptor.txt");
-		Directory.CreateDirectory(Path.GetDirectoryName(planet));
-		File.WriteAllText(planet, "[\"ViewDescr\", {}]");
+		foreach (string shipped in new[] { "view/planet/descriptor.txt", "GameAssets/PlanetViewParamsPrefab.txt" })
+		{
+			string file = Path.Combine(Application.dataPath, "Resources", shipped);
+			Directory.CreateDirectory(Path.GetDirectoryName(file));
+			File.Copy(Path.Combine(GameHost.Host.FindDataPath(), "Resources", shipped), file);
+		}
 		RootView.Inst.HomePlanet = 105;
 	}
 

@@ -27,12 +27,6 @@ using Lib.Engine.Graphics;
 using UnityEngine;
 using Xunit;
 
-/// <summary>As Game.cs: the base link hands the lines it gets to the root view.</summary>
-public class RootViewMessenger : IBaseMessenger
-{
-	public void DispatchBase(string[] tokens) { RootView.Inst.DispatchBase(tokens); }
-}
-
 // The views through RootView as the program asks for them, on the engine stand-in. Each test
 // writes the descriptors and params it needs into a Resources folder of its own.
 [Collection("Engine")]
@@ -58,12 +52,12 @@ public class LibViewsTests : IClassFixture<CommsFixture>, IDisposable
 		mRoot.HomeSector = 100;
 		Write("view/base/descriptor.txt", GridDescr);
 		Write("view/combat/descriptor.txt", GridDescr);
-		Write("view/sector/descriptor.txt", "['ViewDescr', {}]");
+		Ship("view/sector/descriptor.txt");
 		Write("GameAssets/GameViewParamsPrefab.txt", "{'Huds': ['hud/base']}");
-		Write("GameAssets/SectorViewParamsPrefab.txt", "{'Orbits': {'FadeCurves': []}, 'Camera3D': {}}");
+		Ship("GameAssets/SectorViewParamsPrefab.txt");
 		Write("GameAssets/GlobalParamsPrefab.txt", "{'PlanetDatabase': {'Planets': [{'Name': 'Star01Base', 'MeshSmall': 'planets/sun'}]}}");
 		Write("GameAssets/Background/base_1.txt", Backdrop);
-		Write("GameAssets/Background/sector_1.txt", Backdrop);
+		Ship("GameAssets/Background/sector_1.txt");
 	}
 
 	public void Dispose()
@@ -75,6 +69,12 @@ public class LibViewsTests : IClassFixture<CommsFixture>, IDisposable
 	private void Write(string path, string json)
 	{
 		mResources.Write(path, json);
+	}
+
+	/// <summary>The file as 001_Lib/Resources ships it.</summary>
+	private void Ship(string path)
+	{
+		File.Copy(Path.Combine(GameHost.Host.FindDataPath(), "Resources", path), mResources.FilePath(path));
 	}
 
 	/// <summary>Frames as Game runs them: the engine's components, then the root view.</summary>
@@ -256,77 +256,6 @@ public class LibViewsTests : IClassFixture<CommsFixture>, IDisposable
 		me.strikersstates.Add(new StrikersState { id = 7, strikerstype = "wasp", ownerInd = 1, slotInd = 1, x = 50, y = 60, health = health });
 		b.playerstates.Add(me);
 		return b;
-	}
-
-	[Fact]
-	public void TheSectorViewConvertsCoordinatesBookmarksAndFindsTheNearestFleet()
-	{
-		mRoot.HomePlanet = 105;
-		Context.Root["instances.meta.100.home.kind"] = "planet";
-		Context.Root["instances.meta.100.home.planetId"] = 105;
-		Context.Root["instances.meta.100.home.x"] = 100f;
-		Context.Root["instances.meta.100.home.y"] = 100f;
-		Context.Root["instances.meta.100.f1.kind"] = "fleet";
-		Context.Root["instances.meta.100.f1.level"] = 3;
-		Context.Root["instances.meta.100.f1.x"] = 400f;
-		Context.Root["instances.meta.100.f1.y"] = 100f;
-		Context.Root["instances.meta.100.f2.kind"] = "fleet";
-		Context.Root["instances.meta.100.f2.level"] = 3;
-		Context.Root["instances.meta.100.f2.x"] = 150f;
-		Context.Root["instances.meta.100.f2.y"] = 120f;
-		mRoot.RequestMetaView(100);
-		SectorView view = Assert.IsType<SectorView>(mRoot.CurrentView);
-		view.GetSectorController.SetSize(1000, 800);
-
-		Vector2 user = view.ToUserCoords(new Vector2(250, 200));
-		Assert.Equal(new Vector2(250, 200), view.FromUserCoords(user));
-		Assert.Equal(view.ToUserCoords(new Vector2(1000, 0)), view.ToChatClientCoords(5000, -10));
-
-		// The nearest level 3 fleet to the home planet is selected; there is no level 9 fleet.
-		view.FindTargetClosestToHome(3, null);
-		Assert.Equal("f2", ((MetaFleetController)mRoot.ContextMenu.Target).Id);
-		view.FindTargetClosestToHome(9, null);
-		Assert.True(mF.Capture.Has("AddPopupDialog: NO_LOCATE"));
-
-		// A bookmark goes to the server and comes back into the data store; then it is a duplicate.
-		GameServiceProvider gsp = Connect();
-		mRoot.BaseComms = new BaseGatewayConnection(gsp, new RootViewMessenger());
-		MetaObject home = (MetaObject)view.GetEntityFromController(view.GetSectorController.PlayerPlanetController);
-		Vector2 homeUser = view.ToUserCoords(home.Pos);
-		string pos = "100," + homeUser.x + "," + homeUser.y;
-		view.BookmarkObject(home);
-		Pump(gsp, () => view.BookmarkExists(pos));
-		view.BookmarkObject(home);
-		Assert.True(mF.Capture.Has("AddPopupDialog: DUPLICATE_BOOKMARK"));
-		mRoot.BaseComms.RemoveBookmark(pos);
-		Pump(gsp, () => !view.BookmarkExists(pos));
-		gsp.Dispose();
-	}
-
-	private GameServiceProvider Connect()
-	{
-		Config config = Singleton<Config>.Inst;
-		config.SetGatewaySSL_IP_Hostname("127.0.0.1", "localhost");
-		config.GATEWAY_SERVER_PORTS_SSL = new[] { mF.Server.GatewayPort };
-		config.SetPlayerIdentity(SocialNetwork.GUEST, "guest", Guid.NewGuid().ToString("N"));
-		GameServiceProvider gsp = new GameServiceProvider();
-		bool authenticated = false;
-		gsp.OnAuthenticated += r => authenticated = true;
-		gsp.OnConnectionChanged += c => { if (c) gsp.Authenticate(SocialNetwork.GUEST, config.SOCIAL_NETWORK, config.AUTH_TYPE, config.AUTH_DATA, config.CLIENT_IP); };
-		gsp.Connect(config.GATEWAY_SERVER_HOSTNAME_SSL, config.GATEWAY_SERVER_IP_SSL, config.GATEWAY_SERVER_PORTS_SSL);
-		Pump(gsp, () => authenticated);
-		return gsp;
-	}
-
-	private static void Pump(GameServiceProvider gsp, Func<bool> until)
-	{
-		Stopwatch watch = Stopwatch.StartNew();
-		while (!until())
-		{
-			Assert.True(watch.ElapsedMilliseconds < 5000, "timed out");
-			gsp.Update();
-			Thread.Sleep(5);
-		}
 	}
 
 	[Fact]

@@ -36,7 +36,6 @@ namespace GameServer
 		// The state kept for the run.
 		private readonly Dictionary<string, string> mPlayers = new Dictionary<string, string>();
 		private readonly Dictionary<string, Dictionary<string, string>> mBaseProperties = new Dictionary<string, Dictionary<string, string>>();
-		private readonly Dictionary<int, Dictionary<string, string>> mSectorObjects = new Dictionary<int, Dictionary<string, string>>();
 		private readonly Dictionary<string, int> mHydraTasks = new Dictionary<string, int>();
 		private readonly Dictionary<string, string> mFrameworkData = new Dictionary<string, string>();
 		// From 1001: the client takes "1000" for its local default, nobody signed in.
@@ -376,7 +375,7 @@ namespace GameServer
 						break;
 					case GPActions.SECTOR_MESSAGE:
 						GPSectorMessage sectorMsg = (GPSectorMessage)mServer.Decode(payload, typeof(GPSectorMessage));
-						Send(ActionHandler.GP_SERVER, GPActions.SECTOR_RESPONSE, new GPSectorMessage { mapId = sectorMsg.mapId, msg = mServer.AnswerSector(sectorMsg.mapId, sectorMsg.msg) });
+						Send(ActionHandler.GP_SERVER, GPActions.SECTOR_RESPONSE, new GPSectorMessage { mapId = sectorMsg.mapId, msg = mServer.AnswerSector(this, sectorMsg.mapId, sectorMsg.msg) });
 						break;
 					case GPActions.HYDRA_MESSAGE:
 						GPHydraMessage hydraMsg = (GPHydraMessage)mServer.Decode(payload, typeof(GPHydraMessage));
@@ -465,35 +464,24 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The commands of SectorGatewayConnection on a map's objects (id -> "x,y,map"): join
-		/// ("n"/"f"/"f+") lists them, a move or warp places one, other commands are confirmed.
+		/// The commands of SectorGatewayConnection on a map's objects (StandInServer.Maps.cs): join
+		/// ("n"/"f"/"f+") and leave ("x"), a move or warp places one, other commands are confirmed.
 		/// </summary>
-		private string AnswerSector(int mapId, string msg)
+		private string AnswerSector(Session session, int mapId, string msg)
 		{
 			string[] parts = msg.Split(' ');
 			lock (mLock)
 			{
-				Dictionary<string, string> objects;
-				if (!mSectorObjects.TryGetValue(mapId, out objects))
-				{
-					objects = new Dictionary<string, string>();
-					mSectorObjects[mapId] = objects;
-				}
 				switch (parts[0])
 				{
 					case "n":
 					case "f":
 					case "f+":
-						StringBuilder answer = new StringBuilder("n,").Append(mapId).Append('\n');
-						foreach (KeyValuePair<string, string> o in objects)
-						{
-							answer.Append("o,").Append(o.Key).Append(',').Append(o.Value).Append('\n');
-						}
-						return answer.ToString();
+						return JoinMap(session, mapId);
 					case "x":
-						return "x," + mapId;
+						return LeaveMap(session, mapId);
 					case "r":
-						objects.Clear();
+						MapLines(mapId).Clear();
 						return "r," + mapId;
 					case "cping":
 						return "cpong," + parts[1];
@@ -504,15 +492,9 @@ namespace GameServer
 					case "c":
 						string id = parts[1];
 						string[] cmd = parts[2].Split(',');
-						if (cmd[0] == "m")
+						if (cmd[0] == "m" || cmd[0] == "w")
 						{
-							objects[id] = cmd[1] + "," + cmd[2] + "," + cmd[3];
-							return "m," + id + "," + objects[id];
-						}
-						if (cmd[0] == "w")
-						{
-							objects[id] = cmd[1] + "," + cmd[2] + "," + mapId;
-							return "w," + id + "," + cmd[1] + "," + cmd[2];
+							return MoveBy(session, mapId, id, cmd[1], cmd[2]);
 						}
 						return cmd[0] + "," + id + (cmd.Length > 1 ? "," + string.Join(",", cmd, 1, cmd.Length - 1) : "");
 					default:

@@ -317,18 +317,26 @@ namespace Game
 		/// </summary>
 		public virtual void DispatchBase(string[] tokens)
 		{
-			if (tokens.Length < 4)
+			if (tokens.Length >= 4)
 			{
-				return;
+				SetProperty("instances." + tokens[1] + "." + tokens[2], tokens);
 			}
-			string path = "instances." + tokens[1] + "." + tokens[2];
+		}
+
+		/// <summary>
+		/// Sets the value of a property line "s|i|f|b,instance,property,value" at the path of the
+		/// data store; false for a line of another kind.
+		/// </summary>
+		protected static bool SetProperty(string path, string[] tokens)
+		{
 			switch (tokens[0])
 			{
-				case "s": Context.Root[path] = string.Join(",", tokens, 3, tokens.Length - 3); break;
-				case "i": Context.Root[path] = int.Parse(tokens[3]); break;
-				case "f": Context.Root[path] = float.Parse(tokens[3], System.Globalization.CultureInfo.InvariantCulture); break;
-				case "b": Context.Root[path] = tokens[3] == "1" || tokens[3] == "true"; break;
+				case "s": Context.Root[path] = string.Join(",", tokens, 3, tokens.Length - 3); return true;
+				case "i": Context.Root[path] = int.Parse(tokens[3]); return true;
+				case "f": Context.Root[path] = float.Parse(tokens[3], System.Globalization.CultureInfo.InvariantCulture); return true;
+				case "b": Context.Root[path] = tokens[3] == "1" || tokens[3] == "true"; return true;
 			}
+			return false;
 		}
 
 		/// <summary>

@@ -52,7 +52,8 @@ namespace Game.Descriptor
 		}
 
 		/// <param name="distance">How far back the camera stands from the view's plane.</param>
-		/// <param name="fixedCentre">The camera stays on the view's centre and only zooms.</param>
+		/// <param name="fixedCentre">The camera given only zooms (the view aims it at its focus); the
+		/// camera this component is on, the view's focus, is what moves.</param>
 		public void Init(CommonView view, Camera camera, float xDir, float yDir, GameController controller, float distance, string zoomLevelSettingsPath, bool fixedCentre = false)
 		{
 			mView = view;
@@ -100,7 +101,7 @@ namespace Game.Descriptor
 				JumpTo(pos);
 				return;
 			}
-			mLerpFrom = mCamera.transform.position;
+			mLerpFrom = Moved.position;
 			mLerpTo = pos;
 			mLerpTime = time;
 			mLerpElapsed = 0f;
@@ -128,13 +129,14 @@ namespace Game.Descriptor
 			mLerping = t < 1f;
 		}
 
+		private Transform Moved
+		{
+			get { return mFixedCentre ? transform : mCamera.transform; }
+		}
+
 		private void SetPosition(Vector2 pos)
 		{
-			if (mFixedCentre)
-			{
-				return;
-			}
-			mCamera.transform.position = new Vector3(pos.x, pos.y, mCamera.transform.position.z);
+			Moved.position = new Vector3(pos.x, pos.y, Moved.position.z);
 		}
 	}
 }

@@ -56,13 +56,14 @@ namespace Game.Entity
 		}
 
 		/// <summary>
-		/// Asks for the sector or planet view of the map, centred on the given user coordinates.
+		/// Opens the sector or planet view of the map, centred on the given user coordinates.
 		/// </summary>
 		public void NavigateToMetaViewCoords(int mapId, Vector2 coords)
 		{
 			log.Info("NavigateToMetaViewCoords: ", mapId, MetaUtils.IsSectorMap(mapId) ? " (sector) " : " (planet) ", coords);
 			mMetaMapId = mapId;
 			mMetaCoords = coords;
+			RequestMetaView(mapId);
 		}
 
 		/// <summary>
@@ -159,6 +160,11 @@ namespace Game.Entity
 		public int HomePlanet { get; set; }
 		public int HomeSector { get; set; }
 		public ContextMenuController ContextMenu { get { return mContextMenu; } }
+
+		/// <summary>
+		/// The sector server's link, on which the map views join their maps.
+		/// </summary>
+		public SectorGatewayConnection SectorComms { get { return mSectorComms; } }
 
 		/// <summary>
 		/// A view is loading from its request until it tells that it has loaded.

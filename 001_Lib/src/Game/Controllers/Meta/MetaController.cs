@@ -31,19 +31,25 @@ namespace Game.Controllers.Meta
 		/// </summary>
 		public void LoadObjects()
 		{
-			Context objects = CurrentContext;
-			foreach (string id in new List<string>(objects.Keys))
+			foreach (string id in new List<string>(CurrentContext.Keys))
 			{
-				Context obj = objects.Get(id);
-				string kind;
-				obj.TryGetValue("kind", out kind);
-				MetaObjectController controller = Create(id, kind) as MetaObjectController;
-				if (controller != null)
-				{
-					controller.Init(META_INSTANCE_CONTEXT_STR + "." + mMapId + "." + id);
-				}
+				LoadObject(id);
 			}
 			mInitialDataLoaded = true;
+		}
+
+		/// <summary>
+		/// Makes the controller of the object of that id in the data store, of its kind.
+		/// </summary>
+		public void LoadObject(string id)
+		{
+			string kind;
+			CurrentContext.Get(id).TryGetValue("kind", out kind);
+			MetaObjectController controller = Create(id, kind) as MetaObjectController;
+			if (controller != null)
+			{
+				controller.Init(META_INSTANCE_CONTEXT_STR + "." + mMapId + "." + id);
+			}
 		}
 
 		public List<T> FindAllObjectsOf<T>() where T : class

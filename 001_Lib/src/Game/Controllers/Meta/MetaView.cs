@@ -1,3 +1,4 @@
+using System.Globalization;
 using Game.Comms.Base;
 using Game.Controllers.Meta.Sector;
 using Game.Entity;
@@ -15,18 +16,21 @@ namespace Game.Controllers.Meta
 {
 	/// <summary>
 	/// Base of the map views (sector, planet). Init also builds the view (InitGfx, InitPostGfx),
-	/// shows an entity for each object of its map controller, and starts on the coordinates it
-	/// was opened with. Bookmarks are kept in the data store under instances.bookmarks, keyed
-	/// "map,x,y" in user coordinates.
+	/// shows an entity for each object of its map controller, starts on the coordinates it was
+	/// opened with and joins the map on the sector server; disposing it leaves the map. The
+	/// view has loaded once the server has answered the join. Bookmarks are the properties the
+	/// base server keeps for "bookmarks" (objects.bookmarks in the data store), keyed "map,x,y"
+	/// in user coordinates.
 	/// </summary>
 	public class MetaView : CommonView
 	{
-		public const string BOOKMARKS_CONTEXT_STR = "instances.bookmarks";
+		public const string BOOKMARKS_CONTEXT_STR = "objects.bookmarks";
 
 		protected readonly MetaConnectionHandle mHandle;
 		protected readonly MetaInitParams mInitParams;
 		protected GfxViewport mViewportBackgroundPlanetNeg1;
 		protected GfxViewport mViewportSolarSystemNeg1;
+		protected bool mMapJoined;
 
 		public MetaView(MetaConnectionHandle handle, MetaInitParams initParams)
 		{
@@ -44,6 +48,18 @@ namespace Game.Controllers.Meta
 			InitGfx();
 			InitPostGfx();
 			RegisterToController();
+			if (Singleton<RootView>.Inst.SectorComms != null)
+			{
+				Singleton<RootView>.Inst.SectorComms.ConnectToMeta(MapId);
+			}
+		}
+
+		/// <summary>
+		/// Loaded once its backdrop is and the map's server has answered the join.
+		/// </summary>
+		public override bool IsLoaded
+		{
+			get { return base.IsLoaded && mMapJoined; }
 		}
 
 		public override void InitGfx()
@@ -66,7 +82,56 @@ namespace Game.Controllers.Meta
 			{
 				ClearControllerEvents();
 			}
+			if (Singleton<RootView>.Inst.SectorComms != null)
+			{
+				Singleton<RootView>.Inst.SectorComms.DisconnectMeta(MapId);
+			}
 			base.Dispose();
+		}
+
+		/// <summary>
+		/// Once loaded, the loading screen goes.
+		/// </summary>
+		public override bool OnUpdate(float dt)
+		{
+			if (mWaitForVisualsToLoaded && IsLoaded)
+			{
+				Singleton<RootView>.Inst.DisableLoadingScreen();
+				mWaitForVisualsToLoaded = false;
+			}
+			return base.OnUpdate(dt);
+		}
+
+		/// <summary>
+		/// The map server's lines: "n,map,width,height" answers the join with the map's size (the
+		/// view then goes to its start point); "s|i|f|b,id,property,value" sets a property of an
+		/// object of the map (instances.meta.&lt;map&gt;.&lt;id&gt;): an object is made when its
+		/// kind comes and its entity follows its place. Other lines go to the modules.
+		/// </summary>
+		public override void DispatchEvent(string[] tokens)
+		{
+			if (tokens[0] == "n" && tokens.Length >= 4)
+			{
+				GetMetaController.SetSize(float.Parse(tokens[2], CultureInfo.InvariantCulture), float.Parse(tokens[3], CultureInfo.InvariantCulture));
+				mMapJoined = true;
+				InitialiseViewStartPoint();
+				return;
+			}
+			if (tokens.Length < 4 || !SetProperty(MetaController.META_INSTANCE_CONTEXT_STR + "." + MapId + "." + tokens[1] + "." + tokens[2], tokens))
+			{
+				base.DispatchEvent(tokens);
+				return;
+			}
+			if (tokens[2] == "kind" && mController.FindObj<MetaObjectController>(tokens[1]) == null)
+			{
+				GetMetaController.LoadObject(tokens[1]);
+				OnControllerDataLoaded();
+			}
+			MetaObject entity = GetEntityFromController(mController.FindObj<MetaObjectController>(tokens[1])) as MetaObject;
+			if (entity != null)
+			{
+				entity.Pos = entity.GetMetaObjectController.Pos;
+			}
 		}
 
 		protected virtual void RegisterToController()

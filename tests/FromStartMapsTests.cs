@@ -1,0 +1,122 @@
+using System;
+using Game;
+using Game.Controllers.Meta;
+using Game.Entity;
+using Game.Entity.Meta;
+using Game.Utils;
+using GameHost;
+using Lib.Engine.Entity.UI.UIManagement;
+using Lib.Engine.GameData;
+using UnityEngine;
+using Xunit;
+
+// The sector and planet maps from the program's start against the stand-in: the home sector's map
+// with the stand-in's fleets (sector 100 holds f8 and f9), the planet map, and the way back.
+public class FromStartMapsTests : FromTheStart
+{
+	public FromStartMapsTests(CommsFixture fixture) : base(fixture)
+	{
+	}
+
+	/// <summary>The base view, with the home sector and planet the stand-in gives out.</summary>
+	private void StartToBaseViewAtHome()
+	{
+		StartToBaseView();
+		RootView.Inst.HomeSector = 100;
+		RootView.Inst.HomePlanet = 105;
+	}
+
+	/// <summary>Presses the button and runs frames until the map view of that type has loaded.</summary>
+	private T Open<T>(Action press) where T : MetaView
+	{
+		press();
+		Assert.True(Until(() => RootView.Inst.CurrentView is T && !RootView.Inst.IsLoadingView));
+		return (T)RootView.Inst.CurrentView;
+	}
+
+	private static MetaObject Shown(MetaView view, string id)
+	{
+		return view.GetEntityFromController(view.Controller.FindObj<MetaObjectController>(id)) as MetaObject;
+	}
+
+	/// <summary>Waits for the popup, presses its OK button and gives the text it showed.</summary>
+	private static string ClosePopup(string id)
+	{
+		Assert.True(Until(() => UIManager.Inst.FindOpenDialog(id) != null));
+		GenericPopupDialogController popup = UIManager.Inst.FindOpenDialog(id).GetComponent<GenericPopupDialogController>();
+		popup.OnButtonClick("OK");
+		return popup.Body;
+	}
+
+	private static Vector2 Focus(MetaView view)
+	{
+		return view.GameCamera.transform.position;
+	}
+
+	[Fact]
+	public void TheSectorButtonOpensTheHomeSectorWithItsFleetsThatLocateBookmarkAndLeadBack()
+	{
+		StartToBaseViewAtHome();
+		SectorView view = Open<SectorView>(() => RootView.Inst.RequestMetaView(RootView.Inst.HomeSector));
+		Assert.Equal(100, view.MapId);
+		Assert.True(Until(() => Shown(view, "f9") != null));
+		MetaObject f8 = Shown(view, "f8");
+		Assert.IsType<MetaFleet>(f8);
+		Assert.Equal(new Vector2(350, 430), f8.Pos);
+
+		// The map's user coordinates: cells of 10, y from the top.
+		Assert.Equal(new Vector2(35, 37), view.ToUserCoords(f8.Pos));
+		Assert.Equal(f8.Pos, view.FromUserCoords(new Vector2(35, 37)));
+
+		// The server moves a fleet; the nearest level 2 fleet to the home planet is followed and selected.
+		mF.Server.MoveObject(100, "f9", 320, 410);
+		Assert.True(Until(() => Shown(view, "f9").Pos == new Vector2(320, 410)));
+		view.FindTargetClosestToHome(2, null);
+		Assert.Same(Shown(view, "f9").Controller, RootView.Inst.ContextMenu.Target);
+		Assert.Equal(new Vector2(320, 410), Focus(view));
+		view.FindTargetClosestToHome(7, null);
+		Assert.Equal("No level 7 fleet was found in this sector.", ClosePopup("NO_LOCATE"));
+
+		// A bookmark of the home planet is kept by the server; bookmarking it again is a duplicate.
+		MetaObject home = Shown(view, "p105");
+		view.BookmarkObject(home);
+		Assert.True(Until(() => view.BookmarkExists("100,30,40")));
+		view.BookmarkObject(home);
+		Assert.Equal("There is already a bookmark at 100,30,40.", ClosePopup("DUPLICATE_BOOKMARK"));
+
+		// The base button leads back, leaving the map.
+		RootView.Inst.RequestBaseView();
+		Assert.True(Until(Host.InBaseView));
+		Assert.True(mF.Capture.Has("SendSectorMessage[100] x"));
+	}
+
+	[Fact]
+	public void ThePlanetButtonOpensThePlanetMapScrollsToTheBaseOnASecondPressAndLeadsBack()
+	{
+		StartToBaseViewAtHome();
+		PlanetView view = Open<PlanetView>(() => RootView.Inst.RequestMetaView(RootView.Inst.HomePlanet));
+		Assert.Equal(105, view.MapId);
+		Assert.Equal(Vector2.zero, Focus(view));
+
+		// The second press: the camera glides to the base, at its user coordinates on the planet.
+		Context home = RootView.Inst.BaseControl.CurrentContext;
+		Vector2 baseOnMap = view.FromUserCoords(new Vector2(home.GetValueOrElse("x", 0), home.GetValueOrElse("y", 0)));
+		Assert.NotEqual(Vector2.zero, baseOnMap);
+		view.ScrollToBase();
+		Assert.True(Until(() => !view.ScrollCamera.IsLerping));
+		Assert.Equal(baseOnMap, Focus(view));
+
+		RootView.Inst.RequestBaseView();
+		Assert.True(Until(Host.InBaseView));
+	}
+
+	[Fact]
+	public void NavigatingToAMapsCoordinatesOpensThatMapThere()
+	{
+		StartToBaseViewAtHome();
+		RootView.Inst.NavigateToMetaViewCoords(100, new Vector2(20, 30));
+		Assert.True(Until(() => RootView.Inst.CurrentView is SectorView && !RootView.Inst.IsLoadingView));
+		SectorView view = (SectorView)RootView.Inst.CurrentView;
+		Assert.Equal(new Vector2(200, 500), Focus(view));
+	}
+}
