@@ -1,29 +1,35 @@
+extern alias server;
 using System;
+using System.Linq;
 using Game;
 using Game.Controllers.Meta;
 using Game.Entity;
 using Game.Entity.Meta;
+using Game.UIControllers.PersistentBaseHUD;
 using Game.Utils;
 using GameHost;
 using Lib.Engine.Entity.UI.UIManagement;
 using Lib.Engine.GameData;
+using server::GameServer;
+using UIControllers.PersistentBaseHUD.Components.Desktop;
 using UnityEngine;
 using Xunit;
 
-// The sector and planet maps from the program's start against the stand-in: the home sector's map
-// with the stand-in's fleets (sector 100 holds f8 and f9), the planet map, and the way back.
+// The sector and planet maps from the program's start against the stand-in, through the HUD's map
+// buttons: the home sector's map with the stand-in's fleets (sector 100 holds f8 and f9), the
+// planet map, and the way back; and a map opened at given coordinates.
 public class FromStartMapsTests : FromTheStart
 {
 	public FromStartMapsTests(CommsFixture fixture) : base(fixture)
 	{
 	}
 
-	/// <summary>The base view, with the home sector and planet the stand-in gives out.</summary>
-	private void StartToBaseViewAtHome()
+	/// <summary>The base view with the HUD, once the server has told the home planet and sector; the HUD's map buttons.</summary>
+	private DesktopBottomRightController StartToBaseViewAtHome()
 	{
 		StartToBaseView();
-		RootView.Inst.HomeSector = 100;
-		RootView.Inst.HomePlanet = 105;
+		Assert.True(Until(() => RootView.Inst.HudController != null && RootView.Inst.HomePlanet > 0 && RootView.Inst.HomeSector > 0));
+		return RootView.Inst.HudController.GetComponentsByAnchor(BaseHudController.AnchorPoint.BottomRight).OfType<DesktopBottomRightController>().Single();
 	}
 
 	/// <summary>Presses the button and runs frames until the map view of that type has loaded.</summary>
@@ -56,9 +62,9 @@ public class FromStartMapsTests : FromTheStart
 	[Fact]
 	public void TheSectorButtonOpensTheHomeSectorWithItsFleetsThatLocateBookmarkAndLeadBack()
 	{
-		StartToBaseViewAtHome();
-		SectorView view = Open<SectorView>(() => RootView.Inst.RequestMetaView(RootView.Inst.HomeSector));
-		Assert.Equal(100, view.MapId);
+		DesktopBottomRightController buttons = StartToBaseViewAtHome();
+		SectorView view = Open<SectorView>(buttons.OnSectorButtonPress);
+		Assert.Equal(StandInServer.HOME_SECTOR, view.MapId);
 		Assert.True(Until(() => Shown(view, "f9") != null));
 		MetaObject f8 = Shown(view, "f8");
 		Assert.IsType<MetaFleet>(f8);
@@ -85,7 +91,7 @@ public class FromStartMapsTests : FromTheStart
 		Assert.Equal("There is already a bookmark at 100,30,40.", ClosePopup("DUPLICATE_BOOKMARK"));
 
 		// The base button leads back, leaving the map.
-		RootView.Inst.RequestBaseView();
+		buttons.OnBaseButtonPress();
 		Assert.True(Until(Host.InBaseView));
 		Assert.True(mF.Capture.Has("SendSectorMessage[100] x"));
 	}
@@ -93,20 +99,20 @@ public class FromStartMapsTests : FromTheStart
 	[Fact]
 	public void ThePlanetButtonOpensThePlanetMapScrollsToTheBaseOnASecondPressAndLeadsBack()
 	{
-		StartToBaseViewAtHome();
-		PlanetView view = Open<PlanetView>(() => RootView.Inst.RequestMetaView(RootView.Inst.HomePlanet));
-		Assert.Equal(105, view.MapId);
+		DesktopBottomRightController buttons = StartToBaseViewAtHome();
+		PlanetView view = Open<PlanetView>(buttons.OnPlanetButtonPress);
+		Assert.Equal(StandInServer.HOME_PLANET, view.MapId);
 		Assert.Equal(Vector2.zero, Focus(view));
 
 		// The second press: the camera glides to the base, at its user coordinates on the planet.
 		Context home = RootView.Inst.BaseControl.CurrentContext;
 		Vector2 baseOnMap = view.FromUserCoords(new Vector2(home.GetValueOrElse("x", 0), home.GetValueOrElse("y", 0)));
 		Assert.NotEqual(Vector2.zero, baseOnMap);
-		view.ScrollToBase();
+		buttons.OnPlanetButtonPress();
 		Assert.True(Until(() => !view.ScrollCamera.IsLerping));
 		Assert.Equal(baseOnMap, Focus(view));
 
-		RootView.Inst.RequestBaseView();
+		buttons.OnBaseButtonPress();
 		Assert.True(Until(Host.InBaseView));
 	}
 
