@@ -117,6 +117,21 @@ public class FromStartMapsTests : FromTheStart
 	}
 
 	[Fact]
+	public void ReopeningTheSectorShowsEachObjectOnceWhereTheServerMovedItMeanwhile()
+	{
+		DesktopBottomRightController buttons = StartToBaseViewAtHome();
+		SectorView view = Open<SectorView>(buttons.OnSectorButtonPress);
+		Assert.True(Until(() => Shown(view, "f9") != null));
+		buttons.OnBaseButtonPress();
+		Assert.True(Until(Host.InBaseView));
+
+		mF.Server.MoveObject(StandInServer.HOME_SECTOR, "f9", 600, 600);
+		view = Open<SectorView>(buttons.OnSectorButtonPress);
+		Assert.True(Until(() => Shown(view, "f9").Pos == new Vector2(600, 600)));
+		Assert.Equal(view.Controller.AllObjects.Count, view.RootEntity.Children.Count);
+	}
+
+	[Fact]
 	public void NavigatingToAMapsCoordinatesOpensThatMapThere()
 	{
 		StartToBaseViewAtHome();
