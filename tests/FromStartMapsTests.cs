@@ -88,7 +88,7 @@ public class FromStartMapsTests : FromTheStart
 		view.BookmarkObject(home);
 		Assert.True(Until(() => view.BookmarkExists("100,30,40")));
 		view.BookmarkObject(home);
-		Assert.Equal("There is already a bookmark at 100,30,40.", ClosePopup("DUPLICATE_BOOKMARK"));
+		Assert.Equal("A bookmark for 100,30,40 already exists.", ClosePopup("DUPLICATE_BOOKMARK"));
 
 		// The base button leads back, leaving the map.
 		buttons.OnBaseButtonPress();

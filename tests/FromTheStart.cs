@@ -30,6 +30,7 @@ public abstract class FromTheStart : IClassFixture<CommsFixture>, IDisposable
 		Singleton<GameEventManager>.RecreateSingleton();
 		Singleton<UserFacingErrorMessage>.RecreateSingleton();
 		Singleton<UserAccountManager>.RecreateSingleton();
+		Singleton<GameLoginController>.RecreateSingleton();
 		GatewayConnection.ClearGatewayNodeId();
 		PlayerPrefs.DeleteKey("game.locale");
 	}
