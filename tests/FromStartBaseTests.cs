@@ -128,11 +128,14 @@ public class FromStartBaseTests : FromTheStart
 		bottomRight.OnHoverOut();
 		Assert.Equal("", Tooltip(bottomRight));
 
-		// The planet and sector buttons ask for the home planet's and sector's views.
+		// The planet and sector buttons open the home planet's and sector's views (FromStartMapsTests);
+		// the base button leads back.
 		bottomRight.OnPlanetButtonPress();
+		Assert.IsType<PlanetView>(RootView.Inst.CurrentView);
 		bottomRight.OnSectorButtonPress();
-		Assert.Contains(mF.Capture.Lines.ToArray(), l => l.Contains("No view descriptor at " + RootView.PLANET_VIEW_DESCR));
-		Assert.Contains(mF.Capture.Lines.ToArray(), l => l.Contains("No view descriptor at " + RootView.SECTOR_VIEW_DESCR));
+		Assert.True(Until(() => RootView.Inst.CurrentView is SectorView && !RootView.Inst.IsLoadingView));
+		bottomRight.OnBaseButtonPress();
+		Assert.True(Until(GameHost.Host.InBaseView));
 
 		// Each coin button opens the store at most once a second.
 		foreach (System.Action coins in new System.Action[] { topLeft.OnCoinButtonPress, topCentre.OnCoinsButtonPressed })

@@ -59,7 +59,7 @@ public class LibHudTests : System.IDisposable
 		}
 	}
 
-	// The base, battle and sector views, from descriptors in a Resources folder of the test's own.
+	// The base, battle, sector and planet views, from descriptors in a Resources folder of the test's own.
 	internal void Views()
 	{
 		mResources = new TestResources();
@@ -68,17 +68,14 @@ public class LibHudTests : System.IDisposable
 		Singleton<GfxQualitySettings>.RecreateSingleton();
 		RootView.Inst.HomeSector = 100;
 		string grid = "['GameViewDescr', {'TileSize': 10, 'ViewAngle': 90, 'Cells': {'Val': {'x': 20, 'y': 20}}, 'ZoomLevelSettingsPath': 'zoom'}]";
-		string backdrop = "{'BackgroundMeshes': [{'MeshName': 'stars', 'Layers': []}], 'Backgrounds': [{'Name': 'b', 'BackgroundViewports': [{'MeshName': 'stars', 'Viewport': 'background', 'PlanetSpace': true}]}]}";
-		// The base view as shipped, with its HUD, and a module's params.
+		// The base and map views as shipped, with the HUD, and a module's params.
 		mResources.Ship("view/base/descriptor.txt", "GameAssets/Background/base_1.txt", "GameAssets/GameViewParamsPrefab.txt", "UIAssets/Prefabs/HUD/DesktopHUD.prefab",
-			"GameAssets/Modules/MOD_REB_MIN_01/params.prefab");
+			"GameAssets/Modules/MOD_REB_MIN_01/params.prefab", "view/sector/descriptor.txt", "GameAssets/SectorViewParamsPrefab.txt", "GameAssets/Background/sector_1.txt",
+			"view/planet/descriptor.txt", "GameAssets/PlanetViewParamsPrefab.txt");
 		string[] files =
 		{
 			"view/combat/descriptor.txt", grid,
-			"view/sector/descriptor.txt", "['ViewDescr', {}]",
-			"GameAssets/SectorViewParamsPrefab.txt", "{'Orbits': {'FadeCurves': []}, 'Camera3D': {}}",
 			"GameAssets/GlobalParamsPrefab.txt", "{'PlanetDatabase': {'Planets': [{'Name': 'Star01Base', 'MeshSmall': 'planets/sun'}]}}",
-			"GameAssets/Background/sector_1.txt", backdrop,
 		};
 		for (int i = 0; i < files.Length; i += 2)
 		{
