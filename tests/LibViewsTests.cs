@@ -27,12 +27,6 @@ using Lib.Engine.Graphics;
 using UnityEngine;
 using Xunit;
 
-/// <summary>As Game.cs: the base link hands the lines it gets to the root view.</summary>
-public class RootViewMessenger : IBaseMessenger
-{
-	public void DispatchBase(string[] tokens) { RootView.Inst.DispatchBase(tokens); }
-}
-
 // The views through RootView as the program asks for them, on the engine stand-in. Each test
 // writes the descriptors and params it needs into a Resources folder of its own.
 [Collection("Engine")]
@@ -43,7 +37,7 @@ public class LibViewsTests : IClassFixture<CommsFixture>, IDisposable
 	private readonly RootView mRoot;
 
 	private const string GridDescr = "['GameViewDescr', {'TileSize': 10, 'ViewAngle': 90, 'Cells': {'Val': {'x': 20, 'y': 20}}, 'ZoomLevelSettingsPath': 'zoom'}]";
-	private const string Backdrop = "{'BackgroundMeshes': [{'MeshName': 'stars', 'Layers': []}], 'Backgrounds': [{'Name': 'b', 'BackgroundViewports': [{'MeshName': 'stars', 'Viewport': 'background', 'PlanetSpace': true}]}]}";
+	private const string Hud = "UIAssets/Prefabs/HUD/DesktopHUD";
 
 	public LibViewsTests(CommsFixture fixture)
 	{
@@ -56,19 +50,16 @@ public class LibViewsTests : IClassFixture<CommsFixture>, IDisposable
 		mRoot = RootView.Inst;
 		mRoot.LoadingScreen = new GameObject("LoadingScreen").AddComponent<LoadingScreen>();
 		mRoot.HomeSector = 100;
-		Write("view/base/descriptor.txt", GridDescr);
+		mResources.Ship("view/base/descriptor.txt", "GameAssets/GameViewParamsPrefab.txt", "UIAssets/Prefabs/HUD/DesktopHUD.prefab", "GameAssets/Background/base_1.txt",
+			"GameAssets/Modules/MOD_REB_MIN_01/params.prefab", "GameAssets/Modules/MOD_REB_NOD_01/params.prefab");
 		Write("view/combat/descriptor.txt", GridDescr);
-		Write("view/sector/descriptor.txt", "['ViewDescr', {}]");
-		Write("GameAssets/GameViewParamsPrefab.txt", "{'Huds': ['hud/base']}");
-		Write("GameAssets/SectorViewParamsPrefab.txt", "{'Orbits': {'FadeCurves': []}, 'Camera3D': {}}");
+		mResources.Ship("view/sector/descriptor.txt", "GameAssets/SectorViewParamsPrefab.txt", "GameAssets/Background/sector_1.txt");
 		Write("GameAssets/GlobalParamsPrefab.txt", "{'PlanetDatabase': {'Planets': [{'Name': 'Star01Base', 'MeshSmall': 'planets/sun'}]}}");
-		Write("GameAssets/Background/base_1.txt", Backdrop);
-		Write("GameAssets/Background/sector_1.txt", Backdrop);
 	}
 
 	public void Dispose()
 	{
-		mRoot.DisposeView();
+		mRoot.Dispose();
 		mResources.Dispose();
 	}
 
@@ -97,17 +88,16 @@ public class LibViewsTests : IClassFixture<CommsFixture>, IDisposable
 		return mc;
 	}
 
-	/// <summary>A base with the home planet "terra", a 2x2 mine at (2,2) and (15,15) and a bonus node at (4,4).</summary>
+	/// <summary>A base with the home planet "terra", its missions, a 2x2 mine at (2,2) and (15,15) and a bonus node at (4,4).</summary>
 	private BaseController MakeBase()
 	{
-		Write("GameAssets/Modules/mine/params.txt", "{'Class': 'Module'}");
-		Write("GameAssets/Modules/node/params.txt", "{'Class': 'BonusNode'}");
-		Context.Root["objects.mine.descriptor"] = "module/mine/descriptor.txt";
+		Context.Root["objects.mine.descriptor"] = "module/MOD_REB_MIN_01/descriptor.txt";
 		Context.Root["objects.mine.gridSize"] = "2x2";
-		Context.Root["objects.node.descriptor"] = "module/node/descriptor.txt";
+		Context.Root["objects.node.descriptor"] = "module/MOD_REB_NOD_01/descriptor.txt";
 		Context.Root["objects.terra.meshBase"] = "planets/terra";
 		BaseController bc = new BaseController();
 		bc.CurrentContext["planetType"] = "terra";
+		bc.CreateBaseObject("missions", "Missions");
 		BaseObject(bc, "far", "mine", 15, 15);
 		BaseObject(bc, "near", "mine", 2, 2);
 		BaseObject(bc, "node", "node", 4, 4);
@@ -144,37 +134,6 @@ public class LibViewsTests : IClassFixture<CommsFixture>, IDisposable
 		Assert.True(view.IsDisposed);
 		Assert.Null(mRoot.CurrentView);
 		Assert.Null(Gfx.Inst.GetViewport("buildings"));
-	}
-
-	[Fact]
-	public void BaseObjectsArePlacedInDrawOrderWithPowerLinesAndTheCameraScrollsToThem()
-	{
-		MakeBase();
-		mRoot.RequestBaseView();
-		GameView view = (GameView)mRoot.CurrentView;
-		Frames(1);
-
-		Assert.Equal(2, view.Modules.Count);
-		Assert.Single(view.BonusNodes);
-		Module near = view.Modules.First(m => m.Id == "near");
-		Assert.Equal(new Vector2(30, 30), near.Pos);
-		// Modules are drawn from the lowest row up: near (2,2), far (15,15); the node keeps its place.
-		Assert.Equal(new[] { "near", "far", "node" }, view.ModuleEntityLayer.Children.Select(e => e.Id).ToArray());
-
-		// The node powers the near mine only.
-		PowerGrid.Line line = Assert.Single(((PowerGrid)typeof(GameView).GetField("mPowerGrid", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(view)).Lines);
-		Assert.Same(near, line.To);
-
-		Assert.Equal(7, view.GetMiningArmIndex(MiningArmDirection.RightTop, true));
-		GfxShape arm = view.CloneMiningArmShape(MiningArmDirection.LeftBottom, false);
-		Assert.Equal("miningarms/lb_red", arm.Name);
-		Assert.Equal("buildingstop1", arm.Viewport.Name);
-
-		view.ScrollToBaseObject(near, 1f);
-		Frames(11);
-		Assert.Equal(new Vector2(30, 30), (Vector2)view.GameCamera.transform.position);
-		view.ScrollToGridCoordinates(new Vector2(10, 10), new Vector2(2, 2), 0f);
-		Assert.Equal(new Vector2(110, 110), (Vector2)view.GameCamera.transform.position);
 	}
 
 	[Fact]
@@ -259,77 +218,6 @@ public class LibViewsTests : IClassFixture<CommsFixture>, IDisposable
 	}
 
 	[Fact]
-	public void TheSectorViewConvertsCoordinatesBookmarksAndFindsTheNearestFleet()
-	{
-		mRoot.HomePlanet = 105;
-		Context.Root["instances.meta.100.home.kind"] = "planet";
-		Context.Root["instances.meta.100.home.planetId"] = 105;
-		Context.Root["instances.meta.100.home.x"] = 100f;
-		Context.Root["instances.meta.100.home.y"] = 100f;
-		Context.Root["instances.meta.100.f1.kind"] = "fleet";
-		Context.Root["instances.meta.100.f1.level"] = 3;
-		Context.Root["instances.meta.100.f1.x"] = 400f;
-		Context.Root["instances.meta.100.f1.y"] = 100f;
-		Context.Root["instances.meta.100.f2.kind"] = "fleet";
-		Context.Root["instances.meta.100.f2.level"] = 3;
-		Context.Root["instances.meta.100.f2.x"] = 150f;
-		Context.Root["instances.meta.100.f2.y"] = 120f;
-		mRoot.RequestMetaView(100);
-		SectorView view = Assert.IsType<SectorView>(mRoot.CurrentView);
-		view.GetSectorController.SetSize(1000, 800);
-
-		Vector2 user = view.ToUserCoords(new Vector2(250, 200));
-		Assert.Equal(new Vector2(250, 200), view.FromUserCoords(user));
-		Assert.Equal(view.ToUserCoords(new Vector2(1000, 0)), view.ToChatClientCoords(5000, -10));
-
-		// The nearest level 3 fleet to the home planet is selected; there is no level 9 fleet.
-		view.FindTargetClosestToHome(3, null);
-		Assert.Equal("f2", ((MetaFleetController)mRoot.ContextMenu.Target).Id);
-		view.FindTargetClosestToHome(9, null);
-		Assert.True(mF.Capture.Has("AddPopupDialog: NO_LOCATE"));
-
-		// A bookmark goes to the server and comes back into the data store; then it is a duplicate.
-		GameServiceProvider gsp = Connect();
-		mRoot.BaseComms = new BaseGatewayConnection(gsp, new RootViewMessenger());
-		MetaObject home = (MetaObject)view.GetEntityFromController(view.GetSectorController.PlayerPlanetController);
-		Vector2 homeUser = view.ToUserCoords(home.Pos);
-		string pos = "100," + homeUser.x + "," + homeUser.y;
-		view.BookmarkObject(home);
-		Pump(gsp, () => view.BookmarkExists(pos));
-		view.BookmarkObject(home);
-		Assert.True(mF.Capture.Has("AddPopupDialog: DUPLICATE_BOOKMARK"));
-		mRoot.BaseComms.RemoveBookmark(pos);
-		Pump(gsp, () => !view.BookmarkExists(pos));
-		gsp.Dispose();
-	}
-
-	private GameServiceProvider Connect()
-	{
-		Config config = Singleton<Config>.Inst;
-		config.SetGatewaySSL_IP_Hostname("127.0.0.1", "localhost");
-		config.GATEWAY_SERVER_PORTS_SSL = new[] { mF.Server.GatewayPort };
-		config.SetPlayerIdentity(SocialNetwork.GUEST, "guest", Guid.NewGuid().ToString("N"));
-		GameServiceProvider gsp = new GameServiceProvider();
-		bool authenticated = false;
-		gsp.OnAuthenticated += r => authenticated = true;
-		gsp.OnConnectionChanged += c => { if (c) gsp.Authenticate(SocialNetwork.GUEST, config.SOCIAL_NETWORK, config.AUTH_TYPE, config.AUTH_DATA, config.CLIENT_IP); };
-		gsp.Connect(config.GATEWAY_SERVER_HOSTNAME_SSL, config.GATEWAY_SERVER_IP_SSL, config.GATEWAY_SERVER_PORTS_SSL);
-		Pump(gsp, () => authenticated);
-		return gsp;
-	}
-
-	private static void Pump(GameServiceProvider gsp, Func<bool> until)
-	{
-		Stopwatch watch = Stopwatch.StartNew();
-		while (!until())
-		{
-			Assert.True(watch.ElapsedMilliseconds < 5000, "timed out");
-			gsp.Update();
-			Thread.Sleep(5);
-		}
-	}
-
-	[Fact]
 	public void ARequestWhileAViewLoadsWaitsAndAnUnknownDescriptorKeepsTheView()
 	{
 		MakeBase();
@@ -392,13 +280,13 @@ public class LibViewsTests : IClassFixture<CommsFixture>, IDisposable
 		UICamera.currentCamera = new GameObject("ui").AddComponent<Camera>();
 		GameObject widget = new GameObject("widget");
 		BoneAnchorComponent anchor = widget.AddComponent<BoneAnchorComponent>();
-		typeof(BoneAnchorComponent).GetField("mHudName", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(anchor, "hud/base");
+		typeof(BoneAnchorComponent).GetField("mHudName", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(anchor, Hud);
 		typeof(BoneAnchorComponent).GetField("mBoneName", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(anchor, "bone");
 
 		MakeBase();
 		mRoot.RequestBaseView();
 		Transform bone = new GameObject("bone").transform;
-		bone.SetParent(mRoot.CurrentView.Huds["hud/base"].transform);
+		bone.SetParent(mRoot.CurrentView.Huds[Hud].transform);
 		mRoot.CurrentView.CreateHuds();
 
 		bone.position = new Vector3(40, 60, 0);

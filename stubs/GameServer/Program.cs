@@ -1,9 +1,11 @@
 // Stand-in for the game's servers: starts StandInServer on 127.0.0.1 and runs until Enter or
 // Ctrl+C. Usage: GameServer [httpPort gatewayPort] (free ports when not given). It prints the
 // status URL, the gateway port and the file that holds its self-signed certificate, which the
-// client is given to trust. The console command "attack PLAYER [ATTACKERS [DEFENDERS]]" attacks
-// the player's base (ship types, comma lists: raider against frigate,frigate when not given); any
-// other line stops it.
+// client is given to trust. Console commands, a line each (an empty line stops it):
+//   say <channel> <id,tag,name> <text>   says the text in the channel as that player
+//   join <player id> <channel>           puts a player into a chat channel
+//   attack <player id> [<ships> [<ships>]]  attacks the player's base (comma lists of ship types:
+//                                        raider against frigate,frigate when not given)
 using System;
 using System.IO;
 using System.Threading;
@@ -28,26 +30,40 @@ namespace GameServer
 				ManualResetEvent stop = new ManualResetEvent(false);
 				Console.CancelKeyPress += delegate(object s, ConsoleCancelEventArgs e) { e.Cancel = true; stop.Set(); };
 				// Without a console (stdin closed) it runs until stopped.
-				new Thread(delegate() { if (Command(server, Console.ReadLine())) stop.Set(); }) { IsBackground = true }.Start();
+				new Thread(delegate() { if (Commands(server)) stop.Set(); }) { IsBackground = true }.Start();
 				stop.WaitOne();
 			}
 			return 0;
 		}
 
-		/// <summary>
-		/// Runs the console's attack commands until another line comes; true for that line (to
-		/// stop), false at the end of the input.
-		/// </summary>
-		private static bool Command(StandInServer server, string line)
+		/// <summary>Runs the console's commands; true at an empty line, false when stdin closes.</summary>
+		private static bool Commands(StandInServer server)
 		{
-			for (; line != null; line = Console.ReadLine())
+			string line;
+			while ((line = Console.ReadLine()) != null)
 			{
-				string[] t = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-				if (t.Length < 2 || t[0] != "attack")
+				string[] t = line.Trim().Split(' ', 4);
+				if (t[0].Length == 0)
 				{
 					return true;
 				}
-				Console.WriteLine("battle: " + server.AttackBase(t[1], t.Length > 2 ? t[2] : "raider", t.Length > 3 ? t[3] : "frigate,frigate"));
+				if (t[0] == "say" && t.Length == 4)
+				{
+					Console.WriteLine("said " + server.Say(t[1], t[2], t[3]));
+				}
+				else if (t[0] == "join" && t.Length == 3)
+				{
+					server.JoinChannel(t[1], t[2]);
+				}
+				else if (t[0] == "attack" && t.Length >= 2)
+				{
+					string[] a = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+					Console.WriteLine("battle " + server.AttackBase(a[1], a.Length > 2 ? a[2] : "raider", a.Length > 3 ? a[3] : "frigate,frigate"));
+				}
+				else
+				{
+					Console.WriteLine("commands: say <channel> <id,tag,name> <text> | join <player id> <channel> | attack <player id> [<ships> [<ships>]] | an empty line stops");
+				}
 			}
 			return false;
 		}

@@ -4,10 +4,12 @@
 //   404);
 // - the TLS gateway, with a self-signed certificate for localhost made at start. Each message is a
 //   CalvoLio-serialized Action framed by the client's ActionFraming. It authenticates any UserInfo
-//   (a new player id on first sight), answers pings, and answers base, sector, hydra and framework
+//   (a new player id on first sight; a guest by its token, StandInServer.Guests.cs), answers pings, and answers base, sector, hydra and framework
 //   messages from the state it keeps for the run, in the client's line format.
 // - the studio's login page and the framework's account-link endpoints (StandInServer.Accounts.cs).
 // - the dialogs' answers: release notes and their images, renames, leaderboards (StandInServer.Dialogs.cs).
+// - the player's base: its objects, protection, home and missions, and changes to them (StandInServer.Base.cs).
+// - the chat: channels, their players, lines said in them relayed to their players (StandInServer.Chat.cs).
 // Tests start it in-process on free ports; Program.cs starts it as a console program.
 using System;
 using System.Collections.Generic;
@@ -36,7 +38,6 @@ namespace GameServer
 		// The state kept for the run.
 		private readonly Dictionary<string, string> mPlayers = new Dictionary<string, string>();
 		private readonly Dictionary<string, Dictionary<string, string>> mBaseProperties = new Dictionary<string, Dictionary<string, string>>();
-		private readonly Dictionary<int, Dictionary<string, string>> mSectorObjects = new Dictionary<int, Dictionary<string, string>>();
 		private readonly Dictionary<string, int> mHydraTasks = new Dictionary<string, int>();
 		private readonly Dictionary<string, string> mFrameworkData = new Dictionary<string, string>();
 		// From 1001: the client takes "1000" for its local default, nobody signed in.
@@ -327,7 +328,8 @@ namespace GameServer
 				{
 					UserInfo info = (UserInfo)mServer.Decode(action.payload, typeof(UserInfo));
 					bool isNew;
-					PlayerId = mServer.PlayerFor(info, out isNew);
+					string newGuestToken;
+					PlayerId = mServer.PlayerFor(info, out isNew, out newGuestToken);
 					Action reply = new Action();
 					reply.handler = ActionHandler.GATEWAY;
 					reply.actionId = (int)Actions.AUTHENTICATE;
@@ -337,7 +339,7 @@ namespace GameServer
 					{
 						PlayerId = null;
 					}
-					reply.payload = mServer.Encode(answer ?? new AuthenticationResponse { authenticated = true, playerid = PlayerId, isNew = isNew, code = "LOGIN_SUCCESS", sessionId = Guid.NewGuid().ToString("N") });
+					reply.payload = mServer.Encode(answer ?? new AuthenticationResponse { authenticated = true, playerid = PlayerId, isNew = isNew, code = newGuestToken == null ? "LOGIN_SUCCESS" : "LOGIN_SUCCESS_GUEST|" + newGuestToken, sessionId = Guid.NewGuid().ToString("N") });
 					Send(reply);
 				}
 				else if (action.handler == ActionHandler.GP_GATEWAY && action.actionId == (int)GPActions.PING)
@@ -376,11 +378,15 @@ namespace GameServer
 						break;
 					case GPActions.SECTOR_MESSAGE:
 						GPSectorMessage sectorMsg = (GPSectorMessage)mServer.Decode(payload, typeof(GPSectorMessage));
-						Send(ActionHandler.GP_SERVER, GPActions.SECTOR_RESPONSE, new GPSectorMessage { mapId = sectorMsg.mapId, msg = mServer.AnswerSector(sectorMsg.mapId, sectorMsg.msg) });
+						Send(ActionHandler.GP_SERVER, GPActions.SECTOR_RESPONSE, new GPSectorMessage { mapId = sectorMsg.mapId, msg = mServer.AnswerSector(this, sectorMsg.mapId, sectorMsg.msg) });
 						break;
 					case GPActions.HYDRA_MESSAGE:
 						GPHydraMessage hydraMsg = (GPHydraMessage)mServer.Decode(payload, typeof(GPHydraMessage));
-						Send(ActionHandler.GP_SERVER, GPActions.HYDRA_RESPONSE, new GPHydraResponse { msg = mServer.AnswerHydra(hydraMsg.taskType, hydraMsg.msg) });
+						string hydraAnswer = mServer.AnswerHydra(PlayerId, hydraMsg.taskType, hydraMsg.msg);
+						if (hydraAnswer != null)
+						{
+							Send(ActionHandler.GP_SERVER, GPActions.HYDRA_RESPONSE, new GPHydraResponse { msg = hydraAnswer });
+						}
 						break;
 					case GPActions.FRAMEWORK_MESSAGE:
 						GPFrameworkApiMessage fwMsg = (GPFrameworkApiMessage)mServer.Decode(payload, typeof(GPFrameworkApiMessage));
@@ -400,9 +406,10 @@ namespace GameServer
 		#endregion
 		#region Answers, from the state kept for the run
 
-		private string PlayerFor(UserInfo info, out bool isNew)
+		private string PlayerFor(UserInfo info, out bool isNew, out string newGuestToken)
 		{
-			string key = info.socialNetwork + ":" + info.authType + ":" + info.authData;
+			newGuestToken = null;
+			string key = info.socialNetwork == SocialNetwork.GUEST ? GuestKey(info.authData, out newGuestToken) : info.socialNetwork + ":" + info.authType + ":" + info.authData;
 			lock (mLock)
 			{
 				string id;
@@ -411,7 +418,7 @@ namespace GameServer
 				{
 					id = (mNextPlayerId++).ToString();
 					mPlayers[key] = id;
-					mBaseProperties[id] = new Dictionary<string, string>();
+					mBaseProperties[id] = NewBase(id);
 				}
 				return id;
 			}
@@ -422,7 +429,8 @@ namespace GameServer
 		/// confirmed; the join "c,playerId" is answered "r", the player's own info object
 		/// ("s,playerId,kind,PlayerInfo"), the properties kept so far and the lines every base
 		/// sends on joining; a rename "name,..." is answered as in
-		/// StandInServer.Dialogs.cs; other lines (device type, settings) get no answer.
+		/// StandInServer.Dialogs.cs; the chat language "lang,<language>" is kept (StandInServer.Chat.cs);
+		/// other lines (device type, settings) get no answer.
 		/// </summary>
 		private string AnswerBase(string playerId, string msg)
 		{
@@ -441,6 +449,10 @@ namespace GameServer
 					{
 						props[t[1] + "," + t[2]] = line;
 						answer.Append(line).Append('\n');
+					}
+					else if (t[0] == "lang" && t.Length == 2)
+					{
+						SetChatLanguage(playerId, t[1]);
 					}
 					else if (t[0] == "name" && t.Length >= 2)
 					{
@@ -465,35 +477,24 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The commands of SectorGatewayConnection on a map's objects (id -> "x,y,map"): join
-		/// ("n"/"f"/"f+") lists them, a move or warp places one, other commands are confirmed.
+		/// The commands of SectorGatewayConnection on a map's objects (StandInServer.Maps.cs): join
+		/// ("n"/"f"/"f+") and leave ("x"), a move or warp places one, other commands are confirmed.
 		/// </summary>
-		private string AnswerSector(int mapId, string msg)
+		private string AnswerSector(Session session, int mapId, string msg)
 		{
 			string[] parts = msg.Split(' ');
 			lock (mLock)
 			{
-				Dictionary<string, string> objects;
-				if (!mSectorObjects.TryGetValue(mapId, out objects))
-				{
-					objects = new Dictionary<string, string>();
-					mSectorObjects[mapId] = objects;
-				}
 				switch (parts[0])
 				{
 					case "n":
 					case "f":
 					case "f+":
-						StringBuilder answer = new StringBuilder("n,").Append(mapId).Append('\n');
-						foreach (KeyValuePair<string, string> o in objects)
-						{
-							answer.Append("o,").Append(o.Key).Append(',').Append(o.Value).Append('\n');
-						}
-						return answer.ToString();
+						return JoinMap(session, mapId);
 					case "x":
-						return "x," + mapId;
+						return LeaveMap(session, mapId);
 					case "r":
-						objects.Clear();
+						MapLines(mapId).Clear();
 						return "r," + mapId;
 					case "cping":
 						return "cpong," + parts[1];
@@ -504,15 +505,9 @@ namespace GameServer
 					case "c":
 						string id = parts[1];
 						string[] cmd = parts[2].Split(',');
-						if (cmd[0] == "m")
+						if (cmd[0] == "m" || cmd[0] == "w")
 						{
-							objects[id] = cmd[1] + "," + cmd[2] + "," + cmd[3];
-							return "m," + id + "," + objects[id];
-						}
-						if (cmd[0] == "w")
-						{
-							objects[id] = cmd[1] + "," + cmd[2] + "," + mapId;
-							return "w," + id + "," + cmd[1] + "," + cmd[2];
+							return MoveBy(session, mapId, id, cmd[1], cmd[2]);
 						}
 						return cmd[0] + "," + id + (cmd.Length > 1 ? "," + string.Join(",", cmd, 1, cmd.Length - 1) : "");
 					default:
@@ -521,9 +516,15 @@ namespace GameServer
 			}
 		}
 
-		/// <summary>A task is confirmed with the number of tasks of its type so far.</summary>
-		private string AnswerHydra(string taskType, string msg)
+		/// <summary>A chat task is said in its channel (StandInServer.Chat.cs), unanswered; another
+		/// task is confirmed with the number of tasks of its type so far.</summary>
+		private string AnswerHydra(string playerId, string taskType, string msg)
 		{
+			if (taskType == CHAT_TASK)
+			{
+				RelayChat(playerId, msg);
+				return null;
+			}
 			lock (mLock)
 			{
 				int count;

@@ -4,6 +4,7 @@ using Game.Controllers.Base;
 using Game.Descriptor;
 using Game.Entity;
 using Game.Params;
+using Game.UIControllers.PersistentBaseHUD;
 using Game.Visual;
 using Lib.Core.Logging;
 using Lib.Core.Process;
@@ -125,11 +126,30 @@ namespace Game
 				{
 					if (!mHuds.ContainsKey(name))
 					{
-						mHuds[name] = Resources.Load(name, typeof(GameObject)) as GameObject;
+						mHuds[name] = MakeHud(name);
 					}
 				}
 			}
 			mRootView.OnHudsCreated();
+		}
+
+		/// <summary>
+		/// A copy of the HUD's prefab. The persistent HUD (the one with a BaseHudController) is
+		/// made once and kept across views as the root view's HudController.
+		/// </summary>
+		private GameObject MakeHud(string name)
+		{
+			GameObject prefab = Resources.Load(name, typeof(GameObject)) as GameObject;
+			if (prefab.GetComponent<BaseHudController>() != null && mRootView.HudController != null)
+			{
+				return mRootView.HudController.gameObject;
+			}
+			GameObject hud = (GameObject)Object.Instantiate(prefab, Vector3.zero, Quaternion.identity);
+			if (hud.GetComponent<BaseHudController>() != null)
+			{
+				mRootView.HudController = hud.GetComponent<BaseHudController>();
+			}
+			return hud;
 		}
 
 		/// <summary>
@@ -173,7 +193,11 @@ namespace Game
 			mBackgroundPlanets.Clear();
 			foreach (GameObject hud in mHuds.Values)
 			{
-				Object.Destroy(hud);
+				BaseHudController persistent = Singleton<RootView>.Inst.HudController;
+				if (persistent == null || hud != persistent.gameObject)
+				{
+					Object.Destroy(hud);
+				}
 			}
 			mHuds.Clear();
 			foreach (GfxViewport vp in mBackdropViewports)
@@ -317,18 +341,26 @@ namespace Game
 		/// </summary>
 		public virtual void DispatchBase(string[] tokens)
 		{
-			if (tokens.Length < 4)
+			if (tokens.Length >= 4)
 			{
-				return;
+				SetProperty("instances." + tokens[1] + "." + tokens[2], tokens);
 			}
-			string path = "instances." + tokens[1] + "." + tokens[2];
+		}
+
+		/// <summary>
+		/// Sets the value of a property line "s|i|f|b,instance,property,value" at the path of the
+		/// data store; false for a line of another kind.
+		/// </summary>
+		protected static bool SetProperty(string path, string[] tokens)
+		{
 			switch (tokens[0])
 			{
-				case "s": Context.Root[path] = string.Join(",", tokens, 3, tokens.Length - 3); break;
-				case "i": Context.Root[path] = int.Parse(tokens[3]); break;
-				case "f": Context.Root[path] = float.Parse(tokens[3], System.Globalization.CultureInfo.InvariantCulture); break;
-				case "b": Context.Root[path] = tokens[3] == "1" || tokens[3] == "true"; break;
+				case "s": Context.Root[path] = string.Join(",", tokens, 3, tokens.Length - 3); return true;
+				case "i": Context.Root[path] = int.Parse(tokens[3]); return true;
+				case "f": Context.Root[path] = float.Parse(tokens[3], System.Globalization.CultureInfo.InvariantCulture); return true;
+				case "b": Context.Root[path] = tokens[3] == "1" || tokens[3] == "true"; return true;
 			}
+			return false;
 		}
 
 		/// <summary>

@@ -12,6 +12,7 @@ using Game.Controllers.Meta.Sector;
 using Game.Data;
 using Game.Leaderboard;
 using Game.UIControllers;
+using Game.UIControllers.ChatDialog.Components;
 using Game.UIControllers.ContextMenu;
 using Game.UIControllers.PersistentBaseHUD;
 using Game.Utils;
@@ -56,13 +57,14 @@ namespace Game.Entity
 		}
 
 		/// <summary>
-		/// Asks for the sector or planet view of the map, centred on the given user coordinates.
+		/// Opens the sector or planet view of the map, centred on the given user coordinates.
 		/// </summary>
 		public void NavigateToMetaViewCoords(int mapId, Vector2 coords)
 		{
 			log.Info("NavigateToMetaViewCoords: ", mapId, MetaUtils.IsSectorMap(mapId) ? " (sector) " : " (planet) ", coords);
 			mMetaMapId = mapId;
 			mMetaCoords = coords;
+			RequestMetaView(mapId);
 		}
 
 		/// <summary>
@@ -161,6 +163,11 @@ namespace Game.Entity
 		public ContextMenuController ContextMenu { get { return mContextMenu; } }
 
 		/// <summary>
+		/// The sector server's link, on which the map views join their maps.
+		/// </summary>
+		public SectorGatewayConnection SectorComms { get { return mSectorComms; } }
+
+		/// <summary>
 		/// A view is loading from its request until it tells that it has loaded.
 		/// </summary>
 		public bool IsLoadingView { get { return mViewLoading; } }
@@ -251,7 +258,10 @@ namespace Game.Entity
 		}
 
 		/// <summary>
-		/// A property the base server set: the player's info object hears of its own.
+		/// A property the base server set: the player's info object hears of its own, and the
+		/// player's "homePlanet" and "homeSector" become the home planet and sector; a mission's
+		/// "&lt;mission&gt;.state" goes to the missions object; the "kind" of a new instance, once the
+		/// base's objects are made, makes its object.
 		/// </summary>
 		public void OnBasePropertySet(string id, string name, object value, bool isId)
 		{
@@ -259,6 +269,23 @@ namespace Game.Entity
 			if (isId && info != null && info.Id == id)
 			{
 				info.OnBasePropertySet(name, value);
+			}
+			if (isId && id == Config.Inst.USER_ID && name == "homePlanet")
+			{
+				HomePlanet = (int)value;
+			}
+			if (isId && id == Config.Inst.USER_ID && name == "homeSector")
+			{
+				HomeSector = (int)value;
+			}
+			MissionsController missions = isId && BaseControl != null ? BaseControl.FindObj(id) as MissionsController : null;
+			if (missions != null && name.EndsWith(".state"))
+			{
+				missions.SetMissionState(name.Substring(0, name.Length - ".state".Length), value as string);
+			}
+			if (isId && name == "kind" && BaseControl != null && BaseControl.InitialDataLoaded)
+			{
+				BaseControl.RefreshInstancesContext();
 			}
 		}
 
@@ -347,11 +374,15 @@ namespace Game.Entity
 		}
 
 		/// <summary>
-		/// The game quits: the view and the base's controller go.
+		/// The game quits: the view, the HUD and the base's controller go.
 		/// </summary>
 		public void Dispose()
 		{
 			DisposeView();
+			if (HudController != null)
+			{
+				UnityEngine.Object.Destroy(HudController.gameObject);
+			}
 			if (BaseControl != null)
 			{
 				BaseControl.Dispose();
@@ -544,8 +575,12 @@ namespace Game.Entity
 			}
 		}
 
+		/// <summary>
+		/// The chat opens with the HUDs.
+		/// </summary>
 		internal void OnHudsCreated()
 		{
+			ChatUIController.Open();
 			if (OnHudReady != null)
 			{
 				OnHudReady();
