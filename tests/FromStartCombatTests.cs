@@ -106,7 +106,9 @@ public class FromStartCombatTests : FromTheStart
 		Assert.True(Until(() => InternetStatusComponent.CombatIssue), "the stall warning");
 		Assert.True(Until(() => UIManager.Inst.FindOpenDialog(Game.Game.COMBAT_DISCONNECT_GENERIC) != null));
 		Assert.True(RootView.Inst.CurrentView is CombatView);
-		UIManager.Inst.FindOpenDialog(Game.Game.COMBAT_DISCONNECT_GENERIC).GetComponent<GenericPopupDialogController>().OnButtonClick("ok");
+		GenericPopupDialogController popup = UIManager.Inst.FindOpenDialog(Game.Game.COMBAT_DISCONNECT_GENERIC).GetComponent<GenericPopupDialogController>();
+		Assert.Equal("Battle connection lost", popup.Title);
+		popup.OnButtonClick("ok");
 		Assert.True(Until(Host.InBaseView));
 		Assert.False(RootView.Inst.BaseInCombat);
 		Assert.Null(Context.Root.Exists(BattleResultManager.BATTLE_LOG_CONTEXT + "." + battle));
