@@ -154,23 +154,18 @@ public class FromStartCombatTests : FromTheStart
 	[Fact]
 	public void TheBasesMinefieldGoesOffUnderTheRaiderAndIsGoneFromTheBaseAfterTheBattle()
 	{
-		const string minefield = "s,7001,kind,Minefield";
-		// Before the A/B config, whose data load makes the base's objects.
-		mF.Server.BaseLinesOnJoin.Insert(0, minefield);
-		try
-		{
-			StartToBaseView();
-			MinefieldController mines = Assert.IsType<MinefieldController>(RootView.Inst.BaseControl.FindObj("7001"));
-			string battle;
-			CombatShipController raider = Attack("raider", "frigate,frigate", out battle).GetShipFromBattleStateId(1);
+		StartToBaseView();
+		BaseView view = (BaseView)RootView.Inst.CurrentView;
+		string minefield = mF.Server.AddModule(Config.Inst.USER_ID, "Minefield", "MOD_REB_MNF_01", 14, 14);
+		Assert.True(Until(() => view.Modules.Exists(m => m.Id == minefield)));
+		MinefieldController mines = Assert.IsType<MinefieldController>(RootView.Inst.BaseControl.FindObj(minefield));
+		string battle;
+		CombatShipController raider = Attack("raider", "frigate,frigate", out battle).GetShipFromBattleStateId(1);
 
-			Assert.True(Until(() => raider.Health == 1f - CombatServer.MINE_DAMAGE / 400f), "the blast hits the raider");
-			Assert.True(Until(Host.InBaseView));
-			Assert.True(Until(() => mines.IsDisposed), "the minefield is gone");
-		}
-		finally
-		{
-			mF.Server.BaseLinesOnJoin.Remove(minefield);
-		}
+		Assert.True(Until(() => raider.Health == 1f - CombatServer.MINE_DAMAGE / 400f), "the blast hits the raider");
+		Assert.True(Until(Host.InBaseView));
+		view = (BaseView)RootView.Inst.CurrentView;
+		Assert.True(Until(() => mines.IsDisposed), "the minefield is gone");
+		Assert.True(Until(() => !view.Modules.Exists(m => m.Id == minefield)), "its module is gone from the view");
 	}
 }

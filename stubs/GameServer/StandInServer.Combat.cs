@@ -1,10 +1,10 @@
 // Stand-in for the game's servers (part of StandInServer): attacks on a player's base. The
 // gateway hands the battle to the combat server stand-in first (the raider, a new player id, is
-// its first side, the base's defenders its second, with the base's minefields: its instances of
-// kind Minefield, from its kept lines and the lines every base sends on join) and then tells the
-// player's base the line "combat.BaseAttacked,<battleId>,<raiderId>", which the client takes to
-// its combat script library. Once the battle is over, each minefield that went off is gone: the
-// base's event "Minefield,<id>,d" goes to the player through the hydra link (a base proxy line).
+// its first side, the base's defenders its second, with the base's minefields: its kept instances
+// of kind Minefield, as AddModule places them) and then tells the player's base the line
+// "combat.BaseAttacked,<battleId>,<raiderId>", which the client takes to its combat script
+// library. Once the battle is over, each minefield that went off is gone from the kept base and
+// its event "Minefield,<id>,d" goes to the player through the hydra link (a base proxy line).
 using System.Collections.Generic;
 using com.belvora.net.proto;
 
@@ -14,7 +14,6 @@ namespace GameServer
 	{
 		private const string MINEFIELD = "Minefield";
 		private int mNextBattle = 1;
-		private readonly HashSet<string> mSpentMinefields = new HashSet<string>();
 
 		/// <summary>
 		/// Attacks the player's base with the raider's ships (a comma list of ship types) against
@@ -30,12 +29,10 @@ namespace GameServer
 				battleId = "b" + mNextBattle++;
 				raiderId = (mNextPlayerId++).ToString();
 				Dictionary<string, string> props;
-				List<string> lines = mBaseProperties.TryGetValue(playerId, out props) ? new List<string>(props.Values) : new List<string>();
-				lines.AddRange(BaseLinesOnJoin);
-				foreach (string line in lines)
+				foreach (string line in mBaseProperties.TryGetValue(playerId, out props) ? props.Values : (IEnumerable<string>)new string[0])
 				{
 					string[] t = line.Split(',');
-					if (t.Length == 4 && t[0] == "s" && t[2] == "kind" && t[3] == MINEFIELD && !mSpentMinefields.Contains(playerId + ":" + t[1]))
+					if (t.Length == 4 && t[0] == "s" && t[2] == "kind" && t[3] == MINEFIELD)
 					{
 						minefields.Add(t[1]);
 					}
@@ -53,8 +50,14 @@ namespace GameServer
 			{
 				lock (mLock)
 				{
-					mSpentMinefields.Add(playerId + ":" + id);
-					mBaseProperties[playerId].Remove(id + ",kind");
+					Dictionary<string, string> props = mBaseProperties[playerId];
+					foreach (string key in new List<string>(props.Keys))
+					{
+						if (key.StartsWith(id + ","))
+						{
+							props.Remove(key);
+						}
+					}
 				}
 				SendToPlayer(playerId, GPActions.HYDRA_RESPONSE, new GPHydraResponse { msg = MINEFIELD + "," + id + ",d" });
 			}

@@ -1,4 +1,6 @@
 using System;
+using Game.Controllers;
+using Game.Controllers.Base;
 using Lib.Core.Process;
 using Lib.Engine.Graphics;
 
@@ -8,6 +10,7 @@ namespace Game.Entity.Base
 	/// A module of the base; it has its display once it is initialised. Its battle UI (health,
 	/// range) is shown only in battle. A module whose type names a mining arm direction
 	/// ("miningArm") has the view's arm of that direction, reaching from its centre one tile out.
+	/// It goes from the view when its controller does (such as a minefield that went off).
 	/// </summary>
 	public class Module : BaseObject
 	{
@@ -42,6 +45,16 @@ namespace Game.Entity.Base
 			mHasDisplay = true;
 		}
 
+		public override void InitController(ObjectController controller)
+		{
+			base.InitController(controller);
+			ModuleController module = controller as ModuleController;
+			if (module != null)
+			{
+				module.OnDisposed += Dispose;
+			}
+		}
+
 		public void SetCombatUIVisibility(bool visible)
 		{
 			CombatUIVisible = visible;
@@ -49,6 +62,11 @@ namespace Game.Entity.Base
 
 		public override void Dispose()
 		{
+			ModuleController module = Controller as ModuleController;
+			if (module != null)
+			{
+				module.OnDisposed -= Dispose;
+			}
 			Disposable.SafeDispose(ref mMiningArm);
 			base.Dispose();
 		}
