@@ -45,6 +45,7 @@ public class CommsFixture
 			sServer.Start();
 			// The client trusts the stand-in's certificate (its public part) for this run.
 			ConnectionAsyncEncrypted.TrustedCertificates.Add(X509CertificateLoader.LoadCertificate(sServer.Certificate.RawData));
+			WWW.TrustedCertificates.Add(X509CertificateLoader.LoadCertificate(sServer.Certificate.RawData));
 			sCapture = new LogCapture();
 			Log.AddTarget(sCapture);
 			NewGame();

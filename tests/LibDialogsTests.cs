@@ -130,68 +130,6 @@ public class LibDialogsTests : IClassFixture<CommsFixture>, IDisposable
 
 	// --- What's New -------------------------------------------------------------------------------
 
-	private WhatsNewController WhatsNew(out UITexture image)
-	{
-		WhatsNewController wn = new GameObject("WhatsNew").AddComponent<WhatsNewController>();
-		Part<MultiStateButton>(wn, "mBtnNext");
-		Part<MultiStateButton>(wn, "mBtnPrev");
-		Part<UIScrollBar>(wn, "mScrollbar");
-		image = Part<UITexture>(wn, "mImage");
-		Part<UIInput>(wn, "m_WebsiteSelectableLabel");
-		return wn;
-	}
-
-	private FrameworkReleaseNotesDescr Notes(string id)
-	{
-		FrameworkResponse resp = null;
-		RootView.Inst.FrameworkComms.GetReleaseNotes(id, Call<FrameworkResponse>.Make(r => resp = r));
-		Until(() => resp != null);
-		return JSONUtils.DeserialiseStr<FrameworkReleaseNotesDescr>(resp.Data);
-	}
-
-	[Fact]
-	public void WhatsNewShowsTheNewestNotePagesThroughTheNotesAndOpensTheVideoLink()
-	{
-		SignIn();
-		RootView.Inst.FrameworkComms = new FrameworkGatewayConnection(mGsp);
-		UITexture image;
-		WhatsNewController wn = WhatsNew(out image);
-		Context page = Context.Root.Get("dialog.whatsnew");
-
-		wn.Init(Notes("-1"));
-		Assert.Equal("Note 3", page.GetValueOrElse("name", ""));
-		Assert.True(Field<MultiStateButton>(wn, "mBtnNext").ButtonEnabled);
-		Assert.False(Field<MultiStateButton>(wn, "mBtnPrev").ButtonEnabled);
-		Assert.Equal("https://youtu.be/note3", Field<UIInput>(wn, "m_WebsiteSelectableLabel").value);
-
-		wn.OnNextClick();
-		Until(() => page.GetValueOrElse("noteId", 0) == 2);
-		Assert.Equal("What is new in 2", page.GetValueOrElse("body", ""));
-		Assert.True(Field<MultiStateButton>(wn, "mBtnPrev").ButtonEnabled);
-		// The newest page was kept: going back needs no request.
-		wn.OnPrevClick();
-		Assert.Equal(3, page.GetValueOrElse("noteId", 0));
-
-		wn.OnImageClick();
-		Assert.Contains("https://youtu.be/note3", Browser.OpenedUrls);
-		RootView.Inst.FrameworkComms.Dispose();
-	}
-
-	[Fact]
-	public void AWhatsNewImageThatCannotBeDownloadedShowsTheDefaultImage()
-	{
-		// The dialog asks for its images over https, which the stand-in's plain web service refuses.
-		SignIn();
-		RootView.Inst.FrameworkComms = new FrameworkGatewayConnection(mGsp);
-		UITexture image;
-		WhatsNewController wn = WhatsNew(out image);
-		wn.Init(Notes("2"));
-		Until(() => image.mainTexture != null);
-		Assert.Equal("UIComponents/whats_new/default_release_notes.png", image.mainTexture.name);
-		Assert.True(mF.Capture.Has("Image failed to download"));
-		RootView.Inst.FrameworkComms.Dispose();
-	}
-
 	[Fact]
 	public void TheImageLoaderDownloadsOverHttpKeepsTheImageByIdAndFallsBackAfterTwoFailures()
 	{
@@ -259,33 +197,6 @@ public class LibDialogsTests : IClassFixture<CommsFixture>, IDisposable
 	}
 
 	[Fact]
-	public void TheProfileShowsRanksAndXpThenRenamesThePlayerThroughTheServer()
-	{
-		string id = SignIn();
-		mF.Server.SetRank(11, id, 12);
-		mF.Server.SetRank(12, id, 340);
-		BasePlayerInfoController info;
-		PlayerProfileContent p = Profile(id, out info);
-		Engine.RunFrame(0.02f);
-		Until(() => Field<UILabel>(p, "mSectorRank").text.Length > 0 && Field<UILabel>(p, "mPlanetRank").text.Length > 0);
-		Assert.Equal("#12", Field<UILabel>(p, "mPlanetRank").text);
-		Assert.Equal("#340", Field<UILabel>(p, "mSectorRank").text);
-		Assert.Equal("40 of 100", Field<UILabel>(p, "mToNextLevelLevelLabel").text);
-		UIInput input = Field<UIInput>(p, "mNameLabel");
-		Assert.Equal("Ann", input.value);
-
-		Context.Root["dialog.profile.isNameChangeFree"] = 1;
-		input.value = "Bea";
-		p.OnNameChangedClicked();
-		GameObject popup = UIManager.Inst.FindOpenDialog("CHANGE_NAME");
-		popup.GetComponent<GenericPopupDialogController>().OnButtonClick("change");
-		Until(() => input.defaultText == "Bea");
-		Assert.Equal("Bea", info.CurrentContext.GetValueOrElse("name", ""));
-		Assert.False(Field<NameChangeButton>(p, "mNameChangeButton").IsProposedNameDifferent);
-		RootView.Inst.BaseComms.Dispose();
-	}
-
-	[Fact]
 	public void TheProfileRefusesAnEmptyNameOpensTheFriendPickerAndShowsNoOpponents()
 	{
 		string id = SignIn();
@@ -341,31 +252,6 @@ public class LibDialogsTests : IClassFixture<CommsFixture>, IDisposable
 	}
 
 	// --- Relocation ---------------------------------------------------------------------------------
-
-	[Fact]
-	public void TheFriendPickerListsFriendsWritesTheChosenIdAndCancelClearsIt()
-	{
-		Prefab("UIAssets/Prefabs/Relocation/Reloc_FriendItem.prefab", "Game.UIControllers.Relocation.FriendItem");
-		Context reloc = Context.Root.Get("dialog.relocate");
-		reloc["friendIds"] = "21,22";
-		reloc["target.id"] = "-1";
-		reloc["friendsList.22.name"] = "Bo";
-		FriendSelectionController picker = new GameObject("Picker").AddComponent<FriendSelectionController>();
-		picker.mFriendSelectionInstruction = new GameObject("i").AddComponent<UILabel>();
-		picker.mConfirmButton = new GameObject("c").AddComponent<MultiStateButton>();
-		picker.mFriendContainer = new GameObject("friends");
-		picker.Init();
-		FriendItem[] friends = picker.mFriendContainer.GetComponentsInChildren<FriendItem>(true);
-		Assert.Equal(new[] { "21", "22" }, Array.ConvertAll(friends, f => f.Id));
-		Assert.False(picker.mConfirmButton.ButtonEnabled);
-
-		friends[1].OnClick();
-		Assert.True(picker.mConfirmButton.ButtonEnabled);
-		Assert.Equal("22", reloc.GetValueOrElse("target.id", ""));
-		Assert.Equal("Bo", reloc.GetValueOrElse("target.name", ""));
-		picker.OnCancelSelectionClick();
-		Assert.Equal("-1", reloc.GetValueOrElse("target.id", ""));
-	}
 
 	// --- Module upgrade -----------------------------------------------------------------------------
 
@@ -655,25 +541,6 @@ public class LibDialogsTests : IClassFixture<CommsFixture>, IDisposable
 		p.HandleOnResearchCompleted();
 		Assert.True(Field<BuyBlueprint>(p, "mBlueprint").gameObject.activeSelf);
 		Assert.False(Field<GameObject>(p, "mPreReqs").activeSelf);
-	}
-
-	// --- Settings tabs ------------------------------------------------------------------------------
-
-	[Fact]
-	public void TheSettingsTabsShowOneTabAtATime()
-	{
-		SettingTabGroup tabs = new GameObject("tabs").AddComponent<SettingTabGroup>();
-		tabs.mProfile = new GameObject("profile");
-		tabs.mSettings = new GameObject("settings");
-		tabs.mFeed = new GameObject("feed");
-		Engine.RunFrame(0.02f);
-		Assert.True(tabs.mProfile.activeSelf);
-		tabs.OnTabClicked(SettingTabGroup.Tabs.Settings);
-		Assert.True(tabs.mSettings.activeSelf);
-		Assert.False(tabs.mProfile.activeSelf);
-		// A tab with no object leaves the shown one.
-		tabs.OnTabClicked(SettingTabGroup.Tabs.Missions);
-		Assert.True(tabs.mSettings.activeSelf);
 	}
 
 	// --- Maintenance page bypass ---------------------------------------------------------------------

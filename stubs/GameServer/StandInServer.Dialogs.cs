@@ -1,17 +1,31 @@
 // Part of the server stand-in (StandInServer.cs): what the client's dialogs ask for.
-// - GET /whatsnew/<n>.png: a release note's image, a black PNG of 480x300; other names are 404.
+// - The What's New images, over TLS with the gateway's certificate (its own port, WhatsNewPort):
+//   GET /whatsnew/<n>.png is note n's own image, a PNG of 480x300 in a colour of its own, made when
+//   the note's image is first asked for; a note that doesn't exist or whose image was taken away
+//   (RemoveWhatsNewImage) is 404.
 // - framework endpoint getReleaseNotes [id]: the release note page with the id, "-1" for the newest;
 //   notes 1 to ReleaseNotesCount, each with its image link (without scheme) to /whatsnew/<id>.png
 //   and a video code; the page before (previousId) is the newer one, the next the older (0 for none).
 //   An unknown id answers error 1.
+// - the player info on joining: "xp", "nextLevelXp", "homePlanet" and "homeSector" (the ones kept,
+//   else 0, 100 and the home given to the player when first seen) and "isNameChangeFree" (1 until
+//   the player's first rename, then 0).
 // - base line "name,<name>": the player's name; answered (and kept) as the property line
 //   "s,<player id>,name,<name>", the player's info being the base instance of the player's id.
-// - sector line "lbrd <id>,player,<player id>,<rows>": answered "lbrd,<id>" and, where the map has
-//   a rank for the player (SetRank), ",<rank>,<player id>".
+// - sector line "lbrd <id>,player,<player id>,<rows>": answered "lbrd,<id>" and, where the player
+//   has the map (its id) as home planet or home sector, "<rank>,<player id>" for up to <rows> players
+//   from the player's place on, the map's players ranked by xp (most first, then by id).
+// - base line "reloc": the relocation's friend list, every other player held, as the script line
+//   "base.RelocateFriends" with "<id>,<name>,<level>,<location>" for each.
+// AddPlayer makes a player as if it had joined before, with its name, xp and home; SetBaseProperties
+// sets a player's base properties (instances and objects) as the game's rules would, now.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Net;
+using System.Net.Security;
+using System.Net.Sockets;
 using System.Text;
 using com.belvora.net.proto;
 
@@ -20,42 +34,207 @@ namespace GameServer
 	public partial class StandInServer
 	{
 		public const string WHATS_NEW_PATH = "/whatsnew/";
+		public const int FIRST_HOME_PLANET = 101;
+		public const int FIRST_HOME_SECTOR = 201;
 
 		public volatile int ReleaseNotesCount = 3;
-		private readonly Dictionary<string, int> mRanks = new Dictionary<string, int>();
+		private readonly Dictionary<int, byte[]> mWhatsNewImages = new Dictionary<int, byte[]>();
+		private readonly HashSet<int> mRemovedWhatsNewImages = new HashSet<int>();
+		private TcpListener mWhatsNewListener;
+
+		public int WhatsNewPort { get; private set; }
 
 		public string WhatsNewImageUrl(int noteId)
 		{
-			return "127.0.0.1:" + HttpPort + WHATS_NEW_PATH + noteId + ".png";
+			return "127.0.0.1:" + WhatsNewPort + WHATS_NEW_PATH + noteId + ".png";
 		}
 
-		public void SetRank(int mapId, string playerId, int rank)
+		/// <summary>Takes a note's image away: it is asked for in vain from now on.</summary>
+		public void RemoveWhatsNewImage(int noteId)
 		{
 			lock (mLock)
 			{
-				mRanks[mapId + ":" + playerId] = rank;
+				mRemovedWhatsNewImages.Add(noteId);
 			}
 		}
 
+		/// <summary>A player as if it had joined before: its id.</summary>
+		public string AddPlayer(string name, int xp, int homePlanet, int homeSector)
+		{
+			bool isNew;
+			string id = PlayerFor(new UserInfo { socialNetwork = SocialNetwork.GUEST, authType = "added", authData = Guid.NewGuid().ToString("N") }, out isNew);
+			lock (mLock)
+			{
+				Dictionary<string, string> props = mBaseProperties[id];
+				props[id + ",name"] = "s," + id + ",name," + name;
+				props[id + ",xp"] = "i," + id + ",xp," + xp;
+				props[id + ",homePlanet"] = "i," + id + ",homePlanet," + homePlanet;
+				props[id + ",homeSector"] = "i," + id + ",homeSector," + homeSector;
+			}
+			return id;
+		}
+
+		/// <summary>Property lines ("s|i|f|b,instance,property,value") the server sets for the player: kept and sent now.</summary>
+		public void SetBaseProperties(string playerId, params string[] lines)
+		{
+			StringBuilder msg = new StringBuilder();
+			lock (mLock)
+			{
+				foreach (string line in lines)
+				{
+					string[] t = line.Split(',');
+					mBaseProperties[playerId][t[1] + "," + t[2]] = line;
+					msg.Append(line).Append('\n');
+				}
+			}
+			foreach (Session s in Sessions())
+			{
+				if (s.PlayerId == playerId)
+				{
+					s.Send(ActionHandler.GP_SERVER, GPActions.BASE_RESPONSE, new GPBaseResponse { msg = msg.ToString() });
+				}
+			}
+		}
+
+		private void StartWhatsNew()
+		{
+			mWhatsNewListener = new TcpListener(IPAddress.Loopback, 0);
+			mWhatsNewListener.Start();
+			WhatsNewPort = ((IPEndPoint)mWhatsNewListener.LocalEndpoint).Port;
+			StartThread(WhatsNewLoop);
+		}
+
+		private void StopWhatsNew()
+		{
+			if (mWhatsNewListener != null)
+			{
+				mWhatsNewListener.Stop();
+			}
+		}
+
+		private void WhatsNewLoop()
+		{
+			while (true)
+			{
+				TcpClient client;
+				try
+				{
+					client = mWhatsNewListener.AcceptTcpClient();
+				}
+				catch (Exception)
+				{
+					return; // stopped
+				}
+				StartThread(() => AnswerWhatsNew(client));
+			}
+		}
+
+		/// <summary>One HTTP/1.1 GET inside TLS, answered and closed.</summary>
+		private void AnswerWhatsNew(TcpClient client)
+		{
+			try
+			{
+				using (client)
+				using (SslStream ssl = new SslStream(client.GetStream(), false))
+				{
+					ssl.AuthenticateAsServer(Certificate);
+					StreamReader reader = new StreamReader(ssl, Encoding.ASCII);
+					string[] request = (reader.ReadLine() ?? string.Empty).Split(' ');
+					while (!string.IsNullOrEmpty(reader.ReadLine()))
+					{
+					}
+					byte[] image = request.Length > 1 ? WhatsNewImage(request[1]) : null;
+					byte[] body = image ?? Encoding.ASCII.GetBytes("not found");
+					string head = (image != null ? "HTTP/1.1 200 OK\r\nContent-Type: image/png" : "HTTP/1.1 404 Not Found\r\nContent-Type: text/plain") +
+						"\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n";
+					ssl.Write(Encoding.ASCII.GetBytes(head));
+					ssl.Write(body);
+					ssl.Flush();
+				}
+			}
+			catch (Exception e)
+			{
+				Console.WriteLine("GameServer: What's New request ended: " + e.Message);
+			}
+		}
+
+		/// <summary>The rows of the map's board from the player's place on, as the answer's "rank,id" pairs.</summary>
 		private string AnswerLeaderboard(int mapId, string query)
 		{
 			string[] q = query.Split(',');
-			int rank;
+			StringBuilder answer = new StringBuilder("lbrd,").Append(q[0]);
+			if (q.Length < 4)
+			{
+				return answer.ToString();
+			}
 			lock (mLock)
 			{
-				if (q.Length >= 3 && mRanks.TryGetValue(mapId + ":" + q[2], out rank))
+				List<string> board = new List<string>();
+				foreach (KeyValuePair<string, Dictionary<string, string>> p in mBaseProperties)
 				{
-					return "lbrd," + q[0] + "," + rank + "," + q[2];
+					if (Prop(p.Value, p.Key, "homePlanet", 0) == mapId || Prop(p.Value, p.Key, "homeSector", 0) == mapId)
+					{
+						board.Add(p.Key);
+					}
+				}
+				board.Sort((a, b) => Prop(mBaseProperties[b], b, "xp", 0) != Prop(mBaseProperties[a], a, "xp", 0) ?
+					Prop(mBaseProperties[b], b, "xp", 0).CompareTo(Prop(mBaseProperties[a], a, "xp", 0)) : string.CompareOrdinal(a, b));
+				int at = board.IndexOf(q[2]);
+				for (int i = at; at >= 0 && i < board.Count && i < at + int.Parse(q[3]); i++)
+				{
+					answer.Append(',').Append(i + 1).Append(',').Append(board[i]);
 				}
 			}
-			return "lbrd," + q[0];
+			return answer.ToString();
+		}
+
+		/// <summary>Keeps the player info's defaults for the properties not kept yet, for the join to send.</summary>
+		private static void KeepPlayerInfoDefaults(Dictionary<string, string> props, string playerId)
+		{
+			int home = int.Parse(playerId) - 1001;
+			string[][] defaults =
+			{
+				new[] { "xp", "0" }, new[] { "nextLevelXp", "100" }, new[] { "homePlanet", (FIRST_HOME_PLANET + home).ToString() },
+				new[] { "homeSector", (FIRST_HOME_SECTOR + home / 10).ToString() }, new[] { "isNameChangeFree", "1" },
+			};
+			foreach (string[] d in defaults)
+			{
+				if (!props.ContainsKey(playerId + "," + d[0]))
+				{
+					props[playerId + "," + d[0]] = "i," + playerId + "," + d[0] + "," + d[1];
+				}
+			}
+		}
+
+		private static int Prop(Dictionary<string, string> props, string playerId, string name, int orElse)
+		{
+			string line;
+			return props.TryGetValue(playerId + "," + name, out line) ? int.Parse(line.Substring(line.LastIndexOf(',') + 1)) : orElse;
 		}
 
 		private string AnswerName(Dictionary<string, string> props, string playerId, string name)
 		{
 			string line = "s," + playerId + ",name," + name;
 			props[playerId + ",name"] = line;
-			return line;
+			props[playerId + ",isNameChangeFree"] = "i," + playerId + ",isNameChangeFree,0";
+			return line + "\n" + props[playerId + ",isNameChangeFree"];
+		}
+
+		/// <summary>The relocation's friends: every other player held.</summary>
+		private string AnswerRelocate(string playerId)
+		{
+			StringBuilder answer = new StringBuilder("base.RelocateFriends");
+			foreach (KeyValuePair<string, Dictionary<string, string>> p in mBaseProperties)
+			{
+				if (p.Key != playerId)
+				{
+					string name;
+					p.Value.TryGetValue(p.Key + ",name", out name);
+					answer.Append(',').Append(p.Key).Append(',').Append(name == null ? "Player " + p.Key : name.Substring(name.LastIndexOf(',') + 1))
+						.Append(',').Append(Prop(p.Value, p.Key, "level", 1)).Append(',').Append(Prop(p.Value, p.Key, "homeSector", 0));
+				}
+			}
+			return answer.ToString();
 		}
 
 		/// <summary>The answer of the release notes endpoint; null for other endpoints.</summary>
@@ -82,7 +261,7 @@ namespace GameServer
 		}
 
 		/// <summary>The PNG of a release note's image, or null when the path names none.</summary>
-		private static byte[] WhatsNewImage(string path)
+		private byte[] WhatsNewImage(string path)
 		{
 			if (!path.StartsWith(WHATS_NEW_PATH) || !path.EndsWith(".png"))
 			{
@@ -93,11 +272,24 @@ namespace GameServer
 			{
 				return null;
 			}
-			return Png(480, 300);
+			lock (mLock)
+			{
+				if (id < 1 || id > ReleaseNotesCount || mRemovedWhatsNewImages.Contains(id))
+				{
+					return null;
+				}
+				byte[] png;
+				if (!mWhatsNewImages.TryGetValue(id, out png))
+				{
+					png = Png(480, 300, (byte)(id * 40), (byte)(id * 90), (byte)(id * 150));
+					mWhatsNewImages[id] = png;
+				}
+				return png;
+			}
 		}
 
-		/// <summary>A black RGB image as PNG.</summary>
-		private static byte[] Png(int width, int height)
+		/// <summary>An RGB image of one colour as PNG.</summary>
+		private static byte[] Png(int width, int height, byte r, byte g, byte b)
 		{
 			MemoryStream png = new MemoryStream();
 			png.Write(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G', 13, 10, 26, 10 }, 0, 8);
@@ -106,10 +298,21 @@ namespace GameServer
 			WriteInt(header, height);
 			header.Write(new byte[] { 8, 2, 0, 0, 0 }, 0, 5);
 			Chunk(png, "IHDR", header.ToArray());
+			byte[] raw = new byte[height * (1 + width * 3)];
+			for (int y = 0; y < height; y++)
+			{
+				for (int x = 0; x < width; x++)
+				{
+					int at = y * (1 + width * 3) + 1 + x * 3;
+					raw[at] = r;
+					raw[at + 1] = g;
+					raw[at + 2] = b;
+				}
+			}
 			MemoryStream pixels = new MemoryStream();
 			using (ZLibStream z = new ZLibStream(pixels, CompressionLevel.Fastest, true))
 			{
-				z.Write(new byte[height * (1 + width * 3)], 0, height * (1 + width * 3));
+				z.Write(raw, 0, raw.Length);
 			}
 			Chunk(png, "IDAT", pixels.ToArray());
 			Chunk(png, "IEND", new byte[0]);

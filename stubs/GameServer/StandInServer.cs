@@ -7,7 +7,8 @@
 //   (a new player id on first sight), answers pings, and answers base, sector, hydra and framework
 //   messages from the state it keeps for the run, in the client's line format.
 // - the studio's login page and the framework's account-link endpoints (StandInServer.Accounts.cs).
-// - the dialogs' answers: release notes and their images, renames, leaderboards (StandInServer.Dialogs.cs).
+// - the dialogs' answers: release notes and their images (over TLS), the player info's XP, home and
+//   free rename, renames, leaderboards, the relocation's friends (StandInServer.Dialogs.cs).
 // Tests start it in-process on free ports; Program.cs starts it as a console program.
 using System;
 using System.Collections.Generic;
@@ -81,6 +82,7 @@ namespace GameServer
 			mGateway.Start();
 			GatewayPort = ((IPEndPoint)mGateway.LocalEndpoint).Port;
 			StartThread(AcceptLoop);
+			StartWhatsNew();
 			Combat.Start();
 		}
 
@@ -122,6 +124,7 @@ namespace GameServer
 			{
 				mGateway.Stop();
 			}
+			StopWhatsNew();
 			Combat.Dispose();
 			foreach (Session s in Sessions())
 			{
@@ -182,14 +185,6 @@ namespace GameServer
 					string body = new StreamReader(ctx.Request.InputStream).ReadToEnd();
 					string path = ctx.Request.Url.AbsolutePath;
 					string answer = null;
-					byte[] image = WhatsNewImage(path);
-					if (image != null)
-					{
-						ctx.Response.ContentType = "image/png";
-						ctx.Response.OutputStream.Write(image, 0, image.Length);
-						ctx.Response.Close();
-						continue;
-					}
 					if (path == "/status")
 					{
 						answer = StatusJson;
@@ -421,7 +416,7 @@ namespace GameServer
 		/// "#" is answered "#"; a property line "s|i|f|b,instance,property,value" is kept and
 		/// confirmed; the join "c,playerId" is answered "r", the player's own info object
 		/// ("s,playerId,kind,PlayerInfo"), the properties kept so far and the lines every base
-		/// sends on joining; a rename "name,..." is answered as in
+		/// sends on joining; a rename "name,..." and "reloc" are answered as in
 		/// StandInServer.Dialogs.cs; other lines (device type, settings) get no answer.
 		/// </summary>
 		private string AnswerBase(string playerId, string msg)
@@ -446,10 +441,15 @@ namespace GameServer
 					{
 						answer.Append(AnswerName(props, playerId, line.Substring(5))).Append('\n');
 					}
+					else if (t[0] == "reloc")
+					{
+						answer.Append(AnswerRelocate(playerId)).Append('\n');
+					}
 					else if (t[0] == "c")
 					{
 						answer.Append("r\n");
 						answer.Append("s,").Append(playerId).Append(",kind,PlayerInfo\n");
+						KeepPlayerInfoDefaults(props, playerId);
 						foreach (string p in props.Values)
 						{
 							answer.Append(p).Append('\n');

@@ -2,9 +2,13 @@
 // there is post data). A coroutine that yields it waits until it is done. error is null on
 // success, else the HTTP status ("404 Not Found") or the failure's message. A downloaded image
 // becomes a texture of the size its PNG header gives (8x8, Unity's "?" image, for other data).
+// An https server's certificate must be trusted by the system or be one of TrustedCertificates
+// (those the host was given to trust for the run), as a player's own store would hold them.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
+using System.Net.Security;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading.Tasks;
 
@@ -12,7 +16,9 @@ namespace UnityEngine
 {
 	public class WWW : CustomYieldInstruction, IDisposable
 	{
-		private static readonly HttpClient sClient = new HttpClient();
+		public static readonly X509Certificate2Collection TrustedCertificates = new X509Certificate2Collection();
+
+		private static readonly HttpClient sClient = new HttpClient(new SocketsHttpHandler { SslOptions = new SslClientAuthenticationOptions { RemoteCertificateValidationCallback = Trusted } });
 
 		private readonly string mUrl;
 		private volatile bool mDone;
@@ -120,6 +126,21 @@ namespace UnityEngine
 				Texture2D texture = png ? new Texture2D(BigEndian(b, 16), BigEndian(b, 20)) : new Texture2D(8, 8);
 				texture.name = mUrl;
 				return texture;
+			}
+		}
+
+		private static bool Trusted(object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors errors)
+		{
+			if (errors != SslPolicyErrors.RemoteCertificateChainErrors || TrustedCertificates.Count == 0)
+			{
+				return errors == SslPolicyErrors.None;
+			}
+			using (X509Chain own = new X509Chain())
+			{
+				own.ChainPolicy.TrustMode = X509ChainTrustMode.CustomRootTrust;
+				own.ChainPolicy.CustomTrustStore.AddRange(TrustedCertificates);
+				own.ChainPolicy.RevocationMode = X509RevocationMode.NoCheck;
+				return own.Build(new X509Certificate2(certificate));
 			}
 		}
 

@@ -1,4 +1,5 @@
 using Game.Comms.Framework;
+using Game.Controllers;
 using Game.Controllers.Base;
 using Game.Descriptor.Framework;
 using Game.Entity;
@@ -8,6 +9,7 @@ using Game.Utils;
 using Lib.Core.Logging;
 using Lib.Core.Process;
 using Lib.Core.Utils;
+using Lib.Engine.Components;
 using Lib.Engine.Entity.UI.UIManagement;
 using Lib.Engine.Utils;
 using UnityEngine;
@@ -39,12 +41,23 @@ namespace Game.UIControllers
 		}
 
 		/// <summary>
-		/// Opens the player settings dialog on the named tab.
+		/// Opens the player settings dialog on the named tab; the context paths that its prefab
+		/// leaves empty point at the player's info.
 		/// </summary>
 		public void SpawnPlayerSettings(string tab)
 		{
 			log.Info("SpawnPlayerSettings: ", tab);
-			Spawn(DialogTags.PLAYER_SETTINGS_DIALOG, null);
+			ObjectController info = RootView.Inst.BaseControl.GetMainBaseObject("PlayerInfo");
+			Spawn(DialogTags.PLAYER_SETTINGS_DIALOG, Call<GameObject>.Make(g =>
+			{
+				foreach (ContextPathComponent path in g.GetComponentsInChildren<ContextPathComponent>(true))
+				{
+					if (path.Path.Length == 0)
+					{
+						path.Path = "/" + info.FullContextStr;
+					}
+				}
+			}));
 		}
 
 		/// <summary>
@@ -175,9 +188,17 @@ namespace Game.UIControllers
 		}
 
 		/// <summary>
-		/// Opens the relocation's friend picker on the friends in the data store ("dialog.relocate").
+		/// Asks the server for the relocation's friends; its answer opens the friend picker.
 		/// </summary>
 		public void QueryRelocate()
+		{
+			RootView.Inst.BaseComms.QueryRelocate();
+		}
+
+		/// <summary>
+		/// Opens the relocation's friend picker on the friends in the data store ("dialog.relocate").
+		/// </summary>
+		public void SpawnRelocationFriends()
 		{
 			UIManager.Inst.QueueDialog(DialogTags.RELOCATION_FRIEND_SELECTOR, "UIAssets/Prefabs/Relocation/" + DialogTags.RELOCATION_FRIEND_SELECTOR + ".prefab",
 				Call<GameObject>.Make(g => g.GetComponent<FriendSelectionController>().Init()));

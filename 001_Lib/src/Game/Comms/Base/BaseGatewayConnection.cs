@@ -99,6 +99,15 @@ namespace Game.Comms.Base
 			Out("name," + name);
 		}
 
+		/// <summary>
+		/// Asks for the relocation's friends; the server answers with the script line
+		/// "base.RelocateFriends".
+		/// </summary>
+		public void QueryRelocate()
+		{
+			Out("reloc");
+		}
+
 		public void SetChatLanguage(string language)
 		{
 			Out("lang," + language);

@@ -1,0 +1,154 @@
+extern alias server;
+using System;
+using Game;
+using Game.Controllers;
+using Game.Controllers.Base;
+using Game.Entity;
+using Game.UIControllers;
+using Game.UIControllers.Common;
+using Game.UIControllers.Common.MultiStateButton;
+using Game.UIControllers.ItemSelector;
+using Game.UIControllers.ItemSelector.Components;
+using Game.UIControllers.PlayerSettingsDialog.Components;
+using Game.UIControllers.PlayerSettingsDialog.Components.Profile;
+using Game.UIControllers.Relocation;
+using Game.UIControllers.UpgradeModuleDialog;
+using Game.UIControllers.WhatsNew;
+using Game.Utils;
+using GameHost;
+using Lib.Core.Process;
+using Lib.Engine.ClientSettings;
+using Lib.Engine.Entity.UI.UIManagement;
+using Lib.Engine.GameData;
+using UnityEngine;
+using Xunit;
+
+// The dialogs opened as the player opens them, from the program's start against the server
+// stand-in, on the shipped prefabs and data.
+public class FromStartDialogsTests : FromTheStart
+{
+	public FromStartDialogsTests(CommsFixture fixture) : base(fixture)
+	{
+	}
+
+	// The dialog open with the tag, once it is.
+	private static GameObject Dialog(string tag)
+	{
+		Assert.True(Until(() => UIManager.Inst.FindOpenDialog(tag) != null), tag + " not open");
+		return UIManager.Inst.FindOpenDialog(tag);
+	}
+
+	private static T Field<T>(object owner, string field)
+	{
+		return LibDialogsTests.Field<T>(owner, field);
+	}
+
+	private static PlayerProfileContent OpenProfile()
+	{
+		GameEventManager.Inst.SpawnPlayerSettings(string.Empty);
+		PlayerProfileContent profile = Dialog(DialogTags.PLAYER_SETTINGS_DIALOG).GetComponent<PlayerProfileContent>();
+		Engine.RunFrame(Host.FRAME_SECONDS);
+		return profile;
+	}
+
+	// The settings dialog closed, its queue goes on to the dialog the profile asked for.
+	private static GameObject NextFromProfile(PlayerProfileContent profile, string tag)
+	{
+		profile.GetComponent<DialogController>().Close();
+		return Dialog(tag);
+	}
+
+	[Fact]
+	public void WhatsNewFromTheProfilePagesTheNotesOpensTheVideoAndShowsEachNotesImageOrTheDefault()
+	{
+		StartToBaseView();
+		mF.Server.RemoveWhatsNewImage(1);
+		PlayerProfileContent profile = OpenProfile();
+		profile.OnCommunityUpdatesClick();
+		WhatsNewController wn = NextFromProfile(profile, DialogTags.WHATS_NEW_DIALOG).GetComponent<WhatsNewController>();
+		Context page = Context.Root.Get("dialog.whatsnew");
+		UITexture image = Field<UITexture>(wn, "mImage");
+		Assert.Equal("Note 3", page.GetValueOrElse("name", ""));
+		Assert.True(Until(() => image.mainTexture != null && image.mainTexture.name.EndsWith("/whatsnew/3.png")));
+		Assert.StartsWith("https://", image.mainTexture.name);
+		wn.OnImageClick();
+		Assert.Contains("https://youtu.be/note3", Browser.OpenedUrls);
+
+		wn.OnNextClick();
+		Assert.True(Until(() => image.mainTexture.name.EndsWith("/whatsnew/2.png")));
+		Assert.Equal("What is new in 2", page.GetValueOrElse("body", ""));
+		wn.OnNextClick();
+		Assert.True(Until(() => image.mainTexture.name == "UIComponents/whats_new/default_release_notes.png"));
+	}
+
+	[Fact]
+	public void TheProfileSwitchesTabsShowsRanksAndXpRenamesThroughTheServerAndRefusesAnEmptyName()
+	{
+		StartToBaseView();
+		BasePlayerInfoController info = (BasePlayerInfoController)RootView.Inst.BaseControl.GetMainBaseObject("PlayerInfo");
+		int planet = info.CurrentContext.GetValueOrElse("homePlanet", 0), sector = info.CurrentContext.GetValueOrElse("homeSector", 0);
+		mF.Server.AddPlayer("Rival", 50, planet + 1000, sector);
+		PlayerProfileContent profile = OpenProfile();
+		SettingTabGroup tabs = profile.GetComponent<SettingTabGroup>();
+		Assert.True(tabs.mProfile.activeSelf);
+		tabs.OnTabClicked(SettingTabGroup.Tabs.Settings);
+		Assert.True(tabs.mSettings.activeSelf);
+		Assert.False(tabs.mProfile.activeSelf);
+
+		Assert.True(Until(() => Field<UILabel>(profile, "mSectorRank").text.Length > 0 && Field<UILabel>(profile, "mPlanetRank").text.Length > 0));
+		Assert.Equal("#1", Field<UILabel>(profile, "mPlanetRank").text);
+		Assert.Equal("#2", Field<UILabel>(profile, "mSectorRank").text);
+		Assert.Equal("0 of 100", Field<UILabel>(profile, "mToNextLevelLevelLabel").text);
+
+		UIInput name = Field<UIInput>(profile, "mNameLabel");
+		name.value = "";
+		profile.OnNameChangedClicked();
+		Assert.NotNull(UIManager.Inst.FindOpenDialog("NAME_CHANGE_ERROR"));
+		name.value = "Bea";
+		profile.OnNameChangedClicked();
+		Dialog("CHANGE_NAME").GetComponent<GenericPopupDialogController>().OnButtonClick("change");
+		Assert.True(Until(() => name.defaultText == "Bea"));
+		Assert.Equal("Bea", info.CurrentContext.GetValueOrElse("name", ""));
+		Assert.Equal(0, info.CurrentContext.GetValueOrElse("isNameChangeFree", -1));
+	}
+
+	[Fact]
+	public void TheProfilesLeaderboardShowsTheServersRanks()
+	{
+		StartToBaseView();
+		BasePlayerInfoController info = (BasePlayerInfoController)RootView.Inst.BaseControl.GetMainBaseObject("PlayerInfo");
+		string rival = mF.Server.AddPlayer("Rival", 50, 0, info.CurrentContext.GetValueOrElse("homeSector", 0));
+		PlayerProfileContent profile = OpenProfile();
+		profile.OnOpenLeaderboardsSector();
+		LeaderboardController board = NextFromProfile(profile, DialogTags.LEADERBOARD_DIALOG).GetComponent<LeaderboardController>();
+		UILabel ranks = Field<UILabel>(board, "mRanks");
+		Assert.True(Until(() => ranks.text.Length > 0));
+		Assert.Equal("#2 " + Config.Inst.USER_ID, ranks.text.Split('\n')[0]);
+		Assert.DoesNotContain(rival, ranks.text);
+	}
+
+	[Fact]
+	public void RelocateListsTheServersFriendsSelectsConfirmsAndCancels()
+	{
+		StartToBaseView();
+		string bo = mF.Server.AddPlayer("Bo", 10, 0, 0);
+		PlayerProfileContent profile = OpenProfile();
+		profile.OnRelocateClick();
+		FriendSelectionController picker = NextFromProfile(profile, DialogTags.RELOCATION_FRIEND_SELECTOR).GetComponent<FriendSelectionController>();
+		Context reloc = Context.Root.Get("dialog.relocate");
+		FriendItem[] friends = picker.mFriendContainer.GetComponentsInChildren<FriendItem>(true);
+		FriendItem item = Array.Find(friends, f => f.Id == bo);
+		Assert.NotNull(item);
+		Assert.False(picker.mConfirmButton.ButtonEnabled);
+		item.OnClick();
+		Assert.True(picker.mConfirmButton.ButtonEnabled);
+		Assert.Equal("Bo", reloc.GetValueOrElse("target.name", ""));
+		picker.OnConfirmClick();
+		Assert.Null(UIManager.Inst.FindOpenDialog(DialogTags.RELOCATION_FRIEND_SELECTOR));
+		Assert.Equal(bo, reloc.GetValueOrElse("target.id", ""));
+
+		GameEventManager.Inst.QueryRelocate();
+		Dialog(DialogTags.RELOCATION_FRIEND_SELECTOR).GetComponent<FriendSelectionController>().OnCancelSelectionClick();
+		Assert.Equal("-1", reloc.GetValueOrElse("target.id", ""));
+	}
+}
