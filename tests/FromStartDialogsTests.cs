@@ -7,8 +7,6 @@ using Game.Entity;
 using Game.UIControllers;
 using Game.UIControllers.Common;
 using Game.UIControllers.Common.MultiStateButton;
-using Game.UIControllers.ItemSelector;
-using Game.UIControllers.ItemSelector.Components;
 using Game.UIControllers.PlayerSettingsDialog.Components;
 using Game.UIControllers.PlayerSettingsDialog.Components.Profile;
 using Game.UIControllers.Relocation;
@@ -17,7 +15,6 @@ using Game.UIControllers.WhatsNew;
 using Game.Utils;
 using GameHost;
 using Lib.Core.Process;
-using Lib.Engine.ClientSettings;
 using Lib.Engine.Entity.UI.UIManagement;
 using Lib.Engine.GameData;
 using UnityEngine;
@@ -87,7 +84,7 @@ public class FromStartDialogsTests : FromTheStart
 		StartToBaseView();
 		BasePlayerInfoController info = (BasePlayerInfoController)RootView.Inst.BaseControl.GetMainBaseObject("PlayerInfo");
 		int planet = info.CurrentContext.GetValueOrElse("homePlanet", 0), sector = info.CurrentContext.GetValueOrElse("homeSector", 0);
-		mF.Server.AddPlayer("Rival", 50, planet + 1000, sector);
+		mF.Server.AddPlayer("Rival", 50, planet, sector + 1000);
 		PlayerProfileContent profile = OpenProfile();
 		SettingTabGroup tabs = profile.GetComponent<SettingTabGroup>();
 		Assert.True(tabs.mProfile.activeSelf);
@@ -96,8 +93,9 @@ public class FromStartDialogsTests : FromTheStart
 		Assert.False(tabs.mProfile.activeSelf);
 
 		Assert.True(Until(() => Field<UILabel>(profile, "mSectorRank").text.Length > 0 && Field<UILabel>(profile, "mPlanetRank").text.Length > 0));
-		Assert.Equal("#1", Field<UILabel>(profile, "mPlanetRank").text);
-		Assert.Equal("#2", Field<UILabel>(profile, "mSectorRank").text);
+		// The rival is first on the player's planet only; the sector holds the other tests' players.
+		Assert.Equal("#2", Field<UILabel>(profile, "mPlanetRank").text);
+		Assert.StartsWith("#", Field<UILabel>(profile, "mSectorRank").text);
 		Assert.Equal("0 of 100", Field<UILabel>(profile, "mToNextLevelLevelLabel").text);
 
 		UIInput name = Field<UIInput>(profile, "mNameLabel");
@@ -123,7 +121,9 @@ public class FromStartDialogsTests : FromTheStart
 		LeaderboardController board = NextFromProfile(profile, DialogTags.LEADERBOARD_DIALOG).GetComponent<LeaderboardController>();
 		UILabel ranks = Field<UILabel>(board, "mRanks");
 		Assert.True(Until(() => ranks.text.Length > 0));
-		Assert.Equal("#2 " + Config.Inst.USER_ID, ranks.text.Split('\n')[0]);
+		// From the player's place on: the rival, with more XP, is above it.
+		Assert.EndsWith(" " + Config.Inst.USER_ID, ranks.text.Split('\n')[0]);
+		Assert.NotEqual("#1 " + Config.Inst.USER_ID, ranks.text.Split('\n')[0]);
 		Assert.DoesNotContain(rival, ranks.text);
 	}
 
@@ -150,5 +150,35 @@ public class FromStartDialogsTests : FromTheStart
 		GameEventManager.Inst.QueryRelocate();
 		Dialog(DialogTags.RELOCATION_FRIEND_SELECTOR).GetComponent<FriendSelectionController>().OnCancelSelectionClick();
 		Assert.Equal("-1", reloc.GetValueOrElse("target.id", ""));
+	}
+
+	// Starts the program with the base's join also sending the lines (as the server's rules would).
+	private void StartToBaseViewWith(params string[] lines)
+	{
+		mF.Server.BaseLinesOnJoin.AddRange(lines);
+		try
+		{
+			StartToBaseView();
+		}
+		finally
+		{
+			mF.Server.BaseLinesOnJoin.RemoveAll(l => Array.IndexOf(lines, l) >= 0);
+		}
+	}
+
+	[Fact]
+	public void TheModuleUpgradeOpensByItsTagOnAModuleOfTheBase()
+	{
+		StartToBaseViewWith("s,7001,kind,Module", "i,7001,level,1", "i,7001,type.maxLevel,3", "i,7001,nextLevel.cost,500");
+		// The base's objects are made once, on joining (more with issue 17's base updates).
+		RootView.Inst.BaseControl.RefreshInstancesContext();
+		ModuleController module = (ModuleController)RootView.Inst.BaseControl.FindObj("7001");
+		UIManager.Inst.QueueDialog("UpgradeModule", "UIAssets/Prefabs/UpgradeModule/UpgradeModule.prefab",
+			Call<GameObject>.Make(g => g.GetComponent<UpgradeModuleController>().InitUpgrade(module)));
+		UpgradeModuleController upgrade = Dialog("UpgradeModule").GetComponent<UpgradeModuleController>();
+		Assert.True(upgrade.CanUpgradeContainer.activeSelf);
+		Assert.False(upgrade.MaxUpgradeContainer.activeSelf);
+		Assert.Equal("500", Field<UILabel>(upgrade.mCostPanel, "mCost").text);
+		Assert.Equal(module.FullContextStr, upgrade.mPathComponent.Path);
 	}
 }

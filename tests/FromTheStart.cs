@@ -29,6 +29,7 @@ public abstract class FromTheStart : IClassFixture<CommsFixture>, IDisposable
 		Singleton<UIManager>.RecreateSingleton();
 		Singleton<GameEventManager>.RecreateSingleton();
 		Singleton<UserFacingErrorMessage>.RecreateSingleton();
+		Singleton<UserAccountManager>.RecreateSingleton();
 		GatewayConnection.ClearGatewayNodeId();
 		PlayerPrefs.DeleteKey("game.locale");
 	}

@@ -212,7 +212,7 @@ public class LibCommsTests : IClassFixture<CommsFixture>
 
 		Assert.Equal("s,base,name,Home\ni,base,level,3\n", received[0]);
 		// The join: "r", the player's info object, what was kept, the A/B config and game flags.
-		Assert.Matches("^r\ns,[0-9]+,kind,PlayerInfo\ns,base,name,Home\ni,base,level,3\nabt,,\ncgf\n$", received[1]);
+		Assert.Matches("^r\ns,[0-9]+,kind,PlayerInfo\ns,base,name,Home\ni,base,level,3\n(i,[0-9]+,[A-Za-z]+,[0-9]+\n){5}abt,,\ncgf\n$", received[1]);
 		Stop(gsp);
 	}
 

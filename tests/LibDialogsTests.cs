@@ -131,11 +131,11 @@ public class LibDialogsTests : IClassFixture<CommsFixture>, IDisposable
 	// --- What's New -------------------------------------------------------------------------------
 
 	[Fact]
-	public void TheImageLoaderDownloadsOverHttpKeepsTheImageByIdAndFallsBackAfterTwoFailures()
+	public void TheImageLoaderDownloadsOverHttpsKeepsTheImageByIdAndFallsBackAfterTwoFailures()
 	{
 		WhatsNewImageLoader loader = new WhatsNewImageLoader();
 		WhatsNewImageLoaderResponse got = default(WhatsNewImageLoaderResponse);
-		loader.GetImage(1, "http://" + mF.Server.WhatsNewImageUrl(1), Call<WhatsNewImageLoaderResponse>.Make(r => got = r));
+		loader.GetImage(1, "https://" + mF.Server.WhatsNewImageUrl(1), Call<WhatsNewImageLoaderResponse>.Make(r => got = r));
 		Until(() => got.Tex != null);
 		Assert.Equal(480, got.Tex.width);
 		Assert.Equal(300, got.Tex.height);
@@ -145,7 +145,7 @@ public class LibDialogsTests : IClassFixture<CommsFixture>, IDisposable
 		Assert.Same(got.Tex, again.Tex);
 
 		WhatsNewImageLoaderResponse failed = default(WhatsNewImageLoaderResponse);
-		loader.GetImage(2, "http://127.0.0.1:" + mF.Server.HttpPort + "/whatsnew/missing.jpg", Call<WhatsNewImageLoaderResponse>.Make(r => failed = r));
+		loader.GetImage(2, "https://127.0.0.1:" + mF.Server.WhatsNewPort + "/whatsnew/missing.jpg", Call<WhatsNewImageLoaderResponse>.Make(r => failed = r));
 		Until(() => failed.Tex != null);
 		Assert.Equal("UIComponents/whats_new/default_release_notes.png", failed.Tex.name);
 		Assert.Same(failed.Tex, loader.GetImageForId(2));
@@ -153,73 +153,6 @@ public class LibDialogsTests : IClassFixture<CommsFixture>, IDisposable
 	}
 
 	// --- Player profile -----------------------------------------------------------------------------
-
-	// As Game.cs does with the base and map servers' lines.
-	private class Messenger : IBaseMessenger, ISectorMessenger
-	{
-		public void DispatchBase(string[] tokens)
-		{
-			if (tokens[0] == "s" && tokens.Length >= 4)
-			{
-				RootView.Inst.OnBasePropertySet(tokens[1], tokens[2], tokens[3], char.IsDigit(tokens[1][0]));
-			}
-		}
-
-		public void DispatchMeta(string fullMsg, string[] tokens, int mapId)
-		{
-			RootView.Inst.DispatchMeta(tokens, mapId);
-		}
-	}
-
-	private PlayerProfileContent Profile(string playerId, out BasePlayerInfoController info)
-	{
-		Messenger msg = new Messenger();
-		RootView.Inst.BaseComms = new BaseGatewayConnection(mGsp, msg);
-		LeaderboardRequestManager.RecreateSingleton();
-		LeaderboardRequestManager.Inst.Init(new SectorGatewayConnection(mGsp, msg));
-		RootView.Inst.HomePlanet = 11;
-		RootView.Inst.HomeSector = 12;
-		info = (BasePlayerInfoController)RootView.Inst.BaseControl.CreateBaseObject(playerId, "PlayerInfo");
-		info.CurrentContext["name"] = "Ann";
-		Context.Root["s.xp_of_total"] = "[xp] of [nextLevelXp]";
-		info.CurrentContext["nextLevelXp"] = 100;
-		info.CurrentContext["xp"] = 40;
-
-		PlayerProfileContent p = new GameObject("Profile").AddComponent<PlayerProfileContent>();
-		Part<UILabel>(p, "mToNextLevelLevelLabel");
-		Part<UILabel>(p, "mPlanetRank");
-		Part<UILabel>(p, "mSectorRank");
-		UIInput input = Part<UIInput>(p, "mNameLabel");
-		Set(Part<NameChangeButton>(p, "mNameChangeButton"), "mInput", input);
-		Part<ContextPathComponent>(p, "mContextPathC").Path = "dialog.profile";
-		Part<MultiStateButton>(p, "mRelocateButton");
-		return p;
-	}
-
-	[Fact]
-	public void TheProfileRefusesAnEmptyNameOpensTheFriendPickerAndShowsNoOpponents()
-	{
-		string id = SignIn();
-		BasePlayerInfoController info;
-		PlayerProfileContent p = Profile(id, out info);
-		TotalBattleResult nemesis = Part<TotalBattleResult>(p, "mNemesis");
-		foreach (string l in new[] { "mOpponentName", "mOpponentId", "mTotalSuccessfulAttacks", "mNoOpponent" })
-		{
-			nemesis.GetType().GetField(l).SetValue(nemesis, Part<UILabel>(nemesis, l));
-		}
-		Engine.RunFrame(0.02f);
-		Assert.True(nemesis.mNoOpponent.gameObject.activeSelf);
-		Assert.False(nemesis.mOpponentName.gameObject.activeSelf);
-
-		Field<UIInput>(p, "mNameLabel").value = "";
-		p.OnNameChangedClicked();
-		Assert.NotNull(UIManager.Inst.FindOpenDialog("NAME_CHANGE_ERROR"));
-		Assert.Null(UIManager.Inst.FindOpenDialog("CHANGE_NAME"));
-
-		p.OnRelocateClick();
-		Assert.NotNull(UIManager.Inst.FindOpenDialog(DialogTags.RELOCATION_FRIEND_SELECTOR));
-		RootView.Inst.BaseComms.Dispose();
-	}
 
 	[Fact]
 	public void TheNemesisIsTheOpponentWithTheMostWinsAgainstThePlayer()

@@ -8,7 +8,7 @@
 //   and a video code; the page before (previousId) is the newer one, the next the older (0 for none).
 //   An unknown id answers error 1.
 // - the player info on joining: "xp", "nextLevelXp", "homePlanet" and "homeSector" (the ones kept,
-//   else 0, 100 and the home given to the player when first seen) and "isNameChangeFree" (1 until
+//   else 0, 100, a home planet of its own and sector 0, whose backdrop ships) and "isNameChangeFree" (1 until
 //   the player's first rename, then 0).
 // - base line "name,<name>": the player's name; answered (and kept) as the property line
 //   "s,<player id>,name,<name>", the player's info being the base instance of the player's id.
@@ -35,7 +35,6 @@ namespace GameServer
 	{
 		public const string WHATS_NEW_PATH = "/whatsnew/";
 		public const int FIRST_HOME_PLANET = 101;
-		public const int FIRST_HOME_SECTOR = 201;
 
 		public volatile int ReleaseNotesCount = 3;
 		private readonly Dictionary<int, byte[]> mWhatsNewImages = new Dictionary<int, byte[]>();
@@ -195,7 +194,7 @@ namespace GameServer
 			string[][] defaults =
 			{
 				new[] { "xp", "0" }, new[] { "nextLevelXp", "100" }, new[] { "homePlanet", (FIRST_HOME_PLANET + home).ToString() },
-				new[] { "homeSector", (FIRST_HOME_SECTOR + home / 10).ToString() }, new[] { "isNameChangeFree", "1" },
+				new[] { "homeSector", "0" }, new[] { "isNameChangeFree", "1" },
 			};
 			foreach (string[] d in defaults)
 			{
@@ -209,7 +208,8 @@ namespace GameServer
 		private static int Prop(Dictionary<string, string> props, string playerId, string name, int orElse)
 		{
 			string line;
-			return props.TryGetValue(playerId + "," + name, out line) ? int.Parse(line.Substring(line.LastIndexOf(',') + 1)) : orElse;
+			int value;
+			return props.TryGetValue(playerId + "," + name, out line) && int.TryParse(line.Substring(line.LastIndexOf(',') + 1), out value) ? value : orElse;
 		}
 
 		private string AnswerName(Dictionary<string, string> props, string playerId, string name)

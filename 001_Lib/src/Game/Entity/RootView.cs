@@ -251,7 +251,8 @@ namespace Game.Entity
 		}
 
 		/// <summary>
-		/// A property the base server set: the player's info object hears of its own.
+		/// A property the base server set: the player's info object hears of its own; the player's
+		/// home planet and sector are the player's own "homePlanet" and "homeSector".
 		/// </summary>
 		public void OnBasePropertySet(string id, string name, object value, bool isId)
 		{
@@ -259,6 +260,11 @@ namespace Game.Entity
 			if (isId && info != null && info.Id == id)
 			{
 				info.OnBasePropertySet(name, value);
+			}
+			if (isId && id == Config.Inst.USER_ID)
+			{
+				HomePlanet = name == "homePlanet" ? (int)value : HomePlanet;
+				HomeSector = name == "homeSector" ? (int)value : HomeSector;
 			}
 		}
 
