@@ -14,6 +14,7 @@ using Game.UIControllers.UpgradeModuleDialog;
 using Game.UIControllers.WhatsNew;
 using Game.Utils;
 using GameHost;
+using UIControllers.PersistentBaseHUD.Components.Desktop;
 using Lib.Core.Process;
 using Lib.Engine.Entity.UI.UIManagement;
 using Lib.Engine.GameData;
@@ -40,9 +41,17 @@ public class FromStartDialogsTests : FromTheStart
 		return LibDialogsTests.Field<T>(owner, field);
 	}
 
+	// The HUD's bar, once the HUD is up.
+	private static T Bar<T>() where T : Component
+	{
+		Assert.True(Until(() => RootView.Inst.HudController != null));
+		return RootView.Inst.HudController.gameObject.GetComponentsInChildren<T>(true)[0];
+	}
+
+	// The HUD's avatar pressed.
 	private static PlayerProfileContent OpenProfile()
 	{
-		GameEventManager.Inst.SpawnPlayerSettings(string.Empty);
+		Bar<DesktopTopLeftController>().OnPlayerAvatarPress();
 		PlayerProfileContent profile = Dialog(DialogTags.PLAYER_SETTINGS_DIALOG).GetComponent<PlayerProfileContent>();
 		Engine.RunFrame(Host.FRAME_SECONDS);
 		return profile;
@@ -83,8 +92,9 @@ public class FromStartDialogsTests : FromTheStart
 	{
 		StartToBaseView();
 		BasePlayerInfoController info = (BasePlayerInfoController)RootView.Inst.BaseControl.GetMainBaseObject("PlayerInfo");
-		int planet = info.CurrentContext.GetValueOrElse("homePlanet", 0), sector = info.CurrentContext.GetValueOrElse("homeSector", 0);
-		mF.Server.AddPlayer("Rival", 50, planet, sector + 1000);
+		mF.Server.SetPlayerXp(Config.Inst.USER_ID, 60);
+		mF.Server.AddPlayer("Rival", 2000, RootView.Inst.HomePlanet, RootView.Inst.HomeSector + 1);
+		Assert.True(Until(() => info.CurrentContext.GetValueOrElse("xp", 0) == 60));
 		PlayerProfileContent profile = OpenProfile();
 		SettingTabGroup tabs = profile.GetComponent<SettingTabGroup>();
 		Assert.True(tabs.mProfile.activeSelf);
@@ -93,10 +103,10 @@ public class FromStartDialogsTests : FromTheStart
 		Assert.False(tabs.mProfile.activeSelf);
 
 		Assert.True(Until(() => Field<UILabel>(profile, "mSectorRank").text.Length > 0 && Field<UILabel>(profile, "mPlanetRank").text.Length > 0));
-		// The rival is first on the player's planet only; the sector holds the other tests' players.
+		// The rival has more XP, on the player's planet only.
 		Assert.Equal("#2", Field<UILabel>(profile, "mPlanetRank").text);
-		Assert.StartsWith("#", Field<UILabel>(profile, "mSectorRank").text);
-		Assert.Equal("0 of 100", Field<UILabel>(profile, "mToNextLevelLevelLabel").text);
+		Assert.Equal("#1", Field<UILabel>(profile, "mSectorRank").text);
+		Assert.Equal("60 of 100", Field<UILabel>(profile, "mToNextLevelLevelLabel").text);
 
 		UIInput name = Field<UIInput>(profile, "mNameLabel");
 		name.value = "";
@@ -111,14 +121,12 @@ public class FromStartDialogsTests : FromTheStart
 	}
 
 	[Fact]
-	public void TheProfilesLeaderboardShowsTheServersRanks()
+	public void TheHudsLeaderboardShowsTheServersRanks()
 	{
 		StartToBaseView();
-		BasePlayerInfoController info = (BasePlayerInfoController)RootView.Inst.BaseControl.GetMainBaseObject("PlayerInfo");
-		string rival = mF.Server.AddPlayer("Rival", 50, 0, info.CurrentContext.GetValueOrElse("homeSector", 0));
-		PlayerProfileContent profile = OpenProfile();
-		profile.OnOpenLeaderboardsSector();
-		LeaderboardController board = NextFromProfile(profile, DialogTags.LEADERBOARD_DIALOG).GetComponent<LeaderboardController>();
+		string rival = mF.Server.AddPlayer("Rival", 50, RootView.Inst.HomePlanet, 0);
+		Bar<DesktopTopLeftController>().OnMedalsPress();
+		LeaderboardController board = Dialog(DialogTags.LEADERBOARD_DIALOG).GetComponent<LeaderboardController>();
 		UILabel ranks = Field<UILabel>(board, "mRanks");
 		Assert.True(Until(() => ranks.text.Length > 0));
 		// From the player's place on: the rival, with more XP, is above it.

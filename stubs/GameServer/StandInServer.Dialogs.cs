@@ -7,9 +7,8 @@
 //   notes 1 to ReleaseNotesCount, each with its image link (without scheme) to /whatsnew/<id>.png
 //   and a video code; the page before (previousId) is the newer one, the next the older (0 for none).
 //   An unknown id answers error 1.
-// - the player info on joining: "xp", "nextLevelXp", "homePlanet" and "homeSector" (the ones kept,
-//   else 0, 100, a home planet of its own and sector 0, whose backdrop ships) and "isNameChangeFree" (1 until
-//   the player's first rename, then 0).
+// - the player info on joining: "xp" and "nextLevelXp" (the ones kept, else 0 and 100) and
+//   "isNameChangeFree" (1 until the player's first rename, then 0).
 // - base line "name,<name>": the player's name; answered (and kept) as the property line
 //   "s,<player id>,name,<name>", the player's info being the base instance of the player's id.
 // - sector line "lbrd <id>,player,<player id>,<rows>": answered "lbrd,<id>" and, where the player
@@ -17,8 +16,8 @@
 //   from the player's place on, the map's players ranked by xp (most first, then by id).
 // - base line "reloc": the relocation's friend list, every other player held, as the script line
 //   "base.RelocateFriends" with "<id>,<name>,<level>,<location>" for each.
-// AddPlayer makes a player as if it had joined before, with its name, xp and home; SetBaseProperties
-// sets a player's base properties (instances and objects) as the game's rules would, now.
+// AddPlayer makes a player as if it had joined before, with its name, xp and home; SetPlayerXp sets
+// a player's XP as the game's rules would, now.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -34,7 +33,6 @@ namespace GameServer
 	public partial class StandInServer
 	{
 		public const string WHATS_NEW_PATH = "/whatsnew/";
-		public const int FIRST_HOME_PLANET = 101;
 
 		public volatile int ReleaseNotesCount = 3;
 		private readonly Dictionary<int, byte[]> mWhatsNewImages = new Dictionary<int, byte[]>();
@@ -73,26 +71,10 @@ namespace GameServer
 			return id;
 		}
 
-		/// <summary>Property lines ("s|i|f|b,instance,property,value") the server sets for the player: kept and sent now.</summary>
-		public void SetBaseProperties(string playerId, params string[] lines)
+		/// <summary>Sets the player's XP (as the game's rules would give it) and sends it if the player is connected.</summary>
+		public void SetPlayerXp(string playerId, int xp)
 		{
-			StringBuilder msg = new StringBuilder();
-			lock (mLock)
-			{
-				foreach (string line in lines)
-				{
-					string[] t = line.Split(',');
-					mBaseProperties[playerId][t[1] + "," + t[2]] = line;
-					msg.Append(line).Append('\n');
-				}
-			}
-			foreach (Session s in Sessions())
-			{
-				if (s.PlayerId == playerId)
-				{
-					s.Send(ActionHandler.GP_SERVER, GPActions.BASE_RESPONSE, new GPBaseResponse { msg = msg.ToString() });
-				}
-			}
+			Change(playerId, props => Set(props, "i", playerId, "xp", xp.ToString()));
 		}
 
 		private void StartWhatsNew()
@@ -190,12 +172,7 @@ namespace GameServer
 		/// <summary>Keeps the player info's defaults for the properties not kept yet, for the join to send.</summary>
 		private static void KeepPlayerInfoDefaults(Dictionary<string, string> props, string playerId)
 		{
-			int home = int.Parse(playerId) - 1001;
-			string[][] defaults =
-			{
-				new[] { "xp", "0" }, new[] { "nextLevelXp", "100" }, new[] { "homePlanet", (FIRST_HOME_PLANET + home).ToString() },
-				new[] { "homeSector", "0" }, new[] { "isNameChangeFree", "1" },
-			};
+			string[][] defaults = { new[] { "xp", "0" }, new[] { "nextLevelXp", "100" }, new[] { "isNameChangeFree", "1" } };
 			foreach (string[] d in defaults)
 			{
 				if (!props.ContainsKey(playerId + "," + d[0]))
