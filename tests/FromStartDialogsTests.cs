@@ -9,6 +9,8 @@ using Game.UIControllers.Common;
 using Game.UIControllers.Common.MultiStateButton;
 using Game.UIControllers.PlayerSettingsDialog.Components;
 using Game.UIControllers.PlayerSettingsDialog.Components.Profile;
+using Game.UIControllers.ItemSelector;
+using Game.UIControllers.ItemSelector.Components;
 using Game.UIControllers.Relocation;
 using Game.UIControllers.UpgradeModuleDialog;
 using Game.UIControllers.WhatsNew;
@@ -188,5 +190,22 @@ public class FromStartDialogsTests : FromTheStart
 		Assert.False(upgrade.MaxUpgradeContainer.activeSelf);
 		Assert.Equal("500", Field<UILabel>(upgrade.mCostPanel, "mCost").text);
 		Assert.Equal(module.FullContextStr, upgrade.mPathComponent.Path);
+	}
+
+	[Fact]
+	public void TheItemSelectorsCardReplacesItsLoadingCardAndItsQuickEquipChoosesTheItem()
+	{
+		StartToBaseViewWith("s,LAS_01,name,Laser", "i,LAS_01,level,1", "s,LAS_02,name,Laser", "i,LAS_02,level,2", "i,RES_LAS_02,cur,1");
+		UIManager.Inst.QueueDialog("ItemSelector", "UIAssets/Prefabs/ItemSelector/ItemSelector.prefab",
+			Call<GameObject>.Make(g => g.GetComponent<HandheldItemSelectorDialog>().Init("items", new[] { "objects.LAS_01", "objects.LAS_02" })));
+		GameObject selector = Dialog("ItemSelector");
+		Assert.True(Until(() => selector.GetComponentsInChildren<HandheldItemSelectCard>(true).Length > 0));
+		HandheldItemSelectCard card = selector.GetComponentsInChildren<HandheldItemSelectCard>(true)[0];
+		Assert.Equal("LAS", card.CategoryName);
+		// The highest level developed (2) is the one to equip.
+		Assert.True(Field<SimpleButton>(card, "m_QuickEquipButton").gameObject.activeSelf);
+		Assert.True(Field<GameObject>(card, "m_QuickEquipContainer").activeSelf);
+		card.OnQuickEquip();
+		Assert.True(Until(() => selector.GetComponentsInChildren<HandheldItemSelectCard>(true).Length == 0));
 	}
 }
