@@ -12,6 +12,7 @@ using Game.UIControllers.PlayerSettingsDialog.Components.Profile;
 using Game.UIControllers.ItemSelector;
 using Game.UIControllers.ItemSelector.Components;
 using Game.UIControllers.Relocation;
+using Game.UIControllers.ShipFactory.Components;
 using Game.UIControllers.UpgradeModuleDialog;
 using Game.UIControllers.WhatsNew;
 using Game.Utils;
@@ -207,5 +208,28 @@ public class FromStartDialogsTests : FromTheStart
 		Assert.True(Field<GameObject>(card, "m_QuickEquipContainer").activeSelf);
 		card.OnQuickEquip();
 		Assert.True(Until(() => selector.GetComponentsInChildren<HandheldItemSelectCard>(true).Length == 0));
+	}
+
+	[Fact]
+	public void TheShipFactoryFromTheHudShowsTheBlueprintShortRefreshesWhenItCompletesAndBuilds()
+	{
+		StartToBaseView();
+		Bar<DesktopBottomLeftController>().OnShipFactoryButtonPress();
+		SFHullSelectorStatsPanel hull = Dialog("ShipFactory").GetComponent<SFHullSelectorStatsPanel>();
+		Engine.RunFrame(Host.FRAME_SECONDS);
+		BuyBlueprint blueprint = Field<BuyBlueprint>(hull, "mBlueprint");
+		Assert.True(blueprint.gameObject.activeSelf);
+		Assert.Equal("2/3", Field<UILabel>(blueprint, "mPieces").text);
+		Assert.False(Field<GameObject>(hull, "mCanBuildContainer").activeSelf);
+
+		bool completed = false;
+		hull.OnBlueprintCompleted += () => completed = true;
+		mF.Server.AddBlueprintPiece(Config.Inst.USER_ID);
+		Assert.True(Until(() => completed));
+		Assert.False(blueprint.gameObject.activeSelf);
+		Assert.True(Field<GameObject>(hull, "mCanBuildContainer").activeSelf);
+
+		hull.OnSelectShipPressed();
+		Assert.False(Field<MultiStateButton>(hull, "mBuildButton").ButtonEnabled);
 	}
 }

@@ -211,9 +211,10 @@ public class LibCommsTests : IClassFixture<CommsFixture>
 		Pump(gsp, () => received.Count == 2);
 
 		Assert.Equal("s,base,name,Home\ni,base,level,3\n", received[0]);
-		// The join: "r", the player's info object, the player's base and what was kept, the player info's XP and free rename, the A/B
+		// The join: "r", the player's info object, the player's base and what was kept, the player
+		// info's XP and free rename and the ship factory's hull, the A/B
 		// config and game flags.
-		Assert.Matches("^r\ns,[0-9]+,kind,PlayerInfo\n(.+\n)+s,base,name,Home\ni,base,level,3\n(i,[0-9]+,[A-Za-z]+,[0-9]+\n){3}abt,,\ncgf\n$", received[1]);
+		Assert.Matches("^r\ns,[0-9]+,kind,PlayerInfo\n(.+\n)+s,base,name,Home\ni,base,level,3\n(.+\n)+abt,,\ncgf\n$", received[1]);
 		Stop(gsp);
 	}
 

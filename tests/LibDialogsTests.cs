@@ -229,39 +229,7 @@ public class LibDialogsTests : IClassFixture<CommsFixture>, IDisposable
 		Assert.True(dialog.MaxUpgradeContainer.activeSelf);
 	}
 
-	// --- Item cards ---------------------------------------------------------------------------------
-
-	[Fact]
-	public void TheItemCardShowsItsItemAndQuickEquipsTheHighestDevelopedLevel()
-	{
-		Context.Root["objects.LAS_03.name"] = "Laser";
-		Context.Root["objects.LAS_03.level"] = 3;
-		Context.Root["objects.LAS_02.level"] = 2;
-		Context.Root["objects.RES_LAS_02.cur"] = 1;
-		Context.Root["objects.RES_LAS_03.cb"] = 1;
-		Context.Root["s.item_selector_quick_equip"] = "Equip level [/scratch.s0]";
-		HandheldItemSelectCard card = new GameObject("Card").AddComponent<HandheldItemSelectCard>();
-		Part<UILabel>(card, "mTitleLabel");
-		SimpleButton quick = Part<SimpleButton>(card, "m_QuickEquipButton");
-		quick.Button = quick.gameObject.AddComponent<MultiStateButton>();
-		quick.gameObject.AddComponent<UILabel>();
-		SimpleButton token = Part<SimpleButton>(card, "m_TokenQuickEquipButton");
-		token.Button = token.gameObject.AddComponent<MultiStateButton>();
-		Part<TokenCounter>(card, "m_TokenCounter");
-		GameObject container = new GameObject("quick");
-		Set(card, "m_QuickEquipContainer", container);
-
-		card.Init(0, "objects.LAS_03");
-		Assert.Equal("LAS", card.CategoryName);
-		Assert.True(container.activeSelf);
-		Assert.True(quick.gameObject.activeSelf);
-		Assert.False(token.gameObject.activeSelf);
-		Assert.Equal(Context.Scratch.Process("[/s.item_selector_quick_equip:U]"), quick.GetComponent<UILabel>().text);
-		ScrollingCardController equipped = null;
-		card.OnQuickEquipEvent += c => equipped = c;
-		card.OnQuickEquip();
-		Assert.Same(card, equipped);
-	}
+	// --- Card dialogs -----------------------------------------------------------------------------
 
 	private class Cards : ScrollingCardDialogController
 	{

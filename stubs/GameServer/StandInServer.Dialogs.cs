@@ -8,7 +8,11 @@
 //   and a video code; the page before (previousId) is the newer one, the next the older (0 for none).
 //   An unknown id answers error 1.
 // - the player info on joining: "xp" and "nextLevelXp" (the ones kept, else 0 and 100) and
-//   "isNameChangeFree" (1 until the player's first rename, then 0).
+//   "isNameChangeFree" (1 until the player's first rename, then 0); and the ship factory's hull
+//   (instance <player id>90, type HULL_TYPE, one allowed) that needs its blueprint (objects.BLU_<type>,
+//   a piece short of HULL_PIECES), the player's blueprint being instance <player id>91.
+//   AddBlueprintPiece adds a piece: the count, the hull's "cb" once complete, and the blueprint's
+//   event "Blueprint,<id>,pieces,<n>" (a hydra line).
 // - base line "name,<name>": the player's name; answered (and kept) as the property line
 //   "s,<player id>,name,<name>", the player's info being the base instance of the player's id.
 // - sector line "lbrd <id>,player,<player id>,<rows>": answered "lbrd,<id>" and, where the player
@@ -33,6 +37,9 @@ namespace GameServer
 	public partial class StandInServer
 	{
 		public const string WHATS_NEW_PATH = "/whatsnew/";
+		/// <summary>The hull that the ship factory opens on (the HUD's default ship), and its blueprint's pieces.</summary>
+		public const string HULL_TYPE = "HUL_REB_LBR_MET_02";
+		public const int HULL_PIECES = 3;
 
 		public volatile int ReleaseNotesCount = 3;
 		private readonly Dictionary<int, byte[]> mWhatsNewImages = new Dictionary<int, byte[]>();
@@ -169,9 +176,42 @@ namespace GameServer
 			return answer.ToString();
 		}
 
-		/// <summary>Keeps the player info's defaults for the properties not kept yet, for the join to send.</summary>
+		/// <summary>A piece more of the player's hull blueprint: its count (and, complete, the hull's "cb") set and the blueprint's event sent.</summary>
+		public void AddBlueprintPiece(string playerId)
+		{
+			int pieces = 0;
+			Change(playerId, props =>
+			{
+				pieces = Prop(props, "BLU_" + HULL_TYPE, "cur", 0) + 1;
+				return Set(props, "i", "BLU_" + HULL_TYPE, "cur", pieces.ToString()) + Set(props, "i", HULL_TYPE, "cb", pieces >= HULL_PIECES ? "1" : "0");
+			});
+			foreach (Session s in Sessions())
+			{
+				if (s.PlayerId == playerId)
+				{
+					s.Send(ActionHandler.GP_SERVER, GPActions.HYDRA_RESPONSE, new GPHydraResponse { msg = "Blueprint," + playerId + "91,pieces," + pieces });
+				}
+			}
+		}
+
+		/// <summary>Keeps the player info's defaults and the ship factory's hull for the properties not kept yet, for the join to send.</summary>
 		private static void KeepPlayerInfoDefaults(Dictionary<string, string> props, string playerId)
 		{
+			if (!props.ContainsKey(playerId + "90,kind"))
+			{
+				Set(props, "s", HULL_TYPE, "type", HULL_TYPE);
+				Set(props, "i", HULL_TYPE, "max", "1");
+				Set(props, "s", HULL_TYPE, "dependsOn", "objects.BLU_" + HULL_TYPE);
+				Set(props, "s", "BLU_" + HULL_TYPE, "type", "BLU_" + HULL_TYPE);
+				Set(props, "s", "BLU_" + HULL_TYPE, "filter", "Blueprint");
+				Set(props, "i", "BLU_" + HULL_TYPE, "pieces", HULL_PIECES.ToString());
+				Set(props, "i", "BLU_" + HULL_TYPE, "cur", (HULL_PIECES - 1).ToString());
+				Set(props, "s", playerId + "90", "type", ">!/objects." + HULL_TYPE);
+				Set(props, "s", playerId + "90", "kind", "Ship");
+				Set(props, "s", playerId + "91", "type", ">!/objects.BLU_" + HULL_TYPE);
+				Set(props, "i", playerId + "91", "curPieces", (HULL_PIECES - 1).ToString());
+				Set(props, "s", playerId + "91", "kind", "Blueprint");
+			}
 			string[][] defaults = { new[] { "xp", "0" }, new[] { "nextLevelXp", "100" }, new[] { "isNameChangeFree", "1" } };
 			foreach (string[] d in defaults)
 			{
