@@ -210,16 +210,25 @@ public class FromStartDialogsTests : FromTheStart
 		Assert.True(Until(() => selector.GetComponentsInChildren<HandheldItemSelectCard>(true).Length == 0));
 	}
 
-	[Fact]
-	public void TheShipFactoryFromTheHudShowsTheBlueprintShortRefreshesWhenItCompletesAndBuilds()
+	// The HUD's ship factory button pressed: the hull's panel.
+	private static SFHullSelectorStatsPanel OpenShipFactory()
 	{
-		StartToBaseView();
 		Bar<DesktopBottomLeftController>().OnShipFactoryButtonPress();
 		SFHullSelectorStatsPanel hull = Dialog("ShipFactory").GetComponent<SFHullSelectorStatsPanel>();
 		Engine.RunFrame(Host.FRAME_SECONDS);
+		return hull;
+	}
+
+	[Fact]
+	public void TheShipFactoryFromTheHudOffersTheHullsPrerequisitesRefreshesAsTheyCompleteAndBuilds()
+	{
+		StartToBaseView();
+		SFHullSelectorStatsPanel hull = OpenShipFactory();
+		// The blueprint a piece short comes first; the research waits.
 		BuyBlueprint blueprint = Field<BuyBlueprint>(hull, "mBlueprint");
 		Assert.True(blueprint.gameObject.activeSelf);
 		Assert.Equal("2/3", Field<UILabel>(blueprint, "mPieces").text);
+		Assert.False(Field<ResearchItem>(hull, "mResearch").gameObject.activeSelf);
 		Assert.False(Field<GameObject>(hull, "mCanBuildContainer").activeSelf);
 
 		bool completed = false;
@@ -227,7 +236,16 @@ public class FromStartDialogsTests : FromTheStart
 		mF.Server.AddBlueprintPiece(Config.Inst.USER_ID);
 		Assert.True(Until(() => completed));
 		Assert.False(blueprint.gameObject.activeSelf);
-		Assert.True(Field<GameObject>(hull, "mCanBuildContainer").activeSelf);
+
+		// Opened again, the research is what the hull still needs; done, the hull can be built.
+		hull.GetComponent<DialogController>().Close();
+		hull = OpenShipFactory();
+		ResearchItem research = Field<ResearchItem>(hull, "mResearch");
+		Assert.True(research.gameObject.activeSelf);
+		Assert.Equal("Hull research", Field<UILabel>(research, "mName").text);
+		mF.Server.CompleteHullResearch(Config.Inst.USER_ID);
+		Assert.True(Until(() => Field<GameObject>(hull, "mCanBuildContainer").activeSelf));
+		Assert.False(research.gameObject.activeSelf);
 
 		hull.OnSelectShipPressed();
 		Assert.False(Field<MultiStateButton>(hull, "mBuildButton").ButtonEnabled);

@@ -47,12 +47,13 @@ using Xunit;
 public class LibDialogsTests : IClassFixture<CommsFixture>, IDisposable
 {
 	private readonly CommsFixture mF;
-	private readonly TestResources mResources = new TestResources();
-	private GameServiceProvider mGsp;
+	private readonly string mOldDataPath = Application.dataPath;
 
 	public LibDialogsTests(CommsFixture fixture)
 	{
 		mF = fixture;
+		// The program's shipped data (the default What's New image).
+		Application.dataPath = GameHost.Host.FindDataPath();
 		Context.Init();
 		RootView.RecreateSingleton();
 		UIManager.RecreateSingleton();
@@ -68,38 +69,16 @@ public class LibDialogsTests : IClassFixture<CommsFixture>, IDisposable
 
 	public void Dispose()
 	{
-		if (mGsp != null)
-		{
-			mGsp.UserTriggeredDisconnect = true;
-			mGsp.Dispose();
-		}
-		mResources.Dispose();
+		Application.dataPath = mOldDataPath;
 	}
 
-	// As Game.cs: signed in to the gateway as a new guest, the player's id in Config.
-	private string SignIn()
-	{
-		mGsp = new GameServiceProvider();
-		string id = null;
-		mGsp.OnAuthenticated += r => id = r.playerid;
-		mGsp.OnConnectionChanged += c => mGsp.Authenticate(SocialNetwork.GUEST, SocialNetwork.GUEST, "guestid", Guid.NewGuid().ToString("N"), "127.0.0.1");
-		mGsp.Connect("localhost", "127.0.0.1", Config.Inst.GATEWAY_SERVER_PORTS_SSL);
-		Until(() => id != null);
-		Config.Inst.SetPlayerId(id);
-		return id;
-	}
-
-	// Runs frames and the gateway until done.
+	// Runs frames until done.
 	private void Until(Func<bool> done)
 	{
 		Stopwatch watch = Stopwatch.StartNew();
 		while (!done())
 		{
 			Assert.True(watch.ElapsedMilliseconds < 5000, "timed out");
-			if (mGsp != null)
-			{
-				mGsp.Update();
-			}
 			Engine.RunFrame(0.02f);
 			Thread.Sleep(5);
 		}
@@ -120,12 +99,6 @@ public class LibDialogsTests : IClassFixture<CommsFixture>, IDisposable
 		GameObject go = new GameObject(typeof(T).Name);
 		go.SetActive(false);
 		return go.AddComponent<T>();
-	}
-
-	// A prefab file in the test's Resources folder: the scripts it carries, a full name a line.
-	private void Prefab(string path, params string[] scripts)
-	{
-		File.WriteAllLines(mResources.FilePath(path), scripts);
 	}
 
 	// --- What's New -------------------------------------------------------------------------------
@@ -315,89 +288,6 @@ public class LibDialogsTests : IClassFixture<CommsFixture>, IDisposable
 	}
 
 	// --- Hull selector panels -----------------------------------------------------------------------
-
-	private SFHullSelectorStatsPanel HullPanel(MultiStateButton build)
-	{
-		SFHullSelectorStatsPanel p = Inactive<SFHullSelectorStatsPanel>();
-		Part<StatsList>(p, "StatsList");
-		Part<ContextPathComponent>(p, "PathComponent");
-		Set(p, "mCanBuildContainer", new GameObject("canBuild"));
-		Set(p, "mPreReqs", new GameObject("prereqs"));
-		Part<ResearchItem>(p, "mResearch");
-		Part<UILabel>(Part<BuyBlueprint>(p, "mBlueprint"), "mPieces");
-		Part<UIGrid>(p, "mPreReqGrid");
-		Part<ContextBindDispatchComponent>(p, "mBindDispatchComp");
-		Set(p, "mBuildButton", build);
-		p.gameObject.SetActive(true);
-		return p;
-	}
-
-	private static void Hull(int blueprintPieces, int researchCb)
-	{
-		Context.Root["hulls.H1.type.type"] = "HULL1";
-		Context.Root["hulls.H1.type.dependsOn"] = "objects.BLU_HULL1,objects.RES_ARMOR";
-		Context.Root["objects.BLU_HULL1.filter"] = "Blueprint";
-		Context.Root["objects.BLU_HULL1.type"] = "BLU_HULL1";
-		Context.Root["objects.BLU_HULL1.pieces"] = 3;
-		Context.Root["objects.BLU_HULL1.cur"] = blueprintPieces;
-		Context.Root["objects.RES_ARMOR.filter"] = "Technology";
-		Context.Root["objects.RES_ARMOR.cb"] = researchCb;
-	}
-
-	[Fact]
-	public void TheHullPanelOffersTheBlueprintShortOfPiecesThenTheResearchAndBuildsTheShip()
-	{
-		// A blueprint short by one piece is what the hull still needs.
-		Hull(2, 1);
-		MultiStateButton build = new GameObject("build").AddComponent<MultiStateButton>();
-		SFHullSelectorStatsPanel p = HullPanel(build);
-		Field<ContextPathComponent>(p, "PathComponent").Path = "/hulls.H1";
-		BuyBlueprint blueprint = Field<BuyBlueprint>(p, "mBlueprint");
-		Assert.True(blueprint.gameObject.activeSelf);
-		Assert.Equal("2/3", Field<UILabel>(blueprint, "mPieces").text);
-		Assert.False(Field<ResearchItem>(p, "mResearch").gameObject.activeSelf);
-
-		// With every piece, the research is next; the refresh comes with the bound data.
-		Hull(3, 1);
-		Field<ContextBindDispatchComponent>(p, "mBindDispatchComp").SetBindString("[/objects.BLU_HULL1.cur]");
-		Assert.False(blueprint.gameObject.activeSelf);
-		Assert.True(Field<ResearchItem>(p, "mResearch").gameObject.activeSelf);
-
-		bool selected = false;
-		p.OnSelectShip += () => selected = true;
-		p.OnSelectShipPressed();
-		Assert.True(selected);
-		Assert.False(build.ButtonEnabled);
-		p.Reset();
-		Assert.True(build.ButtonEnabled);
-	}
-
-	[Fact]
-	public void TheHullPanelsRefreshWhenTheResearchOrTheBlueprintCompletes()
-	{
-		Hull(3, 1);
-		SFHullSelectorStatsPanel p = HullPanel(null);
-		Field<ContextPathComponent>(p, "PathComponent").Path = "/hulls.H1";
-		Engine.RunFrame(0.02f);
-		ResearchItem research = Field<ResearchItem>(p, "mResearch");
-		Assert.True(research.gameObject.activeSelf);
-		Context.Root["objects.RES_ARMOR.cur"] = 1;
-		Engine.RunFrame(0.02f);
-		Assert.False(research.gameObject.activeSelf);
-
-		// The player's blueprint counts its pieces from the server's events.
-		BlueprintController bp = (BlueprintController)RootView.Inst.BaseControl.CreateBaseObject("41", "Blueprint");
-		bp.CurrentContext["type.type"] = "BLU_HULL1";
-		bp.CurrentContext["type.pieces"] = 3;
-		Field<ContextBindDispatchComponent>(p, "mBindDispatchComp").SetBindString("[/objects.RES_ARMOR.cur]");
-		bool completed = false;
-		p.OnBlueprintCompleted += () => completed = true;
-		bp.DispatchEvent(new[] { "Blueprint", "41", "pieces", "2" });
-		Assert.False(completed);
-		bp.DispatchEvent(new[] { "Blueprint", "41", "pieces", "3" });
-		Assert.True(completed);
-		Assert.Equal(3, bp.CurrentContext.GetValueOrElse("curPieces", 0));
-	}
 
 	[Fact]
 	public void TheHandheldPanelListsABlueprintHullsPrerequisitesFromTheBlueprintsCounts()

@@ -10,9 +10,10 @@
 // - the player info on joining: "xp" and "nextLevelXp" (the ones kept, else 0 and 100) and
 //   "isNameChangeFree" (1 until the player's first rename, then 0); and the ship factory's hull
 //   (instance <player id>90, type HULL_TYPE, one allowed) that needs its blueprint (objects.BLU_<type>,
-//   a piece short of HULL_PIECES), the player's blueprint being instance <player id>91.
-//   AddBlueprintPiece adds a piece: the count, the hull's "cb" once complete, and the blueprint's
-//   event "Blueprint,<id>,pieces,<n>" (a hydra line).
+//   a piece short of HULL_PIECES; the player's blueprint is instance <player id>91) and its research
+//   (objects.RES_<type>, open to research), its "dependsOn" sent as an "s64" line for its comma.
+//   AddBlueprintPiece adds a piece (the count and the blueprint's event "Blueprint,<id>,pieces,<n>",
+//   a hydra line), CompleteHullResearch does the research; the hull's "cb" is 1 once both are done.
 // - base line "name,<name>": the player's name; answered (and kept) as the property line
 //   "s,<player id>,name,<name>", the player's info being the base instance of the player's id.
 // - sector line "lbrd <id>,player,<player id>,<rows>": answered "lbrd,<id>" and, where the player
@@ -176,14 +177,14 @@ namespace GameServer
 			return answer.ToString();
 		}
 
-		/// <summary>A piece more of the player's hull blueprint: its count (and, complete, the hull's "cb") set and the blueprint's event sent.</summary>
+		/// <summary>A piece more of the player's hull blueprint: its count set (the hull buildable once its research is done too) and the blueprint's event sent.</summary>
 		public void AddBlueprintPiece(string playerId)
 		{
 			int pieces = 0;
 			Change(playerId, props =>
 			{
 				pieces = Prop(props, "BLU_" + HULL_TYPE, "cur", 0) + 1;
-				return Set(props, "i", "BLU_" + HULL_TYPE, "cur", pieces.ToString()) + Set(props, "i", HULL_TYPE, "cb", pieces >= HULL_PIECES ? "1" : "0");
+				return Set(props, "i", "BLU_" + HULL_TYPE, "cur", pieces.ToString()) + HullBuildable(props);
 			});
 			foreach (Session s in Sessions())
 			{
@@ -194,6 +195,19 @@ namespace GameServer
 			}
 		}
 
+		/// <summary>The hull's research done (the hull buildable once its blueprint is complete too).</summary>
+		public void CompleteHullResearch(string playerId)
+		{
+			Change(playerId, props => Set(props, "i", "RES_" + HULL_TYPE, "cur", "1") + HullBuildable(props));
+		}
+
+		/// <summary>The hull's "cb": 1 once its blueprint is complete and its research done.</summary>
+		private static string HullBuildable(Dictionary<string, string> props)
+		{
+			bool buildable = Prop(props, "BLU_" + HULL_TYPE, "cur", 0) >= HULL_PIECES && Prop(props, "RES_" + HULL_TYPE, "cur", 0) == 1;
+			return Set(props, "i", HULL_TYPE, "cb", buildable ? "1" : "0");
+		}
+
 		/// <summary>Keeps the player info's defaults and the ship factory's hull for the properties not kept yet, for the join to send.</summary>
 		private static void KeepPlayerInfoDefaults(Dictionary<string, string> props, string playerId)
 		{
@@ -201,7 +215,12 @@ namespace GameServer
 			{
 				Set(props, "s", HULL_TYPE, "type", HULL_TYPE);
 				Set(props, "i", HULL_TYPE, "max", "1");
-				Set(props, "s", HULL_TYPE, "dependsOn", "objects.BLU_" + HULL_TYPE);
+				Set(props, "s64", HULL_TYPE, "dependsOn", Convert.ToBase64String(Encoding.UTF8.GetBytes("objects.BLU_" + HULL_TYPE + ",objects.RES_" + HULL_TYPE)));
+				Set(props, "s", "RES_" + HULL_TYPE, "type", "RES_" + HULL_TYPE);
+				Set(props, "s", "RES_" + HULL_TYPE, "filter", "Technology");
+				Set(props, "s", "RES_" + HULL_TYPE, "name", "Hull research");
+				Set(props, "i", "RES_" + HULL_TYPE, "cb", "1");
+				Set(props, "i", "RES_" + HULL_TYPE, "cur", "0");
 				Set(props, "s", "BLU_" + HULL_TYPE, "type", "BLU_" + HULL_TYPE);
 				Set(props, "s", "BLU_" + HULL_TYPE, "filter", "Blueprint");
 				Set(props, "i", "BLU_" + HULL_TYPE, "pieces", HULL_PIECES.ToString());
