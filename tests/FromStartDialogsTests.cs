@@ -109,7 +109,7 @@ public class FromStartDialogsTests : FromTheStart
 		// The rival has more XP, on the player's planet only.
 		Assert.Equal("#2", Field<UILabel>(profile, "mPlanetRank").text);
 		Assert.Equal("#1", Field<UILabel>(profile, "mSectorRank").text);
-		Assert.Equal("60 of 100", Field<UILabel>(profile, "mToNextLevelLevelLabel").text);
+		Assert.Equal("60 / 100 XP", Field<UILabel>(profile, "mToNextLevelLevelLabel").text);
 
 		UIInput name = Field<UIInput>(profile, "mNameLabel");
 		name.value = "";

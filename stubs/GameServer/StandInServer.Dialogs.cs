@@ -67,7 +67,8 @@ namespace GameServer
 		public string AddPlayer(string name, int xp, int homePlanet, int homeSector)
 		{
 			bool isNew;
-			string id = PlayerFor(new UserInfo { socialNetwork = SocialNetwork.GUEST, authType = "added", authData = Guid.NewGuid().ToString("N") }, out isNew);
+			string token;
+			string id = PlayerFor(new UserInfo { socialNetwork = SocialNetwork.GUEST, authType = "added" }, out isNew, out token);
 			lock (mLock)
 			{
 				Dictionary<string, string> props = mBaseProperties[id];
