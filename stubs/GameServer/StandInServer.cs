@@ -7,8 +7,10 @@
 //   (a new player id on first sight; a guest by its token, StandInServer.Guests.cs), answers pings, and answers base, sector, hydra and framework
 //   messages from the state it keeps for the run, in the client's line format.
 // - the studio's login page and the framework's account-link endpoints (StandInServer.Accounts.cs).
-// - the dialogs' answers: release notes and their images (over TLS), the player info's XP, home and
-//   free rename, renames, leaderboards, the relocation's friends (StandInServer.Dialogs.cs).
+// - the dialogs' answers: release notes and their images (over TLS), the player info's XP and free
+//   rename, the ship factory's hull, renames, leaderboards, the relocation's friends
+//   (StandInServer.Dialogs.cs).
+// - the player's base: its objects, protection, home and missions, and changes to them (StandInServer.Base.cs).
 // Tests start it in-process on free ports; Program.cs starts it as a console program.
 using System;
 using System.Collections.Generic;
