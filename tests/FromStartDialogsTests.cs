@@ -110,6 +110,9 @@ public class FromStartDialogsTests : FromTheStart
 		Assert.Equal("#2", Field<UILabel>(profile, "mPlanetRank").text);
 		Assert.Equal("#1", Field<UILabel>(profile, "mSectorRank").text);
 		Assert.Equal("60 / 100 XP", Field<UILabel>(profile, "mToNextLevelLevelLabel").text);
+		TotalBattleResult nemesis = Field<TotalBattleResult>(profile, "mNemesis");
+		Assert.True(nemesis.mNoOpponent.gameObject.activeSelf);
+		Assert.Equal("NO NEMESIS YET", nemesis.mNoOpponent.text);
 
 		UIInput name = Field<UIInput>(profile, "mNameLabel");
 		name.value = "";
