@@ -237,7 +237,7 @@ namespace GameServer
 			{
 				if (!props.ContainsKey(playerId + "," + d[0]))
 				{
-					props[playerId + "," + d[0]] = "i," + playerId + "," + d[0] + "," + d[1];
+					Set(props, "i", playerId, d[0], d[1]);
 				}
 			}
 		}
@@ -249,12 +249,9 @@ namespace GameServer
 			return props.TryGetValue(playerId + "," + name, out line) && int.TryParse(line.Substring(line.LastIndexOf(',') + 1), out value) ? value : orElse;
 		}
 
-		private string AnswerName(Dictionary<string, string> props, string playerId, string name)
+		private static string AnswerName(Dictionary<string, string> props, string playerId, string name)
 		{
-			string line = "s," + playerId + ",name," + name;
-			props[playerId + ",name"] = line;
-			props[playerId + ",isNameChangeFree"] = "i," + playerId + ",isNameChangeFree,0";
-			return line + "\n" + props[playerId + ",isNameChangeFree"];
+			return (Set(props, "s", playerId, "name", name) + Set(props, "i", playerId, "isNameChangeFree", "0")).TrimEnd('\n');
 		}
 
 		/// <summary>The relocation's friends: every other player held.</summary>
