@@ -184,8 +184,7 @@ public class FromStartDialogsTests : FromTheStart
 	public void TheModuleUpgradeOpensByItsTagOnAModuleOfTheBase()
 	{
 		StartToBaseViewWith("s,7001,kind,Module", "i,7001,level,1", "i,7001,type.maxLevel,3", "i,7001,nextLevel.cost,500");
-		// The base's objects are made once, on joining (more with issue 17's base updates).
-		RootView.Inst.BaseControl.RefreshInstancesContext();
+		Assert.True(Until(() => RootView.Inst.BaseControl.FindObj("7001") != null));
 		ModuleController module = (ModuleController)RootView.Inst.BaseControl.FindObj("7001");
 		UIManager.Inst.QueueDialog("UpgradeModule", "UIAssets/Prefabs/UpgradeModule/UpgradeModule.prefab",
 			Call<GameObject>.Make(g => g.GetComponent<UpgradeModuleController>().InitUpgrade(module)));
@@ -199,14 +198,14 @@ public class FromStartDialogsTests : FromTheStart
 	[Fact]
 	public void TheItemSelectorsCardReplacesItsLoadingCardAndItsQuickEquipChoosesTheItem()
 	{
-		StartToBaseViewWith("s,LAS_01,name,Laser", "i,LAS_01,level,1", "s,LAS_02,name,Laser", "i,LAS_02,level,2", "i,RES_LAS_02,cur,1");
+		StartToBaseView();
 		UIManager.Inst.QueueDialog("ItemSelector", "UIAssets/Prefabs/ItemSelector/ItemSelector.prefab",
 			Call<GameObject>.Make(g => g.GetComponent<HandheldItemSelectorDialog>().Init("items", new[] { "objects.LAS_01", "objects.LAS_02" })));
 		GameObject selector = Dialog("ItemSelector");
 		Assert.True(Until(() => selector.GetComponentsInChildren<HandheldItemSelectCard>(true).Length > 0));
 		HandheldItemSelectCard card = selector.GetComponentsInChildren<HandheldItemSelectCard>(true)[0];
 		Assert.Equal("LAS", card.CategoryName);
-		// The highest level developed (2) is the one to equip.
+		// The highest level the server says is developed (2) is the one to equip.
 		Assert.True(Field<SimpleButton>(card, "m_QuickEquipButton").gameObject.activeSelf);
 		Assert.True(Field<GameObject>(card, "m_QuickEquipContainer").activeSelf);
 		card.OnQuickEquip();

@@ -14,6 +14,7 @@
 //   (objects.RES_<type>, open to research), its "dependsOn" sent as an "s64" line for its comma.
 //   AddBlueprintPiece adds a piece (the count and the blueprint's event "Blueprint,<id>,pieces,<n>",
 //   a hydra line), CompleteHullResearch does the research; the hull's "cb" is 1 once both are done.
+//   And the items the player has developed (objects.LAS_01 and LAS_02, their research done).
 // - base line "name,<name>": the player's name; answered (and kept) as the property line
 //   "s,<player id>,name,<name>", the player's info being the base instance of the player's id.
 // - sector line "lbrd <id>,player,<player id>,<rows>": answered "lbrd,<id>" and, where the player
@@ -41,6 +42,9 @@ namespace GameServer
 		/// <summary>The hull that the ship factory opens on (the HUD's default ship), and its blueprint's pieces.</summary>
 		public const string HULL_TYPE = "HUL_REB_LBR_MET_02";
 		public const int HULL_PIECES = 3;
+		/// <summary>The items the player has developed, for the ship's item cards: levels 1 to ITEM_LEVELS of the category.</summary>
+		public const string ITEM_CATEGORY = "LAS";
+		public const int ITEM_LEVELS = 2;
 
 		public volatile int ReleaseNotesCount = 3;
 		private readonly Dictionary<int, byte[]> mWhatsNewImages = new Dictionary<int, byte[]>();
@@ -231,6 +235,12 @@ namespace GameServer
 				Set(props, "s", playerId + "91", "type", ">!/objects.BLU_" + HULL_TYPE);
 				Set(props, "i", playerId + "91", "curPieces", (HULL_PIECES - 1).ToString());
 				Set(props, "s", playerId + "91", "kind", "Blueprint");
+				for (int level = 1; level <= ITEM_LEVELS; level++)
+				{
+					Set(props, "s", ITEM_CATEGORY + "_0" + level, "name", "Laser");
+					Set(props, "i", ITEM_CATEGORY + "_0" + level, "level", level.ToString());
+					Set(props, "i", "RES_" + ITEM_CATEGORY + "_0" + level, "cur", "1");
+				}
 			}
 			string[][] defaults = { new[] { "xp", "0" }, new[] { "nextLevelXp", "100" }, new[] { "isNameChangeFree", "1" } };
 			foreach (string[] d in defaults)
