@@ -25,13 +25,10 @@ public class LibHudRightBarsTests : System.IDisposable
 		mHud.Dispose();
 	}
 
-	// The views of LibHudTests, and the planet's.
+	// The views of LibHudTests.
 	private void Views()
 	{
 		mHud.Views();
-		string planet = Path.Combine(Application.dataPath, "Resources", "view/planet/descriptor.txt");
-		Directory.CreateDirectory(Path.GetDirectoryName(planet));
-		File.WriteAllText(planet, "[\"ViewDescr\", {}]");
 		RootView.Inst.HomePlanet = 105;
 	}
 
