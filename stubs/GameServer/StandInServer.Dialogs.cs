@@ -213,8 +213,8 @@ namespace GameServer
 			return Set(props, "i", HULL_TYPE, "cb", buildable ? "1" : "0");
 		}
 
-		/// <summary>Keeps the player info's defaults and the ship factory's hull for the properties not kept yet, for the join to send.</summary>
-		private static void KeepPlayerInfoDefaults(Dictionary<string, string> props, string playerId)
+		/// <summary>Keeps the player info's defaults, the ship factory's hull and the items developed where not kept yet, for the join to send.</summary>
+		private static void KeepJoinDefaults(Dictionary<string, string> props, string playerId)
 		{
 			if (!props.ContainsKey(playerId + "90,kind"))
 			{

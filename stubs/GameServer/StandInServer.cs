@@ -462,7 +462,7 @@ namespace GameServer
 					{
 						answer.Append("r\n");
 						answer.Append("s,").Append(playerId).Append(",kind,PlayerInfo\n");
-						KeepPlayerInfoDefaults(props, playerId);
+						KeepJoinDefaults(props, playerId);
 						foreach (string p in props.Values)
 						{
 							answer.Append(p).Append('\n');
