@@ -45,6 +45,7 @@ public class CommsFixture
 			sServer.Start();
 			// The client trusts the stand-in's certificate (its public part) for this run.
 			ConnectionAsyncEncrypted.TrustedCertificates.Add(X509CertificateLoader.LoadCertificate(sServer.Certificate.RawData));
+			WWW.TrustedCertificates.Add(X509CertificateLoader.LoadCertificate(sServer.Certificate.RawData));
 			sCapture = new LogCapture();
 			Log.AddTarget(sCapture);
 			NewGame();
@@ -210,9 +211,10 @@ public class LibCommsTests : IClassFixture<CommsFixture>
 		Pump(gsp, () => received.Count == 2);
 
 		Assert.Equal("s,base,name,Home\ni,base,level,3\n", received[0]);
-		// The join: "r", the player's info object, the player's base and what was kept, the A/B
+		// The join: "r", the player's info object, the player's base and what was kept, the player
+		// info's XP and free rename and the ship factory's hull, the A/B
 		// config and game flags.
-		Assert.Matches("^r\ns,[0-9]+,kind,PlayerInfo\n(.+\n)+s,base,name,Home\ni,base,level,3\nabt,,\ncgf\n$", received[1]);
+		Assert.Matches("^r\ns,[0-9]+,kind,PlayerInfo\n(.+\n)+s,base,name,Home\ni,base,level,3\n(.+\n)+abt,,\ncgf\n$", received[1]);
 		Stop(gsp);
 	}
 

@@ -47,12 +47,13 @@ using Xunit;
 public class LibDialogsTests : IClassFixture<CommsFixture>, IDisposable
 {
 	private readonly CommsFixture mF;
-	private readonly TestResources mResources = new TestResources();
-	private GameServiceProvider mGsp;
+	private readonly string mOldDataPath = Application.dataPath;
 
 	public LibDialogsTests(CommsFixture fixture)
 	{
 		mF = fixture;
+		// The program's shipped data (the default What's New image).
+		Application.dataPath = GameHost.Host.FindDataPath();
 		Context.Init();
 		RootView.RecreateSingleton();
 		UIManager.RecreateSingleton();
@@ -68,38 +69,16 @@ public class LibDialogsTests : IClassFixture<CommsFixture>, IDisposable
 
 	public void Dispose()
 	{
-		if (mGsp != null)
-		{
-			mGsp.UserTriggeredDisconnect = true;
-			mGsp.Dispose();
-		}
-		mResources.Dispose();
+		Application.dataPath = mOldDataPath;
 	}
 
-	// As Game.cs: signed in to the gateway as a new guest, the player's id in Config.
-	private string SignIn()
-	{
-		mGsp = new GameServiceProvider();
-		string id = null;
-		mGsp.OnAuthenticated += r => id = r.playerid;
-		mGsp.OnConnectionChanged += c => mGsp.Authenticate(SocialNetwork.GUEST, SocialNetwork.GUEST, "guestid", Guid.NewGuid().ToString("N"), "127.0.0.1");
-		mGsp.Connect("localhost", "127.0.0.1", Config.Inst.GATEWAY_SERVER_PORTS_SSL);
-		Until(() => id != null);
-		Config.Inst.SetPlayerId(id);
-		return id;
-	}
-
-	// Runs frames and the gateway until done.
+	// Runs frames until done.
 	private void Until(Func<bool> done)
 	{
 		Stopwatch watch = Stopwatch.StartNew();
 		while (!done())
 		{
 			Assert.True(watch.ElapsedMilliseconds < 5000, "timed out");
-			if (mGsp != null)
-			{
-				mGsp.Update();
-			}
 			Engine.RunFrame(0.02f);
 			Thread.Sleep(5);
 		}
@@ -122,82 +101,14 @@ public class LibDialogsTests : IClassFixture<CommsFixture>, IDisposable
 		return go.AddComponent<T>();
 	}
 
-	// A prefab file in the test's Resources folder: the scripts it carries, a full name a line.
-	private void Prefab(string path, params string[] scripts)
-	{
-		File.WriteAllLines(mResources.FilePath(path), scripts);
-	}
-
 	// --- What's New -------------------------------------------------------------------------------
 
-	private WhatsNewController WhatsNew(out UITexture image)
-	{
-		WhatsNewController wn = new GameObject("WhatsNew").AddComponent<WhatsNewController>();
-		Part<MultiStateButton>(wn, "mBtnNext");
-		Part<MultiStateButton>(wn, "mBtnPrev");
-		Part<UIScrollBar>(wn, "mScrollbar");
-		image = Part<UITexture>(wn, "mImage");
-		Part<UIInput>(wn, "m_WebsiteSelectableLabel");
-		return wn;
-	}
-
-	private FrameworkReleaseNotesDescr Notes(string id)
-	{
-		FrameworkResponse resp = null;
-		RootView.Inst.FrameworkComms.GetReleaseNotes(id, Call<FrameworkResponse>.Make(r => resp = r));
-		Until(() => resp != null);
-		return JSONUtils.DeserialiseStr<FrameworkReleaseNotesDescr>(resp.Data);
-	}
-
 	[Fact]
-	public void WhatsNewShowsTheNewestNotePagesThroughTheNotesAndOpensTheVideoLink()
-	{
-		SignIn();
-		RootView.Inst.FrameworkComms = new FrameworkGatewayConnection(mGsp);
-		UITexture image;
-		WhatsNewController wn = WhatsNew(out image);
-		Context page = Context.Root.Get("dialog.whatsnew");
-
-		wn.Init(Notes("-1"));
-		Assert.Equal("Note 3", page.GetValueOrElse("name", ""));
-		Assert.True(Field<MultiStateButton>(wn, "mBtnNext").ButtonEnabled);
-		Assert.False(Field<MultiStateButton>(wn, "mBtnPrev").ButtonEnabled);
-		Assert.Equal("https://youtu.be/note3", Field<UIInput>(wn, "m_WebsiteSelectableLabel").value);
-
-		wn.OnNextClick();
-		Until(() => page.GetValueOrElse("noteId", 0) == 2);
-		Assert.Equal("What is new in 2", page.GetValueOrElse("body", ""));
-		Assert.True(Field<MultiStateButton>(wn, "mBtnPrev").ButtonEnabled);
-		// The newest page was kept: going back needs no request.
-		wn.OnPrevClick();
-		Assert.Equal(3, page.GetValueOrElse("noteId", 0));
-
-		wn.OnImageClick();
-		Assert.Contains("https://youtu.be/note3", Browser.OpenedUrls);
-		RootView.Inst.FrameworkComms.Dispose();
-	}
-
-	[Fact]
-	public void AWhatsNewImageThatCannotBeDownloadedShowsTheDefaultImage()
-	{
-		// The dialog asks for its images over https, which the stand-in's plain web service refuses.
-		SignIn();
-		RootView.Inst.FrameworkComms = new FrameworkGatewayConnection(mGsp);
-		UITexture image;
-		WhatsNewController wn = WhatsNew(out image);
-		wn.Init(Notes("2"));
-		Until(() => image.mainTexture != null);
-		Assert.Equal("UIComponents/whats_new/default_release_notes.png", image.mainTexture.name);
-		Assert.True(mF.Capture.Has("Image failed to download"));
-		RootView.Inst.FrameworkComms.Dispose();
-	}
-
-	[Fact]
-	public void TheImageLoaderDownloadsOverHttpKeepsTheImageByIdAndFallsBackAfterTwoFailures()
+	public void TheImageLoaderDownloadsOverHttpsKeepsTheImageByIdAndFallsBackAfterTwoFailures()
 	{
 		WhatsNewImageLoader loader = new WhatsNewImageLoader();
 		WhatsNewImageLoaderResponse got = default(WhatsNewImageLoaderResponse);
-		loader.GetImage(1, "http://" + mF.Server.WhatsNewImageUrl(1), Call<WhatsNewImageLoaderResponse>.Make(r => got = r));
+		loader.GetImage(1, "https://" + mF.Server.WhatsNewImageUrl(1), Call<WhatsNewImageLoaderResponse>.Make(r => got = r));
 		Until(() => got.Tex != null);
 		Assert.Equal(480, got.Tex.width);
 		Assert.Equal(300, got.Tex.height);
@@ -207,7 +118,7 @@ public class LibDialogsTests : IClassFixture<CommsFixture>, IDisposable
 		Assert.Same(got.Tex, again.Tex);
 
 		WhatsNewImageLoaderResponse failed = default(WhatsNewImageLoaderResponse);
-		loader.GetImage(2, "http://127.0.0.1:" + mF.Server.HttpPort + "/whatsnew/missing.jpg", Call<WhatsNewImageLoaderResponse>.Make(r => failed = r));
+		loader.GetImage(2, "https://127.0.0.1:" + mF.Server.WhatsNewPort + "/whatsnew/missing.jpg", Call<WhatsNewImageLoaderResponse>.Make(r => failed = r));
 		Until(() => failed.Tex != null);
 		Assert.Equal("UIComponents/whats_new/default_release_notes.png", failed.Tex.name);
 		Assert.Same(failed.Tex, loader.GetImageForId(2));
@@ -215,100 +126,6 @@ public class LibDialogsTests : IClassFixture<CommsFixture>, IDisposable
 	}
 
 	// --- Player profile -----------------------------------------------------------------------------
-
-	// As Game.cs does with the base and map servers' lines.
-	private class Messenger : IBaseMessenger, ISectorMessenger
-	{
-		public void DispatchBase(string[] tokens)
-		{
-			if (tokens[0] == "s" && tokens.Length >= 4)
-			{
-				RootView.Inst.OnBasePropertySet(tokens[1], tokens[2], tokens[3], char.IsDigit(tokens[1][0]));
-			}
-		}
-
-		public void DispatchMeta(string fullMsg, string[] tokens, int mapId)
-		{
-			RootView.Inst.DispatchMeta(tokens, mapId);
-		}
-	}
-
-	private PlayerProfileContent Profile(string playerId, out BasePlayerInfoController info)
-	{
-		Messenger msg = new Messenger();
-		RootView.Inst.BaseComms = new BaseGatewayConnection(mGsp, msg);
-		LeaderboardRequestManager.RecreateSingleton();
-		LeaderboardRequestManager.Inst.Init(new SectorGatewayConnection(mGsp, msg));
-		RootView.Inst.HomePlanet = 11;
-		RootView.Inst.HomeSector = 12;
-		info = (BasePlayerInfoController)RootView.Inst.BaseControl.CreateBaseObject(playerId, "PlayerInfo");
-		info.CurrentContext["name"] = "Ann";
-		Context.Root["s.xp_of_total"] = "[xp] of [nextLevelXp]";
-		info.CurrentContext["nextLevelXp"] = 100;
-		info.CurrentContext["xp"] = 40;
-
-		PlayerProfileContent p = new GameObject("Profile").AddComponent<PlayerProfileContent>();
-		Part<UILabel>(p, "mToNextLevelLevelLabel");
-		Part<UILabel>(p, "mPlanetRank");
-		Part<UILabel>(p, "mSectorRank");
-		UIInput input = Part<UIInput>(p, "mNameLabel");
-		Set(Part<NameChangeButton>(p, "mNameChangeButton"), "mInput", input);
-		Part<ContextPathComponent>(p, "mContextPathC").Path = "dialog.profile";
-		Part<MultiStateButton>(p, "mRelocateButton");
-		return p;
-	}
-
-	[Fact]
-	public void TheProfileShowsRanksAndXpThenRenamesThePlayerThroughTheServer()
-	{
-		string id = SignIn();
-		mF.Server.SetRank(11, id, 12);
-		mF.Server.SetRank(12, id, 340);
-		BasePlayerInfoController info;
-		PlayerProfileContent p = Profile(id, out info);
-		Engine.RunFrame(0.02f);
-		Until(() => Field<UILabel>(p, "mSectorRank").text.Length > 0 && Field<UILabel>(p, "mPlanetRank").text.Length > 0);
-		Assert.Equal("#12", Field<UILabel>(p, "mPlanetRank").text);
-		Assert.Equal("#340", Field<UILabel>(p, "mSectorRank").text);
-		Assert.Equal("40 of 100", Field<UILabel>(p, "mToNextLevelLevelLabel").text);
-		UIInput input = Field<UIInput>(p, "mNameLabel");
-		Assert.Equal("Ann", input.value);
-
-		Context.Root["dialog.profile.isNameChangeFree"] = 1;
-		input.value = "Bea";
-		p.OnNameChangedClicked();
-		GameObject popup = UIManager.Inst.FindOpenDialog("CHANGE_NAME");
-		popup.GetComponent<GenericPopupDialogController>().OnButtonClick("change");
-		Until(() => input.defaultText == "Bea");
-		Assert.Equal("Bea", info.CurrentContext.GetValueOrElse("name", ""));
-		Assert.False(Field<NameChangeButton>(p, "mNameChangeButton").IsProposedNameDifferent);
-		RootView.Inst.BaseComms.Dispose();
-	}
-
-	[Fact]
-	public void TheProfileRefusesAnEmptyNameOpensTheFriendPickerAndShowsNoOpponents()
-	{
-		string id = SignIn();
-		BasePlayerInfoController info;
-		PlayerProfileContent p = Profile(id, out info);
-		TotalBattleResult nemesis = Part<TotalBattleResult>(p, "mNemesis");
-		foreach (string l in new[] { "mOpponentName", "mOpponentId", "mTotalSuccessfulAttacks", "mNoOpponent" })
-		{
-			nemesis.GetType().GetField(l).SetValue(nemesis, Part<UILabel>(nemesis, l));
-		}
-		Engine.RunFrame(0.02f);
-		Assert.True(nemesis.mNoOpponent.gameObject.activeSelf);
-		Assert.False(nemesis.mOpponentName.gameObject.activeSelf);
-
-		Field<UIInput>(p, "mNameLabel").value = "";
-		p.OnNameChangedClicked();
-		Assert.NotNull(UIManager.Inst.FindOpenDialog("NAME_CHANGE_ERROR"));
-		Assert.Null(UIManager.Inst.FindOpenDialog("CHANGE_NAME"));
-
-		p.OnRelocateClick();
-		Assert.NotNull(UIManager.Inst.FindOpenDialog(DialogTags.RELOCATION_FRIEND_SELECTOR));
-		RootView.Inst.BaseComms.Dispose();
-	}
 
 	[Fact]
 	public void TheNemesisIsTheOpponentWithTheMostWinsAgainstThePlayer()
@@ -341,31 +158,6 @@ public class LibDialogsTests : IClassFixture<CommsFixture>, IDisposable
 	}
 
 	// --- Relocation ---------------------------------------------------------------------------------
-
-	[Fact]
-	public void TheFriendPickerListsFriendsWritesTheChosenIdAndCancelClearsIt()
-	{
-		Prefab("UIAssets/Prefabs/Relocation/Reloc_FriendItem.prefab", "Game.UIControllers.Relocation.FriendItem");
-		Context reloc = Context.Root.Get("dialog.relocate");
-		reloc["friendIds"] = "21,22";
-		reloc["target.id"] = "-1";
-		reloc["friendsList.22.name"] = "Bo";
-		FriendSelectionController picker = new GameObject("Picker").AddComponent<FriendSelectionController>();
-		picker.mFriendSelectionInstruction = new GameObject("i").AddComponent<UILabel>();
-		picker.mConfirmButton = new GameObject("c").AddComponent<MultiStateButton>();
-		picker.mFriendContainer = new GameObject("friends");
-		picker.Init();
-		FriendItem[] friends = picker.mFriendContainer.GetComponentsInChildren<FriendItem>(true);
-		Assert.Equal(new[] { "21", "22" }, Array.ConvertAll(friends, f => f.Id));
-		Assert.False(picker.mConfirmButton.ButtonEnabled);
-
-		friends[1].OnClick();
-		Assert.True(picker.mConfirmButton.ButtonEnabled);
-		Assert.Equal("22", reloc.GetValueOrElse("target.id", ""));
-		Assert.Equal("Bo", reloc.GetValueOrElse("target.name", ""));
-		picker.OnCancelSelectionClick();
-		Assert.Equal("-1", reloc.GetValueOrElse("target.id", ""));
-	}
 
 	// --- Module upgrade -----------------------------------------------------------------------------
 
@@ -410,39 +202,7 @@ public class LibDialogsTests : IClassFixture<CommsFixture>, IDisposable
 		Assert.True(dialog.MaxUpgradeContainer.activeSelf);
 	}
 
-	// --- Item cards ---------------------------------------------------------------------------------
-
-	[Fact]
-	public void TheItemCardShowsItsItemAndQuickEquipsTheHighestDevelopedLevel()
-	{
-		Context.Root["objects.LAS_03.name"] = "Laser";
-		Context.Root["objects.LAS_03.level"] = 3;
-		Context.Root["objects.LAS_02.level"] = 2;
-		Context.Root["objects.RES_LAS_02.cur"] = 1;
-		Context.Root["objects.RES_LAS_03.cb"] = 1;
-		Context.Root["s.item_selector_quick_equip"] = "Equip level [/scratch.s0]";
-		HandheldItemSelectCard card = new GameObject("Card").AddComponent<HandheldItemSelectCard>();
-		Part<UILabel>(card, "mTitleLabel");
-		SimpleButton quick = Part<SimpleButton>(card, "m_QuickEquipButton");
-		quick.Button = quick.gameObject.AddComponent<MultiStateButton>();
-		quick.gameObject.AddComponent<UILabel>();
-		SimpleButton token = Part<SimpleButton>(card, "m_TokenQuickEquipButton");
-		token.Button = token.gameObject.AddComponent<MultiStateButton>();
-		Part<TokenCounter>(card, "m_TokenCounter");
-		GameObject container = new GameObject("quick");
-		Set(card, "m_QuickEquipContainer", container);
-
-		card.Init(0, "objects.LAS_03");
-		Assert.Equal("LAS", card.CategoryName);
-		Assert.True(container.activeSelf);
-		Assert.True(quick.gameObject.activeSelf);
-		Assert.False(token.gameObject.activeSelf);
-		Assert.Equal(Context.Scratch.Process("[/s.item_selector_quick_equip:U]"), quick.GetComponent<UILabel>().text);
-		ScrollingCardController equipped = null;
-		card.OnQuickEquipEvent += c => equipped = c;
-		card.OnQuickEquip();
-		Assert.Same(card, equipped);
-	}
+	// --- Card dialogs -----------------------------------------------------------------------------
 
 	private class Cards : ScrollingCardDialogController
 	{
@@ -529,89 +289,6 @@ public class LibDialogsTests : IClassFixture<CommsFixture>, IDisposable
 
 	// --- Hull selector panels -----------------------------------------------------------------------
 
-	private SFHullSelectorStatsPanel HullPanel(MultiStateButton build)
-	{
-		SFHullSelectorStatsPanel p = Inactive<SFHullSelectorStatsPanel>();
-		Part<StatsList>(p, "StatsList");
-		Part<ContextPathComponent>(p, "PathComponent");
-		Set(p, "mCanBuildContainer", new GameObject("canBuild"));
-		Set(p, "mPreReqs", new GameObject("prereqs"));
-		Part<ResearchItem>(p, "mResearch");
-		Part<UILabel>(Part<BuyBlueprint>(p, "mBlueprint"), "mPieces");
-		Part<UIGrid>(p, "mPreReqGrid");
-		Part<ContextBindDispatchComponent>(p, "mBindDispatchComp");
-		Set(p, "mBuildButton", build);
-		p.gameObject.SetActive(true);
-		return p;
-	}
-
-	private static void Hull(int blueprintPieces, int researchCb)
-	{
-		Context.Root["hulls.H1.type.type"] = "HULL1";
-		Context.Root["hulls.H1.type.dependsOn"] = "objects.BLU_HULL1,objects.RES_ARMOR";
-		Context.Root["objects.BLU_HULL1.filter"] = "Blueprint";
-		Context.Root["objects.BLU_HULL1.type"] = "BLU_HULL1";
-		Context.Root["objects.BLU_HULL1.pieces"] = 3;
-		Context.Root["objects.BLU_HULL1.cur"] = blueprintPieces;
-		Context.Root["objects.RES_ARMOR.filter"] = "Technology";
-		Context.Root["objects.RES_ARMOR.cb"] = researchCb;
-	}
-
-	[Fact]
-	public void TheHullPanelOffersTheBlueprintShortOfPiecesThenTheResearchAndBuildsTheShip()
-	{
-		// A blueprint short by one piece is what the hull still needs.
-		Hull(2, 1);
-		MultiStateButton build = new GameObject("build").AddComponent<MultiStateButton>();
-		SFHullSelectorStatsPanel p = HullPanel(build);
-		Field<ContextPathComponent>(p, "PathComponent").Path = "/hulls.H1";
-		BuyBlueprint blueprint = Field<BuyBlueprint>(p, "mBlueprint");
-		Assert.True(blueprint.gameObject.activeSelf);
-		Assert.Equal("2/3", Field<UILabel>(blueprint, "mPieces").text);
-		Assert.False(Field<ResearchItem>(p, "mResearch").gameObject.activeSelf);
-
-		// With every piece, the research is next; the refresh comes with the bound data.
-		Hull(3, 1);
-		Field<ContextBindDispatchComponent>(p, "mBindDispatchComp").SetBindString("[/objects.BLU_HULL1.cur]");
-		Assert.False(blueprint.gameObject.activeSelf);
-		Assert.True(Field<ResearchItem>(p, "mResearch").gameObject.activeSelf);
-
-		bool selected = false;
-		p.OnSelectShip += () => selected = true;
-		p.OnSelectShipPressed();
-		Assert.True(selected);
-		Assert.False(build.ButtonEnabled);
-		p.Reset();
-		Assert.True(build.ButtonEnabled);
-	}
-
-	[Fact]
-	public void TheHullPanelsRefreshWhenTheResearchOrTheBlueprintCompletes()
-	{
-		Hull(3, 1);
-		SFHullSelectorStatsPanel p = HullPanel(null);
-		Field<ContextPathComponent>(p, "PathComponent").Path = "/hulls.H1";
-		Engine.RunFrame(0.02f);
-		ResearchItem research = Field<ResearchItem>(p, "mResearch");
-		Assert.True(research.gameObject.activeSelf);
-		Context.Root["objects.RES_ARMOR.cur"] = 1;
-		Engine.RunFrame(0.02f);
-		Assert.False(research.gameObject.activeSelf);
-
-		// The player's blueprint counts its pieces from the server's events.
-		BlueprintController bp = (BlueprintController)RootView.Inst.BaseControl.CreateBaseObject("41", "Blueprint");
-		bp.CurrentContext["type.type"] = "BLU_HULL1";
-		bp.CurrentContext["type.pieces"] = 3;
-		Field<ContextBindDispatchComponent>(p, "mBindDispatchComp").SetBindString("[/objects.RES_ARMOR.cur]");
-		bool completed = false;
-		p.OnBlueprintCompleted += () => completed = true;
-		bp.DispatchEvent(new[] { "Blueprint", "41", "pieces", "2" });
-		Assert.False(completed);
-		bp.DispatchEvent(new[] { "Blueprint", "41", "pieces", "3" });
-		Assert.True(completed);
-		Assert.Equal(3, bp.CurrentContext.GetValueOrElse("curPieces", 0));
-	}
-
 	[Fact]
 	public void TheHandheldPanelListsABlueprintHullsPrerequisitesFromTheBlueprintsCounts()
 	{
@@ -655,25 +332,6 @@ public class LibDialogsTests : IClassFixture<CommsFixture>, IDisposable
 		p.HandleOnResearchCompleted();
 		Assert.True(Field<BuyBlueprint>(p, "mBlueprint").gameObject.activeSelf);
 		Assert.False(Field<GameObject>(p, "mPreReqs").activeSelf);
-	}
-
-	// --- Settings tabs ------------------------------------------------------------------------------
-
-	[Fact]
-	public void TheSettingsTabsShowOneTabAtATime()
-	{
-		SettingTabGroup tabs = new GameObject("tabs").AddComponent<SettingTabGroup>();
-		tabs.mProfile = new GameObject("profile");
-		tabs.mSettings = new GameObject("settings");
-		tabs.mFeed = new GameObject("feed");
-		Engine.RunFrame(0.02f);
-		Assert.True(tabs.mProfile.activeSelf);
-		tabs.OnTabClicked(SettingTabGroup.Tabs.Settings);
-		Assert.True(tabs.mSettings.activeSelf);
-		Assert.False(tabs.mProfile.activeSelf);
-		// A tab with no object leaves the shown one.
-		tabs.OnTabClicked(SettingTabGroup.Tabs.Missions);
-		Assert.True(tabs.mSettings.activeSelf);
 	}
 
 	// --- Maintenance page bypass ---------------------------------------------------------------------

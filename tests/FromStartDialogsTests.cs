@@ -1,0 +1,253 @@
+using System;
+using Game;
+using Game.Controllers.Base;
+using Game.Entity;
+using Game.UIControllers;
+using Game.UIControllers.Common;
+using Game.UIControllers.Common.MultiStateButton;
+using Game.UIControllers.ItemSelector;
+using Game.UIControllers.ItemSelector.Components;
+using Game.UIControllers.PlayerSettingsDialog.Components;
+using Game.UIControllers.PlayerSettingsDialog.Components.Profile;
+using Game.UIControllers.Relocation;
+using Game.UIControllers.ShipFactory.Components;
+using Game.UIControllers.UpgradeModuleDialog;
+using Game.UIControllers.WhatsNew;
+using Game.Utils;
+using GameHost;
+using Lib.Core.Process;
+using Lib.Engine.Entity.UI.UIManagement;
+using Lib.Engine.GameData;
+using UIControllers.PersistentBaseHUD.Components.Desktop;
+using UnityEngine;
+using Xunit;
+
+// The dialogs opened as the player opens them, from the program's start against the server
+// stand-in, on the shipped prefabs and data.
+public class FromStartDialogsTests : FromTheStart
+{
+	public FromStartDialogsTests(CommsFixture fixture) : base(fixture)
+	{
+	}
+
+	// The dialog open with the tag, once it is.
+	private static GameObject Dialog(string tag)
+	{
+		Assert.True(Until(() => UIManager.Inst.FindOpenDialog(tag) != null), tag + " not open");
+		return UIManager.Inst.FindOpenDialog(tag);
+	}
+
+	private static T Field<T>(object owner, string field)
+	{
+		return LibDialogsTests.Field<T>(owner, field);
+	}
+
+	// The HUD's bar, once the HUD is up.
+	private static T Bar<T>() where T : Component
+	{
+		Assert.True(Until(() => RootView.Inst.HudController != null));
+		return RootView.Inst.HudController.gameObject.GetComponentsInChildren<T>(true)[0];
+	}
+
+	// The HUD's avatar pressed.
+	private static PlayerProfileContent OpenProfile()
+	{
+		Bar<DesktopTopLeftController>().OnPlayerAvatarPress();
+		PlayerProfileContent profile = Dialog(DialogTags.PLAYER_SETTINGS_DIALOG).GetComponent<PlayerProfileContent>();
+		Engine.RunFrame(Host.FRAME_SECONDS);
+		return profile;
+	}
+
+	// The settings dialog closed, its queue goes on to the dialog the profile asked for.
+	private static GameObject NextFromProfile(PlayerProfileContent profile, string tag)
+	{
+		profile.GetComponent<DialogController>().Close();
+		return Dialog(tag);
+	}
+
+	[Fact]
+	public void WhatsNewFromTheProfilePagesTheNotesOpensTheVideoAndShowsEachNotesImageOrTheDefault()
+	{
+		StartToBaseView();
+		mF.Server.RemoveWhatsNewImage(1);
+		PlayerProfileContent profile = OpenProfile();
+		profile.OnCommunityUpdatesClick();
+		WhatsNewController wn = NextFromProfile(profile, DialogTags.WHATS_NEW_DIALOG).GetComponent<WhatsNewController>();
+		Context page = Context.Root.Get("dialog.whatsnew");
+		UITexture image = Field<UITexture>(wn, "mImage");
+		Assert.Equal("Note 3", page.GetValueOrElse("name", ""));
+		Assert.True(Until(() => image.mainTexture != null && image.mainTexture.name.EndsWith("/whatsnew/3.png")));
+		Assert.StartsWith("https://", image.mainTexture.name);
+		wn.OnImageClick();
+		Assert.Contains("https://youtu.be/note3", Browser.OpenedUrls);
+
+		wn.OnNextClick();
+		Assert.True(Until(() => image.mainTexture.name.EndsWith("/whatsnew/2.png")));
+		Assert.Equal("What is new in 2", page.GetValueOrElse("body", ""));
+		wn.OnNextClick();
+		Assert.True(Until(() => image.mainTexture.name == "UIComponents/whats_new/default_release_notes.png"));
+	}
+
+	[Fact]
+	public void TheProfileSwitchesTabsShowsRanksAndXpRenamesThroughTheServerAndRefusesAnEmptyName()
+	{
+		StartToBaseView();
+		BasePlayerInfoController info = (BasePlayerInfoController)RootView.Inst.BaseControl.GetMainBaseObject("PlayerInfo");
+		mF.Server.SetPlayerXp(Config.Inst.USER_ID, 60);
+		mF.Server.AddPlayer("Rival", 2000, RootView.Inst.HomePlanet, RootView.Inst.HomeSector + 1);
+		Assert.True(Until(() => info.CurrentContext.GetValueOrElse("xp", 0) == 60));
+		PlayerProfileContent profile = OpenProfile();
+		SettingTabGroup tabs = profile.GetComponent<SettingTabGroup>();
+		Assert.True(tabs.mProfile.activeSelf);
+		tabs.OnTabClicked(SettingTabGroup.Tabs.Settings);
+		Assert.True(tabs.mSettings.activeSelf);
+		Assert.False(tabs.mProfile.activeSelf);
+
+		Assert.True(Until(() => Field<UILabel>(profile, "mSectorRank").text.Length > 0 && Field<UILabel>(profile, "mPlanetRank").text.Length > 0));
+		// The rival has more XP, on the player's planet only.
+		Assert.Equal("#2", Field<UILabel>(profile, "mPlanetRank").text);
+		Assert.Equal("#1", Field<UILabel>(profile, "mSectorRank").text);
+		Assert.Equal("60 / 100 XP", Field<UILabel>(profile, "mToNextLevelLevelLabel").text);
+		TotalBattleResult nemesis = Field<TotalBattleResult>(profile, "mNemesis");
+		Assert.True(nemesis.mNoOpponent.gameObject.activeSelf);
+		Assert.Equal("NO NEMESIS YET", nemesis.mNoOpponent.text);
+
+		UIInput name = Field<UIInput>(profile, "mNameLabel");
+		name.value = "";
+		profile.OnNameChangedClicked();
+		Assert.NotNull(UIManager.Inst.FindOpenDialog("NAME_CHANGE_ERROR"));
+		name.value = "Bea";
+		profile.OnNameChangedClicked();
+		Dialog("CHANGE_NAME").GetComponent<GenericPopupDialogController>().OnButtonClick("change");
+		Assert.True(Until(() => name.defaultText == "Bea"));
+		Assert.Equal("Bea", info.CurrentContext.GetValueOrElse("name", ""));
+		Assert.Equal(0, info.CurrentContext.GetValueOrElse("isNameChangeFree", -1));
+	}
+
+	[Fact]
+	public void TheHudsLeaderboardShowsTheServersRanks()
+	{
+		StartToBaseView();
+		string rival = mF.Server.AddPlayer("Rival", 50, RootView.Inst.HomePlanet, 0);
+		Bar<DesktopTopLeftController>().OnMedalsPress();
+		LeaderboardController board = Dialog(DialogTags.LEADERBOARD_DIALOG).GetComponent<LeaderboardController>();
+		UILabel ranks = Field<UILabel>(board, "mRanks");
+		Assert.True(Until(() => ranks.text.Length > 0));
+		// From the player's place on: the rival, with more XP, is above it.
+		Assert.EndsWith(" " + Config.Inst.USER_ID, ranks.text.Split('\n')[0]);
+		Assert.NotEqual("#1 " + Config.Inst.USER_ID, ranks.text.Split('\n')[0]);
+		Assert.DoesNotContain(rival, ranks.text);
+	}
+
+	[Fact]
+	public void RelocateListsTheServersFriendsSelectsConfirmsAndCancels()
+	{
+		StartToBaseView();
+		string bo = mF.Server.AddPlayer("Bo", 10, 0, 0);
+		PlayerProfileContent profile = OpenProfile();
+		profile.OnRelocateClick();
+		FriendSelectionController picker = NextFromProfile(profile, DialogTags.RELOCATION_FRIEND_SELECTOR).GetComponent<FriendSelectionController>();
+		Context reloc = Context.Root.Get("dialog.relocate");
+		FriendItem[] friends = picker.mFriendContainer.GetComponentsInChildren<FriendItem>(true);
+		FriendItem item = Array.Find(friends, f => f.Id == bo);
+		Assert.NotNull(item);
+		Assert.False(picker.mConfirmButton.ButtonEnabled);
+		item.OnClick();
+		Assert.True(picker.mConfirmButton.ButtonEnabled);
+		Assert.Equal("Bo", reloc.GetValueOrElse("target.name", ""));
+		picker.OnConfirmClick();
+		Assert.Null(UIManager.Inst.FindOpenDialog(DialogTags.RELOCATION_FRIEND_SELECTOR));
+		Assert.Equal(bo, reloc.GetValueOrElse("target.id", ""));
+
+		GameEventManager.Inst.QueryRelocate();
+		Dialog(DialogTags.RELOCATION_FRIEND_SELECTOR).GetComponent<FriendSelectionController>().OnCancelSelectionClick();
+		Assert.Equal("-1", reloc.GetValueOrElse("target.id", ""));
+	}
+
+	// Starts the program with the base's join also sending the lines (as the server's rules would).
+	private void StartToBaseViewWith(params string[] lines)
+	{
+		mF.Server.BaseLinesOnJoin.AddRange(lines);
+		try
+		{
+			StartToBaseView();
+		}
+		finally
+		{
+			mF.Server.BaseLinesOnJoin.RemoveAll(l => Array.IndexOf(lines, l) >= 0);
+		}
+	}
+
+	[Fact]
+	public void TheModuleUpgradeOpensByItsTagOnAModuleOfTheBase()
+	{
+		StartToBaseViewWith("s,7001,kind,Module", "i,7001,level,1", "i,7001,type.maxLevel,3", "i,7001,nextLevel.cost,500");
+		Assert.True(Until(() => RootView.Inst.BaseControl.FindObj("7001") != null));
+		ModuleController module = (ModuleController)RootView.Inst.BaseControl.FindObj("7001");
+		UIManager.Inst.QueueDialog("UpgradeModule", "UIAssets/Prefabs/UpgradeModule/UpgradeModule.prefab",
+			Call<GameObject>.Make(g => g.GetComponent<UpgradeModuleController>().InitUpgrade(module)));
+		UpgradeModuleController upgrade = Dialog("UpgradeModule").GetComponent<UpgradeModuleController>();
+		Assert.True(upgrade.CanUpgradeContainer.activeSelf);
+		Assert.False(upgrade.MaxUpgradeContainer.activeSelf);
+		Assert.Equal("500", Field<UILabel>(upgrade.mCostPanel, "mCost").text);
+		Assert.Equal(module.FullContextStr, upgrade.mPathComponent.Path);
+	}
+
+	[Fact]
+	public void TheItemSelectorsCardReplacesItsLoadingCardAndItsQuickEquipChoosesTheItem()
+	{
+		StartToBaseView();
+		UIManager.Inst.QueueDialog("ItemSelector", "UIAssets/Prefabs/ItemSelector/ItemSelector.prefab",
+			Call<GameObject>.Make(g => g.GetComponent<HandheldItemSelectorDialog>().Init("items", new[] { "objects.LAS_01", "objects.LAS_02" })));
+		GameObject selector = Dialog("ItemSelector");
+		Assert.True(Until(() => selector.GetComponentsInChildren<HandheldItemSelectCard>(true).Length > 0));
+		HandheldItemSelectCard card = selector.GetComponentsInChildren<HandheldItemSelectCard>(true)[0];
+		Assert.Equal("LAS", card.CategoryName);
+		// The highest level the server says is developed (2) is the one to equip.
+		Assert.True(Field<SimpleButton>(card, "m_QuickEquipButton").gameObject.activeSelf);
+		Assert.True(Field<GameObject>(card, "m_QuickEquipContainer").activeSelf);
+		card.OnQuickEquip();
+		Assert.True(Until(() => selector.GetComponentsInChildren<HandheldItemSelectCard>(true).Length == 0));
+	}
+
+	// The HUD's ship factory button pressed: the hull's panel.
+	private static SFHullSelectorStatsPanel OpenShipFactory()
+	{
+		Bar<DesktopBottomLeftController>().OnShipFactoryButtonPress();
+		SFHullSelectorStatsPanel hull = Dialog("ShipFactory").GetComponent<SFHullSelectorStatsPanel>();
+		Engine.RunFrame(Host.FRAME_SECONDS);
+		return hull;
+	}
+
+	[Fact]
+	public void TheShipFactoryFromTheHudOffersTheHullsPrerequisitesRefreshesAsTheyCompleteAndBuilds()
+	{
+		StartToBaseView();
+		SFHullSelectorStatsPanel hull = OpenShipFactory();
+		// The blueprint a piece short comes first; the research waits.
+		BuyBlueprint blueprint = Field<BuyBlueprint>(hull, "mBlueprint");
+		Assert.True(blueprint.gameObject.activeSelf);
+		Assert.Equal("2/3", Field<UILabel>(blueprint, "mPieces").text);
+		Assert.False(Field<ResearchItem>(hull, "mResearch").gameObject.activeSelf);
+		Assert.False(Field<GameObject>(hull, "mCanBuildContainer").activeSelf);
+
+		bool completed = false;
+		hull.OnBlueprintCompleted += () => completed = true;
+		mF.Server.AddBlueprintPiece(Config.Inst.USER_ID);
+		Assert.True(Until(() => completed));
+		Assert.False(blueprint.gameObject.activeSelf);
+
+		// Opened again, the research is what the hull still needs; done, the hull can be built.
+		hull.GetComponent<DialogController>().Close();
+		hull = OpenShipFactory();
+		ResearchItem research = Field<ResearchItem>(hull, "mResearch");
+		Assert.True(research.gameObject.activeSelf);
+		Assert.Equal("Hull research", Field<UILabel>(research, "mName").text);
+		mF.Server.CompleteHullResearch(Config.Inst.USER_ID);
+		Assert.True(Until(() => Field<GameObject>(hull, "mCanBuildContainer").activeSelf));
+		Assert.False(research.gameObject.activeSelf);
+
+		hull.OnSelectShipPressed();
+		Assert.False(Field<MultiStateButton>(hull, "mBuildButton").ButtonEnabled);
+	}
+}
