@@ -134,8 +134,12 @@ public class FromStartBaseTests : FromTheStart
 		Assert.IsType<PlanetView>(RootView.Inst.CurrentView);
 		bottomRight.OnSectorButtonPress();
 		Assert.True(Until(() => RootView.Inst.CurrentView is SectorView && !RootView.Inst.IsLoadingView));
+		// The bars follow the view: only the current view's button is active.
+		Assert.Equal("active", Field<MultiStateButton>(bottomRight, "SectorButton").CurrentState);
+		Assert.Equal("protected-normal", Field<MultiStateButton>(bottomRight, "BaseButton").CurrentState);
 		bottomRight.OnBaseButtonPress();
 		Assert.True(Until(GameHost.Host.InBaseView));
+		Assert.Equal("normal", Field<MultiStateButton>(bottomRight, "SectorButton").CurrentState);
 
 		// Each coin button opens the store at most once a second.
 		foreach (System.Action coins in new System.Action[] { topLeft.OnCoinButtonPress, topCentre.OnCoinsButtonPressed })
