@@ -10,7 +10,7 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		private static readonly List<GameObject> sLive = new List<GameObject>();
-		private readonly List<Component> mComponents = new List<Component>();
+		internal readonly List<Component> mComponents = new List<Component>();
 		private readonly Transform mTransform;
 		private bool mActiveSelf = true;
 
@@ -203,6 +203,11 @@ namespace UnityEngine
 				}
 			}
 			return c;
+		}
+
+		public Component GetComponent(Type type)
+		{
+			return mComponents.Find(c => type.IsInstanceOfType(c) && !c.mDestroyed);
 		}
 
 		public T GetComponent<T>() where T : Component

@@ -9,7 +9,6 @@ using Game.Utils;
 using Lib.Core.Logging;
 using Lib.Core.Process;
 using Lib.Core.Utils;
-using Lib.Engine.Components;
 using Lib.Engine.Entity.UI.UIManagement;
 using Lib.Engine.GameData;
 using Lib.Engine.Utils;
@@ -42,23 +41,13 @@ namespace Game.UIControllers
 		}
 
 		/// <summary>
-		/// Opens the player settings dialog on the named tab; the context paths that its prefab
-		/// leaves empty point at the player's info.
+		/// Opens the player settings dialog on the named tab, pointed at the player's info.
 		/// </summary>
 		public void SpawnPlayerSettings(string tab)
 		{
 			log.Info("SpawnPlayerSettings: ", tab);
 			ObjectController info = RootView.Inst.BaseControl.GetMainBaseObject("PlayerInfo");
-			Spawn(DialogTags.PLAYER_SETTINGS_DIALOG, Call<GameObject>.Make(g =>
-			{
-				foreach (ContextPathComponent path in g.GetComponentsInChildren<ContextPathComponent>(true))
-				{
-					if (path.Path.Length == 0)
-					{
-						path.Path = "/" + info.FullContextStr;
-					}
-				}
-			}));
+			Spawn(DialogTags.PLAYER_SETTINGS_DIALOG, Call<GameObject>.Make(g => g.SetContext(info.FullContextStr)));
 		}
 
 		/// <summary>

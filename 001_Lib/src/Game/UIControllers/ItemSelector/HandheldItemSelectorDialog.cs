@@ -1,7 +1,6 @@
 using Game.UIControllers.Common.ScrollingCardDialog;
 using Game.UIControllers.ItemSelector.Components;
 using Lib.Engine.GameData;
-using UnityEngine;
 
 namespace Game.UIControllers.ItemSelector
 {
@@ -12,16 +11,6 @@ namespace Game.UIControllers.ItemSelector
 	/// </summary>
 	public class HandheldItemSelectorDialog : ScrollingCardDialogController
 	{
-		private const string CARD_PREFAB = "UIAssets/Prefabs/ItemSelector/HandheldItemSelectCard";
-		private const string LOADING_CARD_PREFAB = "UIAssets/Prefabs/ItemSelector/LoadingCard";
-
-		protected override void Awake()
-		{
-			mScrollingCardPrefab = (GameObject)Resources.Load(CARD_PREFAB, typeof(GameObject));
-			mLoadingCardPrefab = (GameObject)Resources.Load(LOADING_CARD_PREFAB, typeof(GameObject));
-			base.Awake();
-		}
-
 		/// <summary>
 		/// Shows a card for each item ("objects.&lt;id&gt;"), the scroll position kept in the client
 		/// settings under the dialog's key.

@@ -45,7 +45,7 @@ namespace Game.UIControllers.ChatDialog.Components
         private UIScrollView ScrollView = null;
 
         [SerializeField]
-        private string RowPrefab = "UIAssets/Prefabs/ChatDialog/ChatRow.prefab";
+        private GameObject RowPrefab = null;
         [SerializeField]
         private int MaxMessages = 50;
         [SerializeField]
@@ -81,7 +81,6 @@ namespace Game.UIControllers.ChatDialog.Components
         private readonly HashSet<string> mIgnoredPlayers = new HashSet<string>();
         private readonly Dictionary<ChatChannelType, ChatTab> mTabs = new Dictionary<ChatChannelType, ChatTab>();
         private ChatTab mActiveTab;
-        private GameObject mRowPrefab;
 
         /// <summary>
         /// Opens the chat in the HUDChat layer, unless it is open.
@@ -99,7 +98,6 @@ namespace Game.UIControllers.ChatDialog.Components
         /// </summary>
         private void Start()
         {
-            mRowPrefab = (GameObject)Resources.Load(RowPrefab, typeof(GameObject));
             mTabs[ChatChannelType.Planet] = new ChatTab(this, ChatChannelType.Planet, PlanetTabAlert, AlertFadeTime, MaxMessages);
             mTabs[ChatChannelType.Sector] = new ChatTab(this, ChatChannelType.Sector, SectorTabAlert, AlertFadeTime, MaxMessages);
             mTabs[ChatChannelType.Group] = new ChatTab(this, ChatChannelType.Group, GroupTabAlert, AlertFadeTime, MaxMessages);
@@ -224,7 +222,7 @@ namespace Game.UIControllers.ChatDialog.Components
                     return;
                 }
             }
-            ChatRowController row = ((GameObject)Instantiate(mRowPrefab, Vector3.zero, Quaternion.identity)).GetComponent<ChatRowController>();
+            ChatRowController row = ((GameObject)Instantiate(RowPrefab, Vector3.zero, Quaternion.identity)).GetComponent<ChatRowController>();
             AddRow(row);
             row.SetData(msg, mActiveTab.Channel);
         }

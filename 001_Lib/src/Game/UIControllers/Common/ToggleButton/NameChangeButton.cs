@@ -3,18 +3,13 @@ using UnityEngine;
 namespace Game.UIControllers.Common.ToggleButton
 {
 	/// <summary>
-	/// The rename button beside the player's name input (the input among its parent's children):
-	/// the name in the input is a proposal while it differs from the input's default text (the name
-	/// the server has).
+	/// The rename button beside the player's name input: the name in the input is a proposal while
+	/// it differs from the input's default text (the name the server has).
 	/// </summary>
 	public class NameChangeButton : MonoBehaviour
 	{
+		[SerializeField]
 		private UIInput mInput = null;
-
-		private void Awake()
-		{
-			mInput = transform.parent.gameObject.GetComponentsInChildren<UIInput>(true)[0];
-		}
 
 		public bool IsProposedNameDifferent
 		{
