@@ -1,30 +1,15 @@
 using System.Collections.Generic;
 using Game.UIControllers.PersistentBaseHUD.Components;
-using UIControllers.PersistentBaseHUD.Components.Desktop;
 using UnityEngine;
 
 namespace Game.UIControllers.PersistentBaseHUD
 {
 	/// <summary>
 	/// The persistent HUD: its parts hang under one child object a screen anchor, named after the
-	/// anchor ("TopLeft", ...): the desktop bars, and the missions button that shows the target
-	/// mission.
+	/// anchor ("TopLeft", ...).
 	/// </summary>
 	public class BaseHudController : MonoBehaviour
 	{
-		[SerializeField]
-		private DesktopTopLeftController TopLeft;
-		[SerializeField]
-		private DesktopTopCentreController TopCentre;
-		[SerializeField]
-		private DesktopTopRightController TopRight;
-		[SerializeField]
-		private DesktopBottomLeftController BottomLeft;
-		[SerializeField]
-		private DesktopBottomRightController BottomRight;
-		[SerializeField]
-		private DesktopMissionsHUDButton MissionsButton;
-
 		public enum AnchorPoint
 		{
 			TopLeft,
