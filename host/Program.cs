@@ -2,13 +2,16 @@
 // process (free ports of 127.0.0.1), runs the game's startup against it to the base view, prints
 // the client's log, and stops the stand-in. Exit code 0 once the base view is up, 1 if the game
 // quit or didn't get there in time. Against a stand-in started on its own
-// (`dotnet run --project stubs/GameServer`): --status URL --gateway PORT --combat PORT --cert FILE.
+// (`dotnet run --project stubs/GameServer`): --status URL --gateway PORT --combat PORT --cert FILE
+// (the certificate file it writes); the game then runs on after the base view until an empty
+// line or the end of the input.
 // The player is a new guest, or with --guest-token TOKEN the guest of that token (each run prints
 // the guest token it played with).
 extern alias server;
 using System;
 using System.Collections.Generic;
 using System.Security.Cryptography.X509Certificates;
+using System.Threading;
 using server::GameServer;
 using UnityEngine;
 
@@ -47,7 +50,7 @@ namespace GameHost
 				statusUrl = options["--status"];
 				gatewayPort = int.Parse(options["--gateway"]);
 				combatPort = int.Parse(options["--combat"]);
-				certificate = X509Certificate2.CreateFromPemFile(options["--cert"]);
+				certificate = X509CertificateLoader.LoadCertificateFromFile(options["--cert"]);
 			}
 			else
 			{
@@ -63,6 +66,25 @@ namespace GameHost
 				bool ready = Host.RunUntil(Host.InBaseView, STARTUP_TIMEOUT_SECONDS);
 				Console.WriteLine(ready ? "Base view reached: player " + Game.Config.Inst.USER_ID : "Base view not reached" + (Application.quitRequested ? " (the game quit)" : " in " + STARTUP_TIMEOUT_SECONDS + " seconds"));
 				Console.WriteLine("Guest token: " + PlayerPrefs.GetString(GUEST_TOKEN_PREF, guestToken));
+				if (ready && server == null)
+				{
+					Console.WriteLine("Running; an empty line quits");
+					bool quit = false;
+					new Thread(delegate()
+					{
+						string line;
+						while ((line = Console.ReadLine()) != null && line.Trim().Length > 0)
+						{
+						}
+						quit = true;
+					}) { IsBackground = true }.Start();
+					// Frames are the game's clock: run on at their pace in real time.
+					while (!quit && !Application.quitRequested)
+					{
+						Engine.RunFrame(Host.FRAME_SECONDS);
+						Thread.Sleep((int)(Host.FRAME_SECONDS * 1000));
+					}
+				}
 				Engine.Quit();
 				return ready ? 0 : 1;
 			}

@@ -35,6 +35,55 @@ public class FromStartBasicsTests : FromTheStart
 		return dialog.GetComponent<GenericPopupDialogController>();
 	}
 
+	/// <summary>The host's input: each line is given once its step has run.</summary>
+	private class Steps : System.IO.TextReader
+	{
+		private readonly Queue<System.Func<string>> mSteps;
+
+		public Steps(params System.Func<string>[] steps)
+		{
+			mSteps = new Queue<System.Func<string>>(steps);
+		}
+
+		public override string ReadLine()
+		{
+			return mSteps.Count > 0 ? mSteps.Dequeue()() : null;
+		}
+	}
+
+	[Fact]
+	public void TheHostAgainstAServerOnItsOwnTakesItsCertificateFileAndRunsOnUntilAnEmptyLine()
+	{
+		string cert = System.IO.Path.GetTempFileName();
+		System.IO.File.WriteAllText(cert, mF.Server.Certificate.ExportCertificatePem());
+		string battle = null;
+		bool recorded = false;
+		System.IO.TextReader input = System.Console.In;
+		System.Console.SetIn(new Steps(
+			() =>
+			{
+				battle = mF.Server.AttackBase(Config.Inst.USER_ID, "raider", "frigate,frigate");
+				System.Threading.SpinWait.SpinUntil(() => RootView.Inst.BaseInCombat, 20000);
+				return "attacked";
+			},
+			() =>
+			{
+				System.Threading.SpinWait.SpinUntil(() => !RootView.Inst.BaseInCombat && Host.InBaseView(), 20000);
+				recorded = Context.Root.Exists("battleLog." + battle) != null;
+				return "";
+			}));
+		try
+		{
+			Assert.Equal(0, Program.Main(new[] { "--status", mF.Server.StatusUrl, "--gateway", mF.Server.GatewayPort.ToString(), "--combat", mF.Server.Combat.Port.ToString(), "--cert", cert }));
+		}
+		finally
+		{
+			System.Console.SetIn(input);
+			mGame = Game.Game.Inst;
+		}
+		Assert.True(recorded, "the battle played in the running client and it went back to the base");
+	}
+
 	[Fact]
 	public void TheServersBroadcastPopupShowsItsMessage()
 	{

@@ -1,5 +1,7 @@
 extern alias server;
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using Game;
 using Game.Accounts;
 using Game.Controllers;
@@ -16,7 +18,9 @@ using Lib.Engine.Descriptor;
 using Lib.Engine.Entity.UI.UIManagement;
 using Lib.Engine.GameData;
 using Lib.Engine.Graphics;
+using Lib.Engine.Graphics.Fx;
 using server::GameServer;
+using UnityEngine;
 using Xunit;
 
 // The jobs of battles from the program's start: the stand-in attacks the player's base, the
@@ -68,6 +72,13 @@ public class FromStartCombatTests : FromTheStart
 	[Fact]
 	public void AnAttackOnTheBaseIsFoughtInTheCombatViewAndEndsBackInTheBaseWithItsResult()
 	{
+		List<string> exceptions = new List<string>();
+		int thread = Environment.CurrentManagedThreadId;
+		Application.LogCallback logged = (text, stack, type) =>
+		{
+			if (type == LogType.Exception && Environment.CurrentManagedThreadId == thread) exceptions.Add(text + stack);
+		};
+		Application.logMessageReceived += logged;
 		StartToBaseView();
 		string me = Config.Inst.USER_ID;
 
@@ -84,15 +95,22 @@ public class FromStartCombatTests : FromTheStart
 		Assert.Equal(me, log["defenderId"]);
 		Assert.Equal(0, log["attackerWon"]);
 
-		// Three raiders against one frigate: the base falls, and the raiders win a star.
+		// A carrier, a disruptor and three raiders against one frigate: the base falls, and the
+		// raiders win a star. The second battle's projectiles and squadron show as effects too.
 		string second;
-		combat = Attack("raider,raider,raider", "frigate", out second);
+		combat = Attack("carrier,disruptor,raider,raider,raider", "frigate", out second);
+		Ship carrier = ((CombatView)RootView.Inst.CurrentView).Ships.Find(s => s.ShipController.ServerIndex == 1);
+		Assert.True(Until(() => carrier.Strikers.Count == 1 && carrier.Strikers.First().GetSwarm() != null), "the squadron's swarm");
+		FxSwarm swarm = carrier.Strikers.First().GetSwarm();
+		Assert.True(Until(() => Gfx.Inst.FxManager.GetNumObjects() > 1 + swarm.Count), "the shots beside the swarm");
 		Assert.True(Until(() => Equals(1, Context.Root[CombatStarsGroup.NumStarsContextString])), "a star");
 		Assert.True(Until(Host.InBaseView));
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions.Take(3)));
 		Assert.Equal(0, combat.BattleOutcome);
 		string raider = Context.Root.Get("battleLog." + second)["attackerId"] as string;
 		Assert.Equal(1, BattleResultManager.Inst.GetNumOfSucessfullAttacksByOpponentAgainstPlayer(raider));
 		Assert.Equal(raider, BattleResultManager.Inst.GetNemisis());
+		Application.logMessageReceived -= logged;
 	}
 
 	[Fact]

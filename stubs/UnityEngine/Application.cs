@@ -2,6 +2,7 @@
 // Resources.Load looks for its Resources folder; the host and the tests set it.
 // persistentDataPath is a folder of this run under the system's temp folder. ExternalCall and
 // OpenURL hand their calls to Browser (the page around the player). Quit only sets quitRequested.
+// logMessageReceived hears what Debug logs.
 using System;
 using System.IO;
 
@@ -53,6 +54,20 @@ namespace UnityEngine
 		}
 
 		public static bool quitRequested { get; set; }
+
+		public delegate void LogCallback(string condition, string stackTrace, LogType type);
+
+		/// <summary>Each line that Debug logs, as it is logged.</summary>
+		public static event LogCallback logMessageReceived;
+
+		internal static void Logged(string condition, string stackTrace, LogType type)
+		{
+			LogCallback received = logMessageReceived;
+			if (received != null)
+			{
+				received(condition, stackTrace, type);
+			}
+		}
 
 		/// <summary>The device's language: English unless the host or a test sets another.</summary>
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;

@@ -317,6 +317,8 @@ namespace Game
 			TakeDown(ref mGameCamera, ref mGameRenderAction);
 			TakeDown(ref mBackgroundCamera, ref mBackgroundRenderAction);
 			TakeDown(ref mBackgroundPlanetCamera, ref mBackgroundPlanetRenderAction);
+			// The viewports' atlas instances went with the render actions: the effects drop theirs.
+			Gfx.Inst.FxManager.Reset();
 			base.Dispose();
 		}
 

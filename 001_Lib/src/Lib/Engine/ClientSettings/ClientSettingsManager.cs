@@ -77,9 +77,11 @@ namespace Lib.Engine.ClientSettings
 			}
 		}
 
+		/// <summary>False for a key that is not set, or none (a dialog without its settings paths).</summary>
 		public bool TryGetSetting(string key, out float value)
 		{
-			return mSettings.TryGetValue(key, out value);
+			value = 0f;
+			return key != null && mSettings.TryGetValue(key, out value);
 		}
 
 		private void Set(string key, float value)
