@@ -97,6 +97,10 @@ public class FromStartBaseTests : FromTheStart
 		DesktopTopLeftController topLeft = Bar<DesktopTopLeftController>();
 		DesktopTopCentreController topCentre = Bar<DesktopTopCentreController>();
 		DesktopTopRightController topRight = Bar<DesktopTopRightController>();
+		// The bars start in the state of the view that they are made in: no exit-combat button,
+		// and the base button the active one.
+		Assert.False(Field<MultiStateButton>(topRight, "ExitCombatButton").gameObject.activeSelf);
+		Assert.Equal("protected-active", Field<MultiStateButton>(bottomRight, "BaseButton").CurrentState);
 		Tuple<System.Action, string>[] presses =
 		{
 			Tuple.Create<System.Action, string>(bottomLeft.OnStoreButtonPress, DialogTags.STORE_DIALOG),

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Game;
 using Game.Controllers.Base;
 using Game.Entity;
@@ -49,6 +50,12 @@ public class FromStartDialogsTests : FromTheStart
 		return RootView.Inst.HudController.gameObject.GetComponentsInChildren<T>(true)[0];
 	}
 
+	// The label of the popup's button.
+	private static string Label(GenericPopupDialogController popup, string button)
+	{
+		return popup.gameObject.GetComponentsInChildren<UILabel>(true).Single(l => l.gameObject.name == button).text;
+	}
+
 	// The HUD's avatar pressed.
 	private static PlayerProfileContent OpenProfile()
 	{
@@ -97,11 +104,14 @@ public class FromStartDialogsTests : FromTheStart
 		mF.Server.AddPlayer("Rival", 2000, RootView.Inst.HomePlanet, RootView.Inst.HomeSector + 1);
 		Assert.True(Until(() => info.CurrentContext.GetValueOrElse("xp", 0) == 60));
 		PlayerProfileContent profile = OpenProfile();
+		// One tab shows at a time: the profile at first, then each one clicked.
 		SettingTabGroup tabs = profile.GetComponent<SettingTabGroup>();
-		Assert.True(tabs.mProfile.activeSelf);
+		GameObject[] all = { tabs.mProfile, tabs.mFeed, tabs.mMissions, tabs.mSettings };
+		Assert.Equal(new[] { tabs.mProfile }, all.Where(t => t.activeSelf));
 		tabs.OnTabClicked(SettingTabGroup.Tabs.Settings);
-		Assert.True(tabs.mSettings.activeSelf);
-		Assert.False(tabs.mProfile.activeSelf);
+		Assert.Equal(new[] { tabs.mSettings }, all.Where(t => t.activeSelf));
+		tabs.OnTabClicked(SettingTabGroup.Tabs.Feed);
+		Assert.Equal(new[] { tabs.mFeed }, all.Where(t => t.activeSelf));
 
 		Assert.True(Until(() => Field<UILabel>(profile, "mSectorRank").text.Length > 0 && Field<UILabel>(profile, "mPlanetRank").text.Length > 0));
 		// The rival has more XP, on the player's planet only.
@@ -118,10 +128,22 @@ public class FromStartDialogsTests : FromTheStart
 		Assert.NotNull(UIManager.Inst.FindOpenDialog("NAME_CHANGE_ERROR"));
 		name.value = "Bea";
 		profile.OnNameChangedClicked();
-		Dialog("CHANGE_NAME").GetComponent<GenericPopupDialogController>().OnButtonClick("change");
+		GenericPopupDialogController popup = Dialog("CHANGE_NAME").GetComponent<GenericPopupDialogController>();
+		Assert.Equal("Change your name to Bea? This change is free.", popup.Body);
+		Assert.Equal("Free", Label(popup, "change"));
+		popup.OnButtonClick("change");
 		Assert.True(Until(() => name.defaultText == "Bea"));
 		Assert.Equal("Bea", info.CurrentContext.GetValueOrElse("name", ""));
 		Assert.Equal(0, info.CurrentContext.GetValueOrElse("isNameChangeFree", -1));
+
+		// The next rename costs the player type's price, in red with no coins counted.
+		name.value = "Cleo";
+		profile.OnNameChangedClicked();
+		popup = Dialog("CHANGE_NAME").GetComponent<GenericPopupDialogController>();
+		Assert.Equal("Change your name to Cleo?", popup.Body);
+		Assert.Equal("<color=#ff5959>100</color> coins", Label(popup, "change"));
+		popup.OnButtonClick("change");
+		Assert.True(Until(() => name.defaultText == "Cleo"));
 	}
 
 	[Fact]
@@ -200,9 +222,12 @@ public class FromStartDialogsTests : FromTheStart
 		UIManager.Inst.QueueDialog("ItemSelector", "UIAssets/Prefabs/ItemSelector/ItemSelector.prefab",
 			Call<GameObject>.Make(g => g.GetComponent<HandheldItemSelectorDialog>().Init("items", new[] { "objects.LAS_01", "objects.LAS_02" })));
 		GameObject selector = Dialog("ItemSelector");
-		Assert.True(Until(() => selector.GetComponentsInChildren<HandheldItemSelectCard>(true).Length > 0));
+		// Each card replaces its loading card; the lower level's title names the best one.
+		Assert.True(Until(() => selector.GetComponentsInChildren<HandheldItemSelectCard>(true).Length == 2));
 		HandheldItemSelectCard card = selector.GetComponentsInChildren<HandheldItemSelectCard>(true)[0];
 		Assert.Equal("LAS", card.CategoryName);
+		Assert.Equal(new[] { "Laser level 1 (best 2)", "Laser level 2" }, selector.GetComponentsInChildren<HandheldItemSelectCard>(true).Select(c => Field<UILabel>(c, "mTitleLabel").text).OrderBy(t => t));
+		Assert.Equal("EQUIP LEVEL 2", Field<SimpleButton>(card, "m_QuickEquipButton").Button.GetComponent<UILabel>().text);
 		// The highest level the server says is developed (2) is the one to equip.
 		Assert.True(Field<SimpleButton>(card, "m_QuickEquipButton").gameObject.activeSelf);
 		Assert.True(Field<GameObject>(card, "m_QuickEquipContainer").activeSelf);

@@ -104,10 +104,11 @@ public class FromStartMapsTests : FromTheStart
 		Assert.Equal(StandInServer.HOME_PLANET, view.MapId);
 		Assert.Equal(Vector2.zero, Focus(view));
 
-		// The second press: the camera glides to the base, at its user coordinates on the planet.
-		Context home = RootView.Inst.BaseControl.CurrentContext;
-		Vector2 baseOnMap = view.FromUserCoords(new Vector2(home.GetValueOrElse("x", 0), home.GetValueOrElse("y", 0)));
-		Assert.NotEqual(Vector2.zero, baseOnMap);
+		// The second press: the camera glides to the base, at the place on the planet that the
+		// server keeps for it (another player's base is elsewhere).
+		int[] place = mF.Server.BasePosition(Config.Inst.USER_ID);
+		Assert.NotEqual(place, mF.Server.BasePosition(mF.Server.AddPlayer("Vega", 0, StandInServer.HOME_PLANET, StandInServer.HOME_SECTOR)));
+		Vector2 baseOnMap = view.FromUserCoords(new Vector2(place[0], place[1]));
 		buttons.OnPlanetButtonPress();
 		Assert.True(Until(() => !view.ScrollCamera.IsLerping));
 		Assert.Equal(baseOnMap, Focus(view));

@@ -1,7 +1,8 @@
 // Part of the server stand-in (StandInServer.cs): the player's base, kept for the run as the
 // property lines of its instances (the lines that the base join "c" sends after "r").
-// - A new player's base: the player's info (instance = player id) with the home planet, its sector
-//   and the protection; the Missions object with its first mission active; and modules at grid
+// - A new player's base: the player's info (instance = player id) with its type (PlayerInfo, the
+//   record of a rename's cost), the home planet, its sector,
+//   the base's place on the planet (x, y) and the protection; the Missions object with its first mission active; and modules at grid
 //   cells (instance ids <player id>01, 02, ...): the headquarters, a ship factory, a mine and a
 //   power node, each with its type (a link to objects.<type> of the client's ClientCfg.txt).
 // - AddModule, SetProtection and SetMission change the kept base and send the lines to the player
@@ -28,6 +29,12 @@ namespace GameServer
 			Set(props, "i", playerId, "homePlanet", HOME_PLANET.ToString());
 			Set(props, "i", playerId, "homeSector", HOME_SECTOR.ToString());
 			Set(props, "i", playerId, "protection", "24");
+			Set(props, "s", playerId, "type", ">!/objects.PlayerInfo");
+			// Its place on the home planet (user coordinates: degrees around it, rows from the
+			// top), each base of the run 45 degrees on from the one before, a row lower each turn.
+			int n = mBaseProperties.Count;
+			Set(props, "i", playerId, "x", (n * 45 % 360).ToString(CultureInfo.InvariantCulture));
+			Set(props, "i", playerId, "y", (10 + n / 8).ToString(CultureInfo.InvariantCulture));
 			mModuleCount[playerId] = 0;
 			Set(props, "s", NextId(playerId), "kind", "Missions");
 			Set(props, "s", MissionsId(playerId), FIRST_MISSION + ".state", "active");
@@ -36,6 +43,16 @@ namespace GameServer
 			AddObject(props, NextId(playerId), "Module", "MOD_REB_MIN_01", 5, 11);
 			AddObject(props, NextId(playerId), "Module", "MOD_REB_NOD_01", 6, 9);
 			return props;
+		}
+
+		/// <summary>The place of the player's base on its home planet, in user coordinates (x, y).</summary>
+		public int[] BasePosition(string playerId)
+		{
+			lock (mLock)
+			{
+				Dictionary<string, string> props = mBaseProperties[playerId];
+				return new[] { Prop(props, playerId, "x", 0), Prop(props, playerId, "y", 0) };
+			}
 		}
 
 		/// <summary>The instance id of the player's Missions object (its first base object).</summary>

@@ -70,12 +70,12 @@ namespace Game
 		}
 
 		/// <summary>
-		/// Moves the camera to the player's base, at its user coordinates on the planet (the base's
-		/// "x" and "y").
+		/// Moves the camera to the player's base, at its user coordinates on the planet (the "x" and
+		/// "y" of the player's own base instance).
 		/// </summary>
 		public void ScrollToBase()
 		{
-			Context baseContext = RootView.Inst.BaseControl.CurrentContext;
+			Context baseContext = RootView.Inst.BaseControl.CurrentContext.Get(Config.Inst.USER_ID);
 			Vector2 userCoords = new Vector2(baseContext.GetValueOrElse("x", 0), baseContext.GetValueOrElse("y", 0));
 			mScrollCamera.LerpTo(FromUserCoords(userCoords), 0.5f);
 		}

@@ -7,7 +7,7 @@ namespace Game.Utils
 {
 	/// <summary>
 	/// The generic popup dialog: a title, a body and its buttons, each a child object named by the
-	/// button's id. A click on a button tells the popup's callback with that button's object and
+	/// button's id with its label (a UILabel) showing the button's text. A click on a button tells the popup's callback with that button's object and
 	/// closes the popup.
 	/// </summary>
 	public class GenericPopupDialogController : DialogController
@@ -55,7 +55,9 @@ namespace Game.Utils
 			mOnClick = onClick;
 			foreach (ButtonSetup b in buttons)
 			{
-				new GameObject(b.id).transform.SetParent(transform);
+				GameObject button = new GameObject(b.id);
+				button.transform.SetParent(transform);
+				button.AddComponent<UILabel>().text = Context.Root.Process(b.label ?? string.Empty);
 			}
 		}
 

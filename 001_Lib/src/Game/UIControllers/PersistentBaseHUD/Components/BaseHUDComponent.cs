@@ -4,8 +4,8 @@ using UnityEngine;
 namespace Game.UIControllers.PersistentBaseHUD.Components
 {
 	/// <summary>
-	/// The base of the persistent HUD's parts. On Start it runs Init, then hears from the root view
-	/// of every view switch (OnViewSwitch) and of the base going into or out of combat
+	/// The base of the persistent HUD's parts. On Start it runs Init, takes the current view's
+	/// state, then hears from the root view of every view switch (OnViewSwitch) and of the base going into or out of combat
 	/// (OnBaseCombat) until it is destroyed. A part made once the base's data is in (the HUD comes
 	/// with the base view) hears of it on Start.
 	/// </summary>
@@ -16,6 +16,11 @@ namespace Game.UIControllers.PersistentBaseHUD.Components
 			Init();
 			RootView.Inst.OnViewSwitch += OnViewSwitch;
 			RootView.Inst.OnBaseCombat += OnBaseCombat;
+			// The view the part is made in switched before it heard: it starts in that view's state.
+			if (RootView.Inst.CurrentView != null)
+			{
+				OnViewSwitch(RootView.Inst.CurrentViewType);
+			}
 			RefreshFullscreenButtonState();
 			if (RootView.Inst.BaseControl != null && RootView.Inst.BaseControl.InitialDataLoaded)
 			{
