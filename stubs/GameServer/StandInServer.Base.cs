@@ -1,8 +1,8 @@
 // Part of the server stand-in (StandInServer.cs): the player's base, kept for the run as the
 // property lines of its instances (the lines that the base join "c" sends after "r").
 // - A new player's base: the player's info (instance = player id) with its type (PlayerInfo, the
-//   record of a rename's cost), the home planet, its sector,
-//   the base's place on the planet (x, y) and the protection; the Missions object with its first mission active; and modules at grid
+//   record of a rename's cost), the home planet, its sector, the base's place on the planet (x, y)
+//   and the protection; the Missions object with its first mission active; and modules at grid
 //   cells (instance ids <player id>01, 02, ...): the headquarters, a ship factory, a mine and a
 //   power node, each with its type (a link to objects.<type> of the client's ClientCfg.txt).
 // - AddModule, SetProtection and SetMission change the kept base and send the lines to the player

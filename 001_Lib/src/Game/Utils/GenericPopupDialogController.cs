@@ -7,8 +7,8 @@ namespace Game.Utils
 {
 	/// <summary>
 	/// The generic popup dialog: a title, a body and its buttons, each a child object named by the
-	/// button's id with its label (a UILabel) showing the button's text. A click on a button tells the popup's callback with that button's object and
-	/// closes the popup.
+	/// button's id with its label (a UILabel) showing the button's text. A click on a button tells
+	/// the popup's callback with that button's object and closes the popup.
 	/// </summary>
 	public class GenericPopupDialogController : DialogController
 	{

@@ -5,8 +5,8 @@ namespace Game.UIControllers.PersistentBaseHUD.Components
 {
 	/// <summary>
 	/// The base of the persistent HUD's parts. On Start it runs Init, takes the current view's
-	/// state, then hears from the root view of every view switch (OnViewSwitch) and of the base going into or out of combat
-	/// (OnBaseCombat) until it is destroyed. A part made once the base's data is in (the HUD comes
+	/// state, then hears from the root view of every view switch (OnViewSwitch) and of the base
+	/// going into or out of combat (OnBaseCombat) until it is destroyed. A part made once the base's data is in (the HUD comes
 	/// with the base view) hears of it on Start.
 	/// </summary>
 	public class BaseHUDComponent : MonoBehaviour
