@@ -14,6 +14,7 @@ using Game.UIControllers.PersistentBaseHUD.Components;
 using Lib.Engine.Components;
 using Lib.Engine.Components.GUI;
 using Lib.Engine.Entity.UI.UIManagement;
+using Lib.Engine.Graphics;
 using server::GameServer;
 using UIControllers.PersistentBaseHUD.Components.Desktop;
 using UnityEngine;
@@ -57,7 +58,19 @@ public class FromStartBaseTests : FromTheStart
 	[Fact]
 	public void TheBaseViewShowsTheServersBaseAndAModuleItAddsLater()
 	{
+		int exceptions = 0;
+		Application.LogCallback logged = (text, stack, type) => exceptions += type == LogType.Exception ? 1 : 0;
+		Application.logMessageReceived += logged;
 		GameView view = BaseView();
+		// The home planet's full mesh took the LOD one's place; the sun is in its viewport.
+		Transform planet = Gfx.Inst.GetViewport("backgroundPlanet").Root.transform;
+		Assert.Equal(1, planet.childCount);
+		Assert.Equal("GameAssets/Planets/Terran01", planet.GetChild(0).name);
+		Assert.True(planet.GetChild(0).GetChild(0).gameObject.activeSelf);
+		Transform sun = Gfx.Inst.GetViewport("bg_smallstars").Root.transform;
+		Assert.Equal("GameAssets/Planets/Star01", sun.GetChild(sun.childCount - 1).name);
+		Application.logMessageReceived -= logged;
+		Assert.Equal(0, exceptions);
 		Assert.Equal(new[] { Id(3), Id(2), Id(4) }, view.ModuleEntityLayer.Children.OfType<Module>().Select(m => m.Id).ToArray());
 		Assert.Equal(3, view.Modules.Select(m => m.Pos).Distinct().Count());
 		Assert.Equal(view.Iso.cartGridToIsoCellCenter(new Vector2(8, 8), 4, 4), view.Modules.Single(m => m.Id == Id(2)).Pos);

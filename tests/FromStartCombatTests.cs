@@ -85,7 +85,16 @@ public class FromStartCombatTests : FromTheStart
 		string first;
 		CombatController combat = Attack("raider", "frigate,frigate", out first);
 		List<CombatShipController> ships = combat.Ships;
+		// Fought at the base: its headquarters, factory and mine stand at their cells.
+		Assert.Equal(CombatType.Fleet2Base, combat.BattleType);
+		Assert.Equal(0, Context.Root[CombatController.BATTLE_SETUP_DATA_CONTEXT_STR + ".isFvF"]);
+		Assert.Equal(1, Context.Root[CombatController.BATTLE_SETUP_DATA_CONTEXT_STR + ".isBaseDef"]);
+		CombatView view = (CombatView)RootView.Inst.CurrentView;
+		Assert.True(Until(() => view.Modules.Count == 3), "the modules show");
+		Assert.Equal("GameAssets/Planets/Terran01", Gfx.Inst.GetViewport("backgroundPlanet").Root.transform.GetChild(0).name);
+		Assert.Equal(view.Iso.serverToIsoCoords(10, 10), view.Modules.Find(m => m.Id == me + "02").Pos);
 		Assert.True(Until(() => Gfx.Inst.FxManager.GetNumObjects() > 0), "the shots show");
+		Assert.True(Until(() => combat.Modules.Exists(m => m.Health < 1f)), "a module's health falls");
 		Assert.True(Until(Host.InBaseView));
 		Assert.True(ships.Exists(s => s.IsPlayerOwnShip && s.Health < 1f) && ships.Exists(s => s.IsDead && !s.IsPlayerOwnShip), "health fell");
 		Assert.False(RootView.Inst.BaseInCombat);
@@ -95,10 +104,16 @@ public class FromStartCombatTests : FromTheStart
 		Assert.Equal(me, log["defenderId"]);
 		Assert.Equal(0, log["attackerWon"]);
 
-		// A carrier, a disruptor and three raiders against one frigate: the base falls, and the
-		// raiders win a star. The second battle's projectiles and squadron show as effects too.
+		// A carrier, a disruptor and three raiders against one frigate and a turret added to the
+		// base: the base falls, and the raiders win a star. The second battle's projectiles and
+		// squadron show as effects too, and the turret's cannon fires.
+		string turret = mF.Server.AddModule(me, "Module", "MOD_REB_TUR_01", 2, 2);
+		Assert.True(Until(() => ((GameView)RootView.Inst.CurrentView).Modules.Exists(m => m.Id == turret)));
 		string second;
 		combat = Attack("carrier,disruptor,raider,raider,raider", "frigate", out second);
+		Assert.True(Until(() => combat.Modules.Count == 4));
+		CombatTurretComponentController cannon = combat.FindObj<CombatTurretComponentController>(combat.GetComponentModuleInstanceId(uint.Parse(turret), 1).ToString());
+		Assert.True(Until(() => cannon.FireStatus == ComponentState.FireStatus.firing), "the turret fires");
 		Ship carrier = ((CombatView)RootView.Inst.CurrentView).Ships.Find(s => s.ShipController.ServerIndex == 1);
 		Assert.True(Until(() => carrier.Strikers.Count == 1 && carrier.Strikers.First().GetSwarm() != null), "the squadron's swarm");
 		FxSwarm swarm = carrier.Strikers.First().GetSwarm();
@@ -137,18 +152,18 @@ public class FromStartCombatTests : FromTheStart
 	{
 		StartToBaseView();
 		string battle;
-		// Carrier 1, disruptor 2 and raider 3 against my frigates 4 and 5 (the disruptor's and
-		// the raider's target).
-		CombatController combat = Attack("carrier,disruptor,raider", "frigate,frigate", out battle);
+		// Carrier 1 and raider 2 against the base's modules and my disruptor 3 (its target is the
+		// raider) and frigate 4.
+		CombatController combat = Attack("carrier,raider", "disruptor,frigate", out battle);
 		CombatView view = (CombatView)RootView.Inst.CurrentView;
 		List<float> stasis = new List<float>();
-		combat.GetShipFromBattleStateId(5).OnStatusModifiersUpdate += (type, left) =>
+		combat.GetShipFromBattleStateId(2).OnStatusModifiersUpdate += (type, left) =>
 		{
 			if (type == CombatController.STATUS_MODIFIERS.DEBUFF_STASIS.ToString()) stasis.Add(left);
 		};
-		CombatShipComponentController cannon = combat.GetShipFromBattleStateId(3).GetShipComponentByServerIndex(1);
+		CombatShipComponentController cannon = combat.GetShipFromBattleStateId(2).GetShipComponentByServerIndex(1);
 		Ship carrier = view.Ships.Find(s => s.ShipController.ServerIndex == 1);
-		Ship raider = view.Ships.Find(s => s.ShipController.ServerIndex == 3);
+		Ship raider = view.Ships.Find(s => s.ShipController.ServerIndex == 2);
 
 		Assert.True(Until(() => cannon.FireStatus == ComponentState.FireStatus.firing), "the raider's cannon fires");
 		Assert.Equal(CombatServer.RANGE, cannon.RangeMax);
@@ -164,7 +179,7 @@ public class FromStartCombatTests : FromTheStart
 
 		Assert.True(Until(() => carrier.Strikers.Count == 1), "the carrier's squadron shows");
 		CombatStrickerController wasp = Assert.Single(carrier.ShipController.Strikers);
-		Assert.Equal(4u, wasp.AttackingId);
+		Assert.Contains(combat.Modules, m => m.Id == wasp.AttackingId.ToString());
 		Assert.True(Until(() => wasp.Status == ComponentState.FireStatus.Flying));
 		Assert.True(Until(Host.InBaseView));
 	}

@@ -3,13 +3,16 @@ using System;
 using System.Linq;
 using Game;
 using Game.Controllers.Meta;
+using Game.Controllers.Meta.Sector;
 using Game.Entity;
 using Game.Entity.Meta;
 using Game.UIControllers.PersistentBaseHUD;
 using Game.Utils;
+using Game.Visual;
 using GameHost;
 using Lib.Engine.Entity.UI.UIManagement;
 using Lib.Engine.GameData;
+using Lib.Engine.Graphics;
 using server::GameServer;
 using UIControllers.PersistentBaseHUD.Components.Desktop;
 using UnityEngine;
@@ -70,6 +73,26 @@ public class FromStartMapsTests : FromTheStart
 		Assert.IsType<MetaFleet>(f8);
 		Assert.Equal(new Vector2(350, 430), f8.Pos);
 
+		// The star and its two planets have their meshes at their places in the background planet
+		// viewport; each turns by its rotation speed, a planet lit from it toward its orbit point.
+		SectorStarController star = view.Controller.FindObj<SectorStarController>("s100");
+		SectorPlanetController p103 = view.Controller.FindObj<SectorPlanetController>("p103"), p105 = view.Controller.FindObj<SectorPlanetController>("p105");
+		Assert.True(Until(() => star.Mesh != null && p103.Mesh != null && p105.Mesh != null));
+		PlanetMesh[] meshes = { star.Mesh, p103.Mesh, p105.Mesh };
+		MetaObjectController[] objects = { star, p103, p105 };
+		for (int frame = 0; frame < 2; frame++)
+		{
+			Engine.RunFrame(1f);
+			for (int i = 0; i < 3; i++)
+			{
+				Assert.Same(Gfx.Inst.GetViewport("backgroundPlanet").Root.transform, meshes[i].Root.transform.parent);
+				Assert.True((Vector3)objects[i].Pos == meshes[i].Root.transform.position);
+				Assert.Equal(Quaternion.AngleAxis(Time.time * meshes[i].PlanetParams.SectorRotationSpeed, Vector3.forward), meshes[i].Root.transform.localRotation);
+			}
+		}
+		Assert.NotEqual(meshes[0].PlanetParams.SectorRotationSpeed, meshes[1].PlanetParams.SectorRotationSpeed);
+		Assert.True(new Vector3(-0.8f, 0.6f, 0) == p103.Mesh.LightDirection && Vector3.right == p105.Mesh.LightDirection);
+
 		// The map's user coordinates: cells of 10, y from the top.
 		Assert.Equal(new Vector2(35, 37), view.ToUserCoords(f8.Pos));
 		Assert.Equal(f8.Pos, view.FromUserCoords(new Vector2(35, 37)));
@@ -90,10 +113,11 @@ public class FromStartMapsTests : FromTheStart
 		view.BookmarkObject(home);
 		Assert.Equal("A bookmark for 100,30,40 already exists.", ClosePopup("DUPLICATE_BOOKMARK"));
 
-		// The base button leads back, leaving the map.
+		// The base button leads back, leaving the map; the meshes go with it.
 		buttons.OnBaseButtonPress();
 		Assert.True(Until(Host.InBaseView));
 		Assert.True(mF.Capture.Has("SendSectorMessage[100] x"));
+		Assert.True(meshes.All(m => m.IsDisposed && m.Root == null));
 	}
 
 	[Fact]

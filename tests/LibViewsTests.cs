@@ -96,7 +96,7 @@ public class LibViewsTests : IClassFixture<CommsFixture>, IDisposable
 		Context.Root["objects.node.descriptor"] = "module/MOD_REB_NOD_01/descriptor.txt";
 		Context.Root["objects.terra.meshBase"] = "planets/terra";
 		BaseController bc = new BaseController();
-		bc.CurrentContext["planetType"] = "terra";
+		bc.CurrentContext[Config.Inst.USER_ID + ".planetType"] = "terra";
 		bc.CreateBaseObject("missions", "Missions");
 		BaseObject(bc, "far", "mine", 15, 15);
 		BaseObject(bc, "near", "mine", 2, 2);

@@ -12,7 +12,12 @@
 //   the target in stasis (it neither moves nor fires) for 400 ms, renewed by each hit. Each
 //   ship's state carries its weapon (slot 1: cannon, hangar or stasisProjector) with its fire
 //   status and range. A base's minefield (CreateBattle with its ids) lies at (0, 0) and goes off
-//   under the first attacking ship within 300 of it, hitting it for 200. Once a side is gone (or
+//   under the first attacking ship within 450 of it, hitting it for 200. A battle at a base
+//   (CreateBattle with its modules) holds the base's modules on the second side, in the
+//   defender's basestate: each stands at its cells' centre (the client's combat view draws a cell
+//   as one server unit), is taken as a target as a ship is, and is destroyed at 0 health; a turret
+//   fires its cannon (slot 1, "turretCannon") at the nearest attacker in range. Once a side (its
+//   ships and modules) is gone (or
 //   the time is up), two quiet ticks for the last hits to play out and then the end (mapId and
 //   battleLog), with each player's outcome (1 won, 0 lost), after which the link is closed; for
 //   a battle handed over with CreateBattle's onEnded, once the client has closed it, and the
@@ -56,12 +61,16 @@ namespace GameServer
 		public const float STRIKER_SPEED = 200f;
 		public const uint STASIS = 400;
 		public const uint SQUADRON_IDS = 1000;
-		public const float MINE_RADIUS = 300f;
+		/// <summary>Beyond the range of an attacker that has come to fire at the base.</summary>
+		public const float MINE_RADIUS = 450f;
+		public const string TURRET = "MOD_REB_TUR_01";
+		public const string TURRET_WEAPON = "turretCannon";
 		public const float MINE_DAMAGE = 200f;
 
 		private readonly CalvoLio mModel = new CalvoLio();
 		private readonly Dictionary<string, GPCombatCreateBattleRequest> mRequests = new Dictionary<string, GPCombatCreateBattleRequest>();
 		private readonly Dictionary<string, string[]> mMinefields = new Dictionary<string, string[]>();
+		private readonly Dictionary<string, BaseModule[]> mModules = new Dictionary<string, BaseModule[]>();
 		private readonly Dictionary<string, Action<List<string>>> mOnEnded = new Dictionary<string, Action<List<string>>>();
 		private readonly List<TcpClient> mClients = new List<TcpClient>();
 		private TcpListener mListener;
@@ -99,19 +108,28 @@ namespace GameServer
 		/// </summary>
 		public void CreateBattle(GPCombatCreateBattleRequest request)
 		{
-			CreateBattle(request, new string[0], null);
+			CreateBattle(request, new string[0], new BaseModule[0], null);
+		}
+
+		/// <summary>A module of the defender's base in a battle at it: its instance id, type, cell and size in cells.</summary>
+		public class BaseModule
+		{
+			public uint Id;
+			public string TypeId;
+			public int GridX, GridY, Size;
 		}
 
 		/// <summary>
-		/// The same for a battle at a base with minefields (their ids); onEnded is told, once the
-		/// end is sent, which of them went off.
+		/// The same for a battle at a base with minefields (their ids) and modules; onEnded is told,
+		/// once the end is sent, which of the minefields went off.
 		/// </summary>
-		public void CreateBattle(GPCombatCreateBattleRequest request, string[] minefields, Action<List<string>> onEnded)
+		public void CreateBattle(GPCombatCreateBattleRequest request, string[] minefields, BaseModule[] modules, Action<List<string>> onEnded)
 		{
 			lock (mRequests)
 			{
 				mRequests[request.battleId] = request;
 				mMinefields[request.battleId] = minefields;
+				mModules[request.battleId] = modules;
 				mOnEnded[request.battleId] = onEnded;
 			}
 		}
@@ -158,18 +176,20 @@ namespace GameServer
 					}
 					GPCombatCreateBattleRequest battleRequest;
 					string[] minefields;
+					BaseModule[] modules;
 					Action<List<string>> onEnded;
 					lock (mRequests)
 					{
 						mRequests.TryGetValue(command.connect.battleId, out battleRequest);
 						mMinefields.TryGetValue(command.connect.battleId, out minefields);
+						mModules.TryGetValue(command.connect.battleId, out modules);
 						mOnEnded.TryGetValue(command.connect.battleId, out onEnded);
 					}
 					if (battleRequest == null)
 					{
 						return;
 					}
-					Battle battle = new Battle(battleRequest, minefields);
+					Battle battle = new Battle(battleRequest, minefields, modules);
 					Send(stream, battle.Desc());
 					while (true)
 					{
@@ -280,6 +300,8 @@ namespace GameServer
 			/// <summary>Battle time left in stasis, and the stasis time a hit gave since the last state.</summary>
 			public uint StasisLeft, StasisSent;
 			public Squadron Squadron;
+			/// <summary>The base module this is, null for a ship.</summary>
+			public BaseModule Module;
 		}
 
 		private class Squadron
@@ -308,7 +330,7 @@ namespace GameServer
 			/// <summary>The minefields that went off, in order.</summary>
 			public readonly List<string> SpentMinefields = new List<string>();
 
-			public Battle(GPCombatCreateBattleRequest request, string[] minefields)
+			public Battle(GPCombatCreateBattleRequest request, string[] minefields, BaseModule[] modules)
 			{
 				mMinefields.AddRange(minefields);
 				mRequest = request;
@@ -316,6 +338,10 @@ namespace GameServer
 				mUsers[1] = int.Parse(request.p2);
 				AddFleet(0, request.f1, request.h1Specified ? float.Parse(request.h1) : DEFAULT_HEALTH);
 				AddFleet(1, request.f2, request.h2Specified ? float.Parse(request.h2) : DEFAULT_HEALTH);
+				foreach (BaseModule m in modules)
+				{
+					mShips.Add(new Ship { Id = m.Id, Side = 1, TypeId = m.TypeId, Module = m, X = m.GridX + m.Size / 2f, Y = m.GridY + m.Size / 2f, Health = DEFAULT_HEALTH, MaxHealth = DEFAULT_HEALTH });
+				}
 			}
 
 			/// <summary>
@@ -349,7 +375,7 @@ namespace GameServer
 					FleetDesc fleet = new FleetDesc { ownerID = (uint)mUsers[side] };
 					foreach (Ship s in mShips)
 					{
-						if (s.Side == side)
+						if (s.Side == side && s.Module == null)
 						{
 							ShipDesc sd = new ShipDesc();
 							sd.entity = new CombatEntityDesc { typeId = s.TypeId, health = s.MaxHealth };
@@ -385,7 +411,7 @@ namespace GameServer
 						{
 							if (s.Side == side)
 							{
-								players[side].fleetstate.shipstates.Add(ShipStateOf(s, true));
+								AddState(players[side], s, true);
 							}
 						}
 					}
@@ -402,7 +428,7 @@ namespace GameServer
 				List<Ship> changed = new List<Ship>();
 				foreach (Ship s in mShips)
 				{
-					if (!s.Alive)
+					if (!s.Alive || s.Module != null && s.TypeId != TURRET)
 					{
 						continue;
 					}
@@ -422,6 +448,10 @@ namespace GameServer
 					float dist = (float)Math.Sqrt(dx * dx + dy * dy);
 					if (dist > RANGE)
 					{
+						if (s.Module != null)
+						{
+							continue;
+						}
 						float step = Math.Min(SPEED, dist - RANGE);
 						s.X += dx / dist * step;
 						s.Y += dy / dist * step;
@@ -456,7 +486,7 @@ namespace GameServer
 				Mines(players, changed);
 				foreach (Ship c in changed)
 				{
-					players[c.Side].fleetstate.shipstates.Add(ShipStateOf(c, false));
+					AddState(players[c.Side], c, false);
 				}
 				int winner = Winner();
 				if ((winner >= 0 || mBattleTime == 0) && mEndTicks-- <= 0)
@@ -484,7 +514,7 @@ namespace GameServer
 					players[target.Side].strikersstates.Add(new StrikersState { id = target.Squadron.Id, hit = StrikersState.StrikersHitState.PARENT_DEATH, health = 0f });
 					target.Squadron = null;
 				}
-				if (!target.Alive && target.Side == 1 && mStars < 3)
+				if (!target.Alive && target.Side == 1 && target.Module == null && mStars < 3)
 				{
 					players[0].starstates.Add(new Star { id = ++mStars });
 				}
@@ -560,6 +590,33 @@ namespace GameServer
 				return players;
 			}
 
+			/// <summary>A ship's state to its player's fleet state, a module's to its base state.</summary>
+			private void AddState(PlayerState player, Ship s, bool full)
+			{
+				if (s.Module == null)
+				{
+					player.fleetstate.shipstates.Add(ShipStateOf(s, full));
+					return;
+				}
+				ModuleState ms = new ModuleState();
+				ms.entity = new CombatEntityState { serverInd = s.Id, health = s.Health / s.MaxHealth };
+				if (full)
+				{
+					ms.entity.typeId = s.TypeId;
+					ms.gridX = s.Module.GridX;
+					ms.gridY = s.Module.GridY;
+				}
+				if (s.TypeId == TURRET)
+				{
+					ms.entity.components.Add(new ComponentState { index = 1, slotid = "1", componentid = TURRET_WEAPON, fire = s.Alive ? s.Fire : ComponentState.FireStatus.OFF, modmaxrange = RANGE });
+				}
+				if (player.basestate == null)
+				{
+					player.basestate = new BaseState();
+				}
+				player.basestate.modulestates.Add(ms);
+			}
+
 			private ShipState ShipStateOf(Ship s, bool full)
 			{
 				ShipState ss = new ShipState();
@@ -602,7 +659,7 @@ namespace GameServer
 			}
 
 			/// <summary>
-			/// The side that still has ships when the other has none, or -1.
+			/// The side that still has ships or modules when the other has none, or -1.
 			/// </summary>
 			private int Winner()
 			{

@@ -1,7 +1,8 @@
 // Part of the server stand-in (StandInServer.cs): the player's base, kept for the run as the
 // property lines of its instances (the lines that the base join "c" sends after "r").
 // - A new player's base: the player's info (instance = player id) with its type (PlayerInfo, the
-//   record of a rename's cost), the home planet, its sector, the base's place on the planet (x, y)
+//   record of a rename's cost), the home planet, its type (Terran01, its record of the client's
+//   ClientCfg.txt names its mesh), its sector, the base's place on the planet (x, y)
 //   and the protection; the Missions object with its first mission active; and modules at grid
 //   cells (instance ids <player id>01, 02, ...): the headquarters, a ship factory, a mine and a
 //   power node, each with its type (a link to objects.<type> of the client's ClientCfg.txt).
@@ -18,6 +19,8 @@ namespace GameServer
 		/// <summary>The home planet the stand-in gives out; its sector is the map id of its hundred.</summary>
 		public const int HOME_PLANET = 105;
 		public const int HOME_SECTOR = HOME_PLANET / 100 * 100;
+		/// <summary>The home planet's type: objects.&lt;type&gt; of the client's ClientCfg.txt, with its mesh.</summary>
+		public const string HOME_PLANET_TYPE = "Terran01";
 		public const string FIRST_MISSION = "MIS_TUT_01";
 
 		private readonly Dictionary<string, int> mModuleCount = new Dictionary<string, int>();
@@ -28,6 +31,7 @@ namespace GameServer
 			Dictionary<string, string> props = new Dictionary<string, string>();
 			Set(props, "i", playerId, "homePlanet", HOME_PLANET.ToString());
 			Set(props, "i", playerId, "homeSector", HOME_SECTOR.ToString());
+			Set(props, "s", playerId, "planetType", HOME_PLANET_TYPE);
 			Set(props, "i", playerId, "protection", "24");
 			Set(props, "s", playerId, "type", ">!/objects.PlayerInfo");
 			// Its place on the home planet (user coordinates: degrees around it, rows from the

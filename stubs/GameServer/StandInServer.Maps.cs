@@ -1,7 +1,8 @@
 // Part of the server stand-in (StandInServer.cs): the sector server's maps.
 // - Each map keeps its objects as property lines "s|i|f|b,<id>,<property>,<value>" (an object's kind
 //   first). Sector 100 (map ids X00 are sectors, 1000x800) is laid out at start: the star s100, the
-//   planets p103 and p105 (planetId 103 and 105, orbiting the star), the warp gate g100 to sector 200,
+//   planets p103 and p105 (planetId 103 and 105, orbiting the star), each naming its entry of the
+//   client's planet database (planetParams: Star01Base, Terran01), the warp gate g100 to sector 200,
 //   and the pirate fleets f8 (level 1) and f9 (level 2). Planet maps (3600x1000) start empty.
 // - Joining ("n|f|f+ <map>") is answered "n,<map>,<width>,<height>" and the map's lines; the session
 //   is then sent the map's moves until it leaves ("x", answered "x,<map>").
@@ -53,9 +54,9 @@ namespace GameServer
 
 		private static void LayOutSector100(Dictionary<string, string> lines)
 		{
-			AddMapObject(lines, "s100", "star", 500, 400);
-			AddMapObject(lines, "p103", "planet", 700, 250, "i,planetId,103", "f,orbitX,500", "f,orbitY,400");
-			AddMapObject(lines, "p105", "planet", 300, 400, "i,planetId,105", "f,orbitX,500", "f,orbitY,400");
+			AddMapObject(lines, "s100", "star", 500, 400, "s,planetParams,Star01Base");
+			AddMapObject(lines, "p103", "planet", 700, 250, "i,planetId,103", "f,orbitX,500", "f,orbitY,400", "s,planetParams,Terran01");
+			AddMapObject(lines, "p105", "planet", 300, 400, "i,planetId,105", "f,orbitX,500", "f,orbitY,400", "s,planetParams,Terran01");
 			AddMapObject(lines, "g100", "warpgate", 900, 700, "i,destId,200");
 			AddMapObject(lines, "f8", "fleet", 350, 430, "i,level,1", "s,type,pirate");
 			AddMapObject(lines, "f9", "fleet", 650, 300, "i,level,2", "s,type,pirate");

@@ -7,9 +7,9 @@ namespace Game
 {
 	/// <summary>
 	/// The battle's view: a game view of the CombatController's objects, which shows each object
-	/// the controller makes as it makes it and moves the ships each frame. It also holds what the
-	/// controller tells it: the stars won (kept by its CombatStarsGroup), the spectators and how
-	/// intense the battle is.
+	/// the controller makes as it makes it and moves the ships each frame, and the home planet in a
+	/// battle at the base. It also holds what the controller tells it: the stars won (kept by its
+	/// CombatStarsGroup), the spectators and how intense the battle is.
 	/// </summary>
 	public class CombatView : GameView
 	{
@@ -32,6 +32,18 @@ namespace Game
 			if (CombatControl != null)
 			{
 				CombatControl.OnNewObject += OnCreateControllerObject;
+				CombatControl.OnReceivedFullState += OnReceivedFullState;
+			}
+		}
+
+		/// <summary>
+		/// The full state tells whether the battle is at a base: its home planet shows then.
+		/// </summary>
+		private void OnReceivedFullState()
+		{
+			if (mReadyForPlanetMesh)
+			{
+				SetHomePlanetContext(mRootView.HomePlanetTypeContext);
 			}
 		}
 
@@ -40,6 +52,7 @@ namespace Game
 			if (CombatControl != null)
 			{
 				CombatControl.OnNewObject -= OnCreateControllerObject;
+				CombatControl.OnReceivedFullState -= OnReceivedFullState;
 			}
 		}
 

@@ -185,14 +185,15 @@ namespace Game.Entity
 		}
 
 		/// <summary>
-		/// The type data of the home planet, named by the base's "planetType"; null for none.
+		/// The type data of the home planet, named by the player's "planetType" in the base's
+		/// data; null for none.
 		/// </summary>
 		public Context HomePlanetTypeContext
 		{
 			get
 			{
 				string type;
-				return BaseControl != null && BaseControl.CurrentContext.TryGetValue("planetType", out type) ? Context.Root.Get("objects." + type) : null;
+				return BaseControl != null && BaseControl.CurrentContext.TryGetValue(Config.Inst.USER_ID + ".planetType", out type) ? Context.Root.Get("objects." + type) : null;
 			}
 		}
 

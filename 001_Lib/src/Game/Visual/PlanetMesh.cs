@@ -19,14 +19,16 @@ namespace Game.Visual
 		public float RingScale = 1f;
 
 		/// <summary>
-		/// Loads the mesh prefab under a new root and hands the planet over with arg.
+		/// Loads the mesh prefab, puts a copy of it under a new root and hands the planet over with
+		/// arg.
 		/// </summary>
 		public void Load<T>(string url, string material, Action<PlanetMesh, T> onLoaded, T arg)
 		{
 			Root = new GameObject(url);
-			GameObject mesh = Resources.Load(url, typeof(GameObject)) as GameObject;
-			if (mesh != null)
+			GameObject prefab = Resources.Load(url, typeof(GameObject)) as GameObject;
+			if (prefab != null)
 			{
+				GameObject mesh = (GameObject)UnityEngine.Object.Instantiate(prefab, Vector3.zero, Quaternion.identity);
 				mesh.transform.SetParent(Root.transform);
 			}
 			if (onLoaded != null)

@@ -7,9 +7,9 @@ namespace Game.Controllers.Combat
 	/// <summary>
 	/// A module of the base in a base battle, with its components by slot. Its id is its server
 	/// index; its components' ids are made from that and their index (CombatController's ID
-	/// helpers).
+	/// helpers). The combat view loads it through its params, as the base view does a module.
 	/// </summary>
-	public class CombatModuleController : CombatGridPositionalController
+	public class CombatModuleController : CombatGridPositionalController, IModuleController
 	{
 		public const string HEALTH_CONTEXT = "health";
 
@@ -18,6 +18,8 @@ namespace Game.Controllers.Combat
 		private int mParticipantIndex;
 
 		public float Health { get { return mHealth; } }
+
+		public bool IsPlacement { get { return false; } }
 
 		public int ParticipantIndex
 		{

@@ -131,6 +131,7 @@ namespace Game.Controllers.Meta
 			if (entity != null)
 			{
 				entity.Pos = entity.GetMetaObjectController.Pos;
+				MakePlanetMesh(entity.GetMetaObjectController);
 			}
 		}
 
@@ -143,13 +144,17 @@ namespace Game.Controllers.Meta
 		}
 
 		/// <summary>
-		/// Shows an entity for each object of the map.
+		/// Shows an entity for each object of the map, and a star's or planet's mesh.
 		/// </summary>
 		protected void OnControllerDataLoaded()
 		{
 			foreach (ObjectController obj in mController.AllObjects)
 			{
 				MetaObjectController moc = obj as MetaObjectController;
+				if (moc != null)
+				{
+					MakePlanetMesh(moc);
+				}
 				if (moc == null || GetEntityFromController(moc) != null)
 				{
 					continue;
@@ -161,6 +166,46 @@ namespace Game.Controllers.Meta
 				mRootEntity.AddChild(entity);
 				entity.Init();
 			}
+		}
+
+		/// <summary>
+		/// Gives a star or planet without a mesh its mesh once its data names its entry of the
+		/// planet database ("planetParams"): the entry's MeshSmall, shown in the background planet
+		/// viewport and disposed with the view's background planets.
+		/// </summary>
+		private void MakePlanetMesh(MetaObjectController moc)
+		{
+			SectorStarController star = moc as SectorStarController;
+			SectorPlanetController planet = moc as SectorPlanetController;
+			string name;
+			if ((star == null || star.Mesh != null) && (planet == null || planet.Mesh != null) || !moc.CurrentContext.TryGetValue("planetParams", out name))
+			{
+				return;
+			}
+			GlobalParams.PlanetParams pp = mRootView.GlobalParams.PlanetDatabase.FindPlanet(name);
+			GfxViewport vp = Gfx.Inst.GetViewport("backgroundPlanet");
+			if (pp == null || string.IsNullOrEmpty(pp.MeshSmall) || vp == null)
+			{
+				return;
+			}
+			PlanetMesh pm = new PlanetMesh();
+			pm.PlanetParams = pp;
+			mBackgroundPlanets.Add(pm);
+			pm.Load<GfxViewport>(pp.MeshSmall, string.Empty, OnPlanetMeshLoaded, vp);
+			if (star != null)
+			{
+				star.Mesh = pm;
+			}
+			else
+			{
+				planet.Mesh = pm;
+			}
+		}
+
+		private static void OnPlanetMeshLoaded(PlanetMesh pm, GfxViewport vp)
+		{
+			vp.AddUnityMesh(pm.Root, true);
+			pm.Viewport = vp;
 		}
 
 		/// <summary>

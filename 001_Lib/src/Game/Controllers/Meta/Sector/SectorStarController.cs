@@ -5,7 +5,8 @@ using Lib.Core.Utils;
 namespace Game.Controllers.Meta.Sector
 {
 	/// <summary>
-	/// A star of a sector; its mesh is kept in step with the sector view each frame.
+	/// A star of a sector; its mesh and those of the planets that orbit it (their orbit point is
+	/// its place) are kept in step with the sector view each frame.
 	/// </summary>
 	public class SectorStarController : MetaObjectController
 	{
@@ -14,9 +15,20 @@ namespace Game.Controllers.Meta.Sector
 		public void UpdatePlanetMeshParameters()
 		{
 			MetaView view = Singleton<RootView>.Inst.CurrentView as MetaView;
-			if (Mesh != null && view != null)
+			if (view == null)
+			{
+				return;
+			}
+			if (Mesh != null)
 			{
 				view.UpdatePlanetMesh(Mesh, this);
+			}
+			foreach (SectorPlanetController planet in view.GetMetaController.FindAllObjectsOf<SectorPlanetController>())
+			{
+				if (planet.Mesh != null && planet.OrbitPoint == Pos)
+				{
+					view.UpdatePlanetMesh(planet.Mesh, planet);
+				}
 			}
 		}
 	}
