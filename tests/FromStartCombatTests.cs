@@ -2,6 +2,7 @@ extern alias server;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Game;
 using Game.Accounts;
 using Game.Controllers;
@@ -59,6 +60,13 @@ public class FromStartCombatTests : FromTheStart
 		return root.CombatControl;
 	}
 
+	/// <summary>Whether an effect of that descriptor is live in the FxManager.</summary>
+	private static bool Fx(string name)
+	{
+		List<FxObject> objects = (List<FxObject>)typeof(FxManager).GetField("mObjects", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Gfx.Inst.FxManager);
+		return objects.Exists(o => o.Params != null && o.Params.Name == name && (o.Flags & FxObject.Flag.Dead) == 0);
+	}
+
 	/// <summary>The first of the values that is above the one before it, -1 for none.</summary>
 	private static int Rise(List<float> values)
 	{
@@ -85,16 +93,38 @@ public class FromStartCombatTests : FromTheStart
 		string first;
 		CombatController combat = Attack("raider", "frigate,frigate", out first);
 		List<CombatShipController> ships = combat.Ships;
+		CombatView view = (CombatView)RootView.Inst.CurrentView;
+		// Each ship warps in from 5000 behind its place (the raider faces +x, the frigates -x) with
+		// its warp effect, and ends its warp at its place.
+		Dictionary<CombatShipController, Vector2> warpedTo = new Dictionary<CombatShipController, Vector2>();
+		ships.ForEach(s => s.OnShipWarpEnd += () => warpedTo[s] = s.Position);
+		Assert.True(Until(() => ships.TrueForAll(s => s.IsWrapping)), "the ships warp");
+		Assert.Equal(new[] { -5500f, 5500f, 5500f }, ships.Select(s => s.Position.x));
+		Assert.All(view.Ships, s => Assert.Equal("warp", Gfx.Inst.FxManager.GetFxObjectInternalId(s.WarpFx).Params.Name));
+		uint[] warps = view.Ships.Select(s => s.WarpFx).ToArray();
+		Assert.True(Until(() => warpedTo.Count == 3 && warps.All(id => Gfx.Inst.FxManager.GetFxObjectInternalId(id) == null)), "the warps end");
+		Assert.Equal(new[] { new Vector2(-500f, 0f), new Vector2(500f, 0f), new Vector2(500f, 100f) }, ships.Select(s => warpedTo[s]));
 		// Fought at the base: its headquarters, factory and mine stand at their cells.
 		Assert.Equal(CombatType.Fleet2Base, combat.BattleType);
 		Assert.Equal(0, Context.Root[CombatController.BATTLE_SETUP_DATA_CONTEXT_STR + ".isFvF"]);
 		Assert.Equal(1, Context.Root[CombatController.BATTLE_SETUP_DATA_CONTEXT_STR + ".isBaseDef"]);
-		CombatView view = (CombatView)RootView.Inst.CurrentView;
 		Assert.True(Until(() => view.Modules.Count == 3), "the modules show");
 		Assert.Equal("GameAssets/Planets/Terran01", Gfx.Inst.GetViewport("backgroundPlanet").Root.transform.GetChild(0).name);
 		Assert.Equal(view.Iso.serverToIsoCoords(10, 10), view.Modules.Find(m => m.Id == me + "02").Pos);
 		Assert.True(Until(() => Gfx.Inst.FxManager.GetNumObjects() > 0), "the shots show");
 		Assert.True(Until(() => combat.Modules.Exists(m => m.Health < 1f)), "a module's health falls");
+		// The raider dies: it rolls and darkens over frames, and then leaves the view's ships.
+		Ship destroyed = view.Ships.Find(s => !s.ShipController.IsPlayerOwnShip);
+		List<float> darkening = new List<float>();
+		Assert.True(Until(() =>
+		{
+			if (destroyed.IsDying) darkening.Add(destroyed.Darkening);
+			return destroyed.IsDisposed;
+		}), "the raider goes");
+		Assert.DoesNotContain(destroyed, view.Ships);
+		Assert.Contains(darkening, d => d < 0f && d > -0.8f);
+		Assert.Equal(-0.8f, destroyed.Darkening);
+		Assert.InRange(Math.Abs(destroyed.Roll), 0.001f, 80f);
 		Assert.True(Until(Host.InBaseView));
 		Assert.True(ships.Exists(s => s.IsPlayerOwnShip && s.Health < 1f) && ships.Exists(s => s.IsDead && !s.IsPlayerOwnShip), "health fell");
 		Assert.False(RootView.Inst.BaseInCombat);
@@ -104,27 +134,53 @@ public class FromStartCombatTests : FromTheStart
 		Assert.Equal(me, log["defenderId"]);
 		Assert.Equal(0, log["attackerWon"]);
 
-		// A carrier, a disruptor and three raiders against one frigate and a turret added to the
-		// base: the base falls, and the raiders win a star. The second battle's projectiles and
-		// squadron show as effects too, and the turret's cannon fires.
+		// A carrier, a lancer, a disruptor and three raiders against one frigate and a turret
+		// added to the base: the base falls, and the raiders win a star. The lancer's beam charges,
+		// fires and hits; the squadron is held at the carrier while launching, flies, fires and
+		// comes back, and loses a fighter to the defenders' shots; the turret's cannon fires.
 		string turret = mF.Server.AddModule(me, "Module", "MOD_REB_TUR_01", 2, 2);
 		Assert.True(Until(() => ((GameView)RootView.Inst.CurrentView).Modules.Exists(m => m.Id == turret)));
 		string second;
-		combat = Attack("carrier,disruptor,raider,raider,raider", "frigate", out second);
+		combat = Attack("carrier,lancer,disruptor,raider,raider,raider", "frigate", out second);
 		Assert.True(Until(() => combat.Modules.Count == 4));
 		CombatTurretComponentController cannon = combat.FindObj<CombatTurretComponentController>(combat.GetComponentModuleInstanceId(uint.Parse(turret), 1).ToString());
-		Assert.True(Until(() => cannon.FireStatus == ComponentState.FireStatus.firing), "the turret fires");
-		Ship carrier = ((CombatView)RootView.Inst.CurrentView).Ships.Find(s => s.ShipController.ServerIndex == 1);
+		view = (CombatView)RootView.Inst.CurrentView;
+		Ship carrier = view.Ships.Find(s => s.ShipController.ServerIndex == 1);
+		CombatShipController lancer = combat.GetShipFromBattleStateId(2);
+		Assert.True(Until(() => lancer.BeamWeapons.Count == 1 && Fx("beam_charge")), "the beam charges");
+		Assert.True(Until(() => Fx("beam_trigger") && Fx("beam_hit")), "the beam fires and hits");
+		CombatObjectController beamed = combat.FindObj<CombatObjectController>(lancer.BeamWeapons[0].TargetId.ToString());
+		Assert.True(Until(() => (float)beamed.CurrentContext["health"] < 1f), "the beam's target's health falls");
 		Assert.True(Until(() => carrier.Strikers.Count == 1 && carrier.Strikers.First().GetSwarm() != null), "the squadron's swarm");
+		CombatStrickerController wasp = carrier.ShipController.Strikers[0];
 		FxSwarm swarm = carrier.Strikers.First().GetSwarm();
-		Assert.True(Until(() => Gfx.Inst.FxManager.GetNumObjects() > 1 + swarm.Count), "the shots beside the swarm");
+		List<ComponentState.FireStatus> statuses = new List<ComponentState.FireStatus>();
+		bool heldAtSlot = false, shot = false, exploded = false, turretFired = false;
+		Assert.True(Until(() =>
+		{
+			if (statuses.Count == 0 || statuses.Last() != wasp.Status) statuses.Add(wasp.Status);
+			heldAtSlot |= wasp.Status == ComponentState.FireStatus.Launching && (swarm.GetMember(0).Position - carrier.GetWeaponSlotPosition(null)).magnitude < 10f;
+			shot |= Fx("wasp_shot");
+			exploded |= Fx("wasp_death");
+			turretFired |= cannon.FireStatus == ComponentState.FireStatus.firing;
+			return statuses.Contains(ComponentState.FireStatus.Returning) && shot && exploded && turretFired;
+		}), "the squadron's flight: " + string.Join(",", statuses));
+		Assert.True(heldAtSlot, "held at the carrier's slot while launching");
+		Assert.InRange(statuses.IndexOf(ComponentState.FireStatus.Launching), 0, statuses.IndexOf(ComponentState.FireStatus.Flying) - 1);
+		Assert.InRange(statuses.IndexOf(ComponentState.FireStatus.Flying), 0, statuses.IndexOf(ComponentState.FireStatus.Returning) - 1);
 		Assert.True(Until(() => Equals(1, Context.Root[CombatStarsGroup.NumStarsContextString])), "a star");
 		Assert.True(Until(Host.InBaseView));
-		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions.Take(3)));
 		Assert.Equal(0, combat.BattleOutcome);
 		string raider = Context.Root.Get("battleLog." + second)["attackerId"] as string;
 		Assert.Equal(1, BattleResultManager.Inst.GetNumOfSucessfullAttacksByOpponentAgainstPlayer(raider));
 		Assert.Equal(raider, BattleResultManager.Inst.GetNemisis());
+
+		// Two lancers against the frigate and the base: the battle ends with its outcome.
+		string third;
+		combat = Attack("lancer,lancer", "frigate", out third);
+		Assert.True(Until(Host.InBaseView));
+		Assert.Equal(1 - (int)Context.Root.Get("battleLog." + third)["attackerWon"], combat.BattleOutcome);
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions.Take(3)));
 		Application.logMessageReceived -= logged;
 	}
 

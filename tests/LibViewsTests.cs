@@ -155,7 +155,8 @@ public class LibViewsTests : IClassFixture<CommsFixture>, IDisposable
 		me.fleetstate.shipstates.Add(new ShipState { entity = new CombatEntityState { serverInd = 1, typeId = "frigate", health = 1f, shieldHealth = 1f }, x = 3, y = 4, rotation = 0 });
 		full.playerstates.Add(me);
 		q.States.Enqueue(full);
-		for (int i = 0; i < 3; i++)
+		// Long enough for the ship to warp in to its place.
+		for (int i = 0; i < 60; i++)
 		{
 			q.States.Enqueue(new BattleState { time = 100 });
 			Frames(1);

@@ -5,13 +5,18 @@
 //   h1/h2 (each ship's health points, 400 when not given).
 // - A client's Command with connect joins that battle: the server sends the BattleDesc and then a
 //   BattleState every tick, each worked out from the battle so far: a full state with the
-//   countdown, countdown ticks, then the battle, where ships move toward the nearest enemy and,
+//   countdown (3 s, in which the client's ships warp in), countdown ticks, then the battle, where ships move toward the nearest enemy and,
 //   in range, fire shots (projectile "bolt") whose hits lower the target's health, and each kill
-//   of the second side wins the first a star (three at most). A carrier sends its squadron
-//   ("wasp") to the target instead, which hits once there; a disruptor's shots do no harm but put
-//   the target in stasis (it neither moves nor fires) for 400 ms, renewed by each hit. Each
-//   ship's state carries its weapon (slot 1: cannon, hangar or stasisProjector) with its fire
-//   status and range. A base's minefield (CreateBattle with its ids) lies at (0, 0) and goes off
+//   of the second side wins the first a star (three at most). A carrier launches its squadron
+//   ("wasp") instead: held at the carrier for a tick (Launching), it flies to the target
+//   (Flying), hits it once there and comes back (Returning) to land, after which the hangar
+//   charges and launches it again; a ship with a cannon in range of an enemy squadron in the air
+//   shoots at it, each hit taking a quarter of its health, and at none it is lost and the hangar charges
+//   again. A lancer fires its beam ("laserBeam") at the target, a BeamState each tick while it
+//   fires (and one inactive when it stops), each tick a hit as a shot is. A disruptor's shots
+//   do no harm but put the target in stasis (it neither moves nor fires) for 400 ms, renewed by
+//   each hit. Each ship's state carries its weapon (slot 1: cannon, hangar, stasisProjector or
+//   beamEmitter) with its fire status and range. A base's minefield (CreateBattle with its ids) lies at (0, 0) and goes off
 //   under the first attacking ship within 450 of it, hitting it for 200. A battle at a base
 //   (CreateBattle with its modules) holds the base's modules on the second side, in the
 //   defender's basestate: each stands at its cells' centre (the client's combat view draws a cell
@@ -41,7 +46,8 @@ namespace GameServer
 	public class CombatServer : IDisposable
 	{
 		public const uint TICK = 200;
-		public const uint COUNTDOWN = 600;
+		/// <summary>Long enough for the client's ships to warp in before the battle starts.</summary>
+		public const uint COUNTDOWN = 3000;
 		public const uint BATTLE_TIME = 60000;
 		public const float SPEED = 100f;
 		public const float RANGE = 400f;
@@ -52,6 +58,9 @@ namespace GameServer
 		/// <summary>The ship types that fight otherwise than with a cannon, the weapons, the shots and squadrons.</summary>
 		public const string CARRIER = "carrier";
 		public const string DISRUPTOR = "disruptor";
+		public const string LANCER = "lancer";
+		public const string BEAM = "laserBeam";
+		public const string BEAM_EMITTER = "beamEmitter";
 		public const string CANNON = "cannon";
 		public const string HANGAR = "hangar";
 		public const string STASIS_PROJECTOR = "stasisProjector";
@@ -61,6 +70,7 @@ namespace GameServer
 		public const float STRIKER_SPEED = 200f;
 		public const uint STASIS = 400;
 		public const uint SQUADRON_IDS = 1000;
+		public const float SQUADRON_HEALTH = 400f;
 		/// <summary>Beyond the range of an attacker that has come to fire at the base.</summary>
 		public const float MINE_RADIUS = 450f;
 		public const string TURRET = "MOD_REB_TUR_01";
@@ -302,12 +312,19 @@ namespace GameServer
 			public Squadron Squadron;
 			/// <summary>The base module this is, null for a ship.</summary>
 			public BaseModule Module;
+			/// <summary>Whether the ship's beam was last sent active.</summary>
+			public bool Beaming;
+			/// <summary>A ship with a cannon (a turret too): it shoots squadrons in range.</summary>
+			public bool HasCannon { get { return TypeId != CARRIER && TypeId != DISRUPTOR && TypeId != LANCER; } }
 		}
 
 		private class Squadron
 		{
 			public uint Id;
 			public float X, Y;
+			public float Health = SQUADRON_HEALTH;
+			public Ship Carrier, Target;
+			public bool Returning;
 		}
 
 		/// <summary>
@@ -426,6 +443,7 @@ namespace GameServer
 				mBattleTime = mBattleTime > TICK ? mBattleTime - TICK : 0;
 				state.battleTime = mBattleTime;
 				List<Ship> changed = new List<Ship>();
+				List<Ship> beaming = new List<Ship>();
 				foreach (Ship s in mShips)
 				{
 					if (!s.Alive || s.Module != null && s.TypeId != TURRET)
@@ -438,10 +456,22 @@ namespace GameServer
 						break;
 					}
 					Changed(changed, s);
-					s.Fire = s.Squadron != null ? ComponentState.FireStatus.Flying : ComponentState.FireStatus.CHARGING;
+					s.Fire = ComponentState.FireStatus.CHARGING;
+					if (s.Squadron != null)
+					{
+						Fly(players, s, changed);
+					}
 					if (s.StasisLeft > 0)
 					{
 						s.StasisLeft = s.StasisLeft > TICK ? s.StasisLeft - TICK : 0;
+						continue;
+					}
+					Squadron prey = s.HasCannon ? SquadronInRange(s) : null;
+					if (prey != null)
+					{
+						s.Fire = ComponentState.FireStatus.firing;
+						Shoot(players, s, prey.Id, prey.X, prey.Y);
+						HitSquadron(players, prey);
 						continue;
 					}
 					float dx = target.X - s.X, dy = target.Y - s.Y;
@@ -460,28 +490,36 @@ namespace GameServer
 					}
 					if (s.TypeId == CARRIER)
 					{
-						Launch(players, s, target, changed);
+						if (s.Squadron == null)
+						{
+							Launch(players, s, target);
+						}
 						continue;
 					}
 					s.Fire = ComponentState.FireStatus.firing;
-					ProjectileState shot = new ProjectileState();
-					shot.id = mNextProjectile++;
-					shot.projectiletype = PROJECTILE;
-					shot.timeToTarget = dist / PROJECTILE_SPEED;
-					shot.startX = s.X;
-					shot.startY = s.Y;
-					shot.targetX = target.X;
-					shot.targetY = target.Y;
-					shot.hitId = target.Id;
-					shot.state = ProjectileState.ExplosionState.HIT;
-					players[s.Side].projectilestates.Add(shot);
 					Changed(changed, target);
+					if (s.TypeId == LANCER)
+					{
+						players[s.Side].beamstates.Add(new BeamState { id = s.Id, beamtype = BEAM, ownerId = s.Id, slotId = 1, targetId = target.Id, active = true, firePosX = s.X, firePosY = s.Y, targetIsShip = target.Module == null });
+						beaming.Add(s);
+						Hit(players, target, DAMAGE);
+						continue;
+					}
+					Shoot(players, s, target.Id, target.X, target.Y);
 					if (s.TypeId == DISRUPTOR)
 					{
 						target.StasisLeft = target.StasisSent = STASIS;
 						continue;
 					}
 					Hit(players, target, DAMAGE);
+				}
+				foreach (Ship s in mShips)
+				{
+					if (s.Beaming && !beaming.Contains(s))
+					{
+						players[s.Side].beamstates.Add(new BeamState { id = s.Id, active = false });
+					}
+					s.Beaming = beaming.Contains(s);
 				}
 				Mines(players, changed);
 				foreach (Ship c in changed)
@@ -521,19 +559,39 @@ namespace GameServer
 			}
 
 			/// <summary>
-			/// A carrier in range has its squadron (launched from its hangar, slot 1) fly to the
-			/// target at STRIKER_SPEED and, once there, hit it each tick; the squadron of a carrier
-			/// that died is reported lost with it.
+			/// A shot (projectile "bolt") from the ship at the target's place, hitting it.
 			/// </summary>
-			private void Launch(PlayerState[] players, Ship carrier, Ship target, List<Ship> changed)
+			private void Shoot(PlayerState[] players, Ship from, uint targetId, float x, float y)
+			{
+				float dist = (float)Math.Sqrt((x - from.X) * (x - from.X) + (y - from.Y) * (y - from.Y));
+				players[from.Side].projectilestates.Add(new ProjectileState { id = mNextProjectile++, projectiletype = PROJECTILE, timeToTarget = dist / PROJECTILE_SPEED, startX = from.X, startY = from.Y, targetX = x, targetY = y, hitId = targetId, state = ProjectileState.ExplosionState.HIT });
+			}
+
+			/// <summary>
+			/// A carrier in range launches its squadron (from its hangar, slot 1): held at the
+			/// carrier for this tick.
+			/// </summary>
+			private void Launch(PlayerState[] players, Ship carrier, Ship target)
+			{
+				Squadron sq = carrier.Squadron = new Squadron { Id = SQUADRON_IDS + carrier.Id, X = carrier.X, Y = carrier.Y, Carrier = carrier, Target = target };
+				carrier.Fire = ComponentState.FireStatus.Launching;
+				players[carrier.Side].strikersstates.Add(StrikersStateOf(sq));
+			}
+
+			/// <summary>
+			/// The squadron flies at STRIKER_SPEED to its target (the carrier's nearest enemy once
+			/// the first is gone) and hits it once there, then back to the carrier, where it lands.
+			/// </summary>
+			private void Fly(PlayerState[] players, Ship carrier, List<Ship> changed)
 			{
 				Squadron sq = carrier.Squadron;
-				if (sq == null)
+				if (!sq.Returning && !sq.Target.Alive)
 				{
-					sq = carrier.Squadron = new Squadron { Id = SQUADRON_IDS + carrier.Id, X = carrier.X, Y = carrier.Y };
+					sq.Target = Nearest(carrier);
+					sq.Returning = sq.Target == null;
 				}
-				carrier.Fire = ComponentState.FireStatus.Flying;
-				float dx = target.X - sq.X, dy = target.Y - sq.Y;
+				float tx = sq.Returning ? carrier.X : sq.Target.X, ty = sq.Returning ? carrier.Y : sq.Target.Y;
+				float dx = tx - sq.X, dy = ty - sq.Y;
 				float dist = (float)Math.Sqrt(dx * dx + dy * dy);
 				float step = Math.Min(STRIKER_SPEED, dist);
 				if (dist > 0)
@@ -541,12 +599,54 @@ namespace GameServer
 					sq.X += dx / dist * step;
 					sq.Y += dy / dist * step;
 				}
-				if (step == dist)
+				carrier.Fire = sq.Returning ? ComponentState.FireStatus.Returning : ComponentState.FireStatus.Flying;
+				StrikersState state = StrikersStateOf(sq);
+				if (step == dist && sq.Returning)
 				{
-					Changed(changed, target);
-					Hit(players, target, DAMAGE);
+					state.isLanding = true;
+					carrier.Squadron = null;
+					carrier.Fire = ComponentState.FireStatus.CHARGING;
 				}
-				players[carrier.Side].strikersstates.Add(new StrikersState { id = sq.Id, strikerstype = STRIKERS, ownerInd = carrier.Id, slotInd = 1, targetId = target.Id, x = sq.X, y = sq.Y, health = 1f });
+				else if (step == dist)
+				{
+					Changed(changed, sq.Target);
+					Hit(players, sq.Target, DAMAGE);
+					sq.Returning = true;
+				}
+				players[carrier.Side].strikersstates.Add(state);
+			}
+
+			private StrikersState StrikersStateOf(Squadron sq)
+			{
+				return new StrikersState { id = sq.Id, strikerstype = STRIKERS, ownerInd = sq.Carrier.Id, slotInd = 1, targetId = sq.Target != null ? sq.Target.Id : 0, x = sq.X, y = sq.Y, health = sq.Health / SQUADRON_HEALTH };
+			}
+
+			/// <summary>An enemy squadron in the air within RANGE of the ship, or null.</summary>
+			private Squadron SquadronInRange(Ship from)
+			{
+				foreach (Ship c in mShips)
+				{
+					Squadron sq = c.Squadron;
+					if (c.Side != from.Side && sq != null && c.Fire != ComponentState.FireStatus.Launching && (sq.X - from.X) * (sq.X - from.X) + (sq.Y - from.Y) * (sq.Y - from.Y) <= RANGE * RANGE)
+					{
+						return sq;
+					}
+				}
+				return null;
+			}
+
+			/// <summary>
+			/// A hit takes DAMAGE of the squadron's health; at none it is lost, and its carrier's
+			/// hangar charges again.
+			/// </summary>
+			private void HitSquadron(PlayerState[] players, Squadron sq)
+			{
+				sq.Health = Math.Max(0f, sq.Health - DAMAGE);
+				if (sq.Health == 0f)
+				{
+					sq.Carrier.Squadron = null;
+				}
+				players[sq.Carrier.Side].strikersstates.Add(new StrikersState { id = sq.Id, health = sq.Health / SQUADRON_HEALTH });
 			}
 
 			/// <summary>
@@ -634,7 +734,7 @@ namespace GameServer
 					ss.entity.stasisTime = s.StasisSent / 1000f;
 					s.StasisSent = 0;
 				}
-				string weapon = s.TypeId == CARRIER ? HANGAR : s.TypeId == DISRUPTOR ? STASIS_PROJECTOR : CANNON;
+				string weapon = s.TypeId == CARRIER ? HANGAR : s.TypeId == DISRUPTOR ? STASIS_PROJECTOR : s.TypeId == LANCER ? BEAM_EMITTER : CANNON;
 				ss.entity.components.Add(new ComponentState { index = 1, componentid = weapon, fire = s.Alive ? s.Fire : ComponentState.FireStatus.OFF, modmaxrange = RANGE });
 				return ss;
 			}

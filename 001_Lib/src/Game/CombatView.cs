@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using Game.Controllers;
 using Game.Entity.Combat;
+using Lib.Engine;
+using Lib.Engine.Params;
 using UnityEngine;
 
 namespace Game
@@ -9,13 +11,16 @@ namespace Game
 	/// The battle's view: a game view of the CombatController's objects, which shows each object
 	/// the controller makes as it makes it and moves the ships each frame, and the home planet in a
 	/// battle at the base. It also holds what the controller tells it: the stars won (kept by its
-	/// CombatStarsGroup), the spectators and how intense the battle is.
+	/// CombatStarsGroup), the spectators and how intense the battle is. It is loaded once the
+	/// battle's full state (which makes its ships) has come; then its ships warp in.
 	/// </summary>
 	public class CombatView : GameView
 	{
 		private readonly CombatStarsGroup mStars;
 		private readonly Dictionary<int, string> mSpectators = new Dictionary<int, string>();
 		private int mBattleIntensity;
+		private RealtimeParameters<BeamWeaponsParams> mBeamParams;
+		public const string BEAM_PARAMS = "GameAssets/BeamWeaponsParamsPrefab";
 
 		public CombatView()
 		{
@@ -56,6 +61,25 @@ namespace Game
 			}
 		}
 
+		public override bool IsLoaded
+		{
+			get { return base.IsLoaded && CombatControl != null && CombatControl.HasReceivedFullState; }
+		}
+
+		/// <summary>
+		/// Each ship of the battle warps in to its place.
+		/// </summary>
+		protected override void CallShipWrap()
+		{
+			foreach (Ship ship in Ships)
+			{
+				if (!ship.ShipController.IsDead)
+				{
+					ship.WarpIn();
+				}
+			}
+		}
+
 		public override bool OnUpdate(float dt)
 		{
 			base.OnUpdate(dt);
@@ -64,6 +88,29 @@ namespace Game
 				ship.Update(dt);
 			}
 			return false;
+		}
+
+		/// <summary>
+		/// The params of the beam of that name (GameAssets/BeamWeaponsParamsPrefab, read on first
+		/// use); null for none.
+		/// </summary>
+		public BeamWeaponParams GetBeamParams(string name)
+		{
+			if (mBeamParams == null)
+			{
+				mBeamParams = new RealtimeParameters<BeamWeaponsParams>(BEAM_PARAMS);
+				if (mBeamParams.Data != null)
+				{
+					mBeamParams.Data.Init();
+				}
+			}
+			return mBeamParams.Data == null ? null : mBeamParams.Data.Beams.Find(b => b.Name == name);
+		}
+
+		public override void Dispose()
+		{
+			Lib.Core.Process.Disposable.SafeDispose(ref mBeamParams);
+			base.Dispose();
 		}
 
 		public void HandleStarState(uint id, bool delayed)

@@ -1,6 +1,7 @@
 using System;
 using Game.Controllers;
 using Game.Controllers.Base;
+using Game.Entity.Combat;
 using Lib.Core.Process;
 using Lib.Engine.Graphics;
 
@@ -10,9 +11,10 @@ namespace Game.Entity.Base
 	/// A module of the base; it has its display once it is initialised. Its battle UI (health,
 	/// range) is shown only in battle. A module whose type names a mining arm direction
 	/// ("miningArm") has the view's arm of that direction, reaching from its centre one tile out.
-	/// It goes from the view when its controller does (such as a minefield that went off).
+	/// It goes from the view when its controller does (such as a minefield that went off). In
+	/// battle it is a target at its cells' centre (one server unit a cell).
 	/// </summary>
-	public class Module : BaseObject
+	public class Module : BaseObject, ICombatEntity
 	{
 		private bool mHasDisplay;
 		private GfxShape mMiningArm;
@@ -54,6 +56,10 @@ namespace Game.Entity.Base
 				module.OnDisposed += Dispose;
 			}
 		}
+
+		public UnityEngine.Vector2 GetServerPos() { return GridPos + GridSize * 0.5f; }
+		public float GetServerRotation() { return 0f; }
+		public float GetServerRadius() { return GridSize.x * 0.5f; }
 
 		public void SetCombatUIVisibility(bool visible)
 		{

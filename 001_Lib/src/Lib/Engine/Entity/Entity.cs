@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Lib.Core.Process;
+using Lib.Engine.Params;
 using UnityEngine;
 
 namespace Lib.Engine.Entity
@@ -21,6 +22,11 @@ namespace Lib.Engine.Entity
 		/// The area that FindAt hits, relative to Pos.
 		/// </summary>
 		public Rect Area;
+
+		/// <summary>
+		/// The params the entity was made from; null for one made from a descriptor.
+		/// </summary>
+		public EntityParams Params;
 
 		public Entity Parent { get { return mParent; } }
 		public List<Entity> Children { get { return mChildren; } }

@@ -5,6 +5,7 @@ using Lib.Core.Utils;
 using Lib.Engine.Descriptor;
 using Lib.Engine.Params;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 
 namespace Lib.Engine.Entity
@@ -13,7 +14,8 @@ namespace Lib.Engine.Entity
 	/// Makes entities by class name: the name is the Entity subclass's name, with or without its
 	/// namespace. An unknown name makes nothing and is logged as an error. Load makes one from an
 	/// entity descriptor, LoadParams from an entity params file; either hands over null when it
-	/// can't.
+	/// can't. A params file may name its params class ("ParamsClass", an EntityParams subclass, as
+	/// a prefab names its script), which its other fields fill; the entity keeps its params.
 	/// </summary>
 	public class EntityManager : Singleton<EntityManager>
 	{
@@ -60,6 +62,7 @@ namespace Lib.Engine.Entity
 					{
 						entity.Area = entityParams.Area;
 					}
+					entity.Params = entityParams;
 					return entity;
 				}
 			}
@@ -93,7 +96,8 @@ namespace Lib.Engine.Entity
 				return;
 			}
 			var go = new GameObject(paramsUrl);
-			EntityParams entityParams = go.AddComponent<EntityParams>();
+			string paramsClass = (string)JObject.Parse(asset.text)["ParamsClass"];
+			EntityParams entityParams = (paramsClass == null ? null : go.AddComponent(paramsClass) as EntityParams) ?? go.AddComponent<EntityParams>();
 			JsonConvert.PopulateObject(asset.text, entityParams);
 			entityParams.ResourceName = paramsUrl;
 			Entity entity = entityParams.CreateEntity();
