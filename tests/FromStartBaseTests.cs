@@ -14,6 +14,7 @@ using Game.UIControllers.PersistentBaseHUD.Components;
 using Lib.Engine.Components;
 using Lib.Engine.Components.GUI;
 using Lib.Engine.Entity.UI.UIManagement;
+using Lib.Engine.GameData;
 using Lib.Engine.Graphics;
 using server::GameServer;
 using UIControllers.PersistentBaseHUD.Components.Desktop;
@@ -88,6 +89,15 @@ public class FromStartBaseTests : FromTheStart
 		BackgroundMeshInstance stars = (BackgroundMeshInstance)view.Backgrounds.Backgrounds[0].backgroundInstance;
 		Assert.Equal("atlases/backgrounds", stars.Atlas.Name);
 		Assert.Equal(40 * 6, stars.Primitive.Mesh.triangles.Length);
+
+		// The view starts centred on the headquarters (the Outpost); after a scroll away, "locate
+		// bridge" scrolls back to it.
+		Vector2 hq = view.Modules.Single(m => m.Id == Id(2)).Pos;
+		Assert.Equal(hq, (Vector2)view.GameCamera.transform.position);
+		view.ScrollToGridCoordinates(new Vector2(30, 30), Vector2.one, 0f);
+		Assert.NotEqual(hq, (Vector2)view.GameCamera.transform.position);
+		Bar<DesktopBottomRightController>().OnBaseButtonPress();
+		Assert.True(Until(() => (Vector2)view.GameCamera.transform.position == hq), "locate bridge");
 
 		view.ScrollToGridCoordinates(new Vector2(10, 10), Vector2.one, 0f);
 		Vector3 first = view.GameCamera.transform.position;
@@ -178,6 +188,37 @@ public class FromStartBaseTests : FromTheStart
 		Assert.Equal("protected-active", baseButton.CurrentState);
 		mF.Server.SetProtection(Config.Inst.USER_ID, 0);
 		Assert.True(Until(() => baseButton.CurrentState == "active"));
+
+		// A construction of 90 s in the mine puts the queue timer on the mine's build and brings the
+		// top-right queue panel in; one of 30 s in the factory, ending first, moves the timer there
+		// (the factory's button off meanwhile). Ended (the factory early, the mine started over for
+		// half a second and left to its time), the timer and the panel go.
+		ContextPathComponent timer = Field<ContextPathComponent>(bottomLeft, "mQueueTimer");
+		ContextPathComponent panelTimer = Field<ContextPathComponent>(topRight, "mQueueTimer");
+		TweenPosition panel = Field<TweenPosition>(topRight, "QueueTween");
+		MultiStateButton factoryButton = Field<MultiStateButton>(bottomLeft, "mShipFactoryButton");
+		string mine = "instances.base." + Id(4) + ".build", factory = "instances.base." + Id(3) + ".build";
+		Assert.False(timer.gameObject.activeSelf);
+		mF.Server.StartConstruction(Config.Inst.USER_ID, Id(4), 90);
+		Assert.True(Until(() => timer.gameObject.activeSelf));
+		Assert.Equal(mine, timer.Path);
+		Assert.Equal(90, Context.Root.Get(mine).GetValueOrElse("timeLeft", 0));
+		Assert.Equal(mine, panelTimer.Path);
+		Assert.True(Field<bool>(topRight, "mQueueVisible"));
+		Assert.Equal(AnimationOrTween.Direction.Forward, panel.direction);
+		mF.Server.StartConstruction(Config.Inst.USER_ID, Id(3), 30);
+		Assert.True(Until(() => timer.Path == factory));
+		Assert.Equal(30, Context.Root.Get(factory).GetValueOrElse("timeLeft", 0));
+		Assert.Equal(factory, panelTimer.Path);
+		Assert.False(factoryButton.ButtonEnabled);
+		mF.Server.EndConstruction(Config.Inst.USER_ID, Id(3));
+		Assert.True(Until(() => timer.Path == mine));
+		Assert.True(factoryButton.ButtonEnabled);
+		mF.Server.StartConstruction(Config.Inst.USER_ID, Id(4), 0.5f);
+		Assert.True(Until(() => !timer.gameObject.activeSelf));
+		Assert.False(panelTimer.gameObject.activeSelf);
+		Assert.False(Field<bool>(topRight, "mQueueVisible"));
+		Assert.Equal(AnimationOrTween.Direction.Reverse, panel.direction);
 	}
 
 	// The HUD is made once: a new view (as after a battle) takes up the same one, and it goes when

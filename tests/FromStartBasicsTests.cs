@@ -182,6 +182,22 @@ public class FromStartBasicsTests : FromTheStart
 		try
 		{
 			Start(guestToken: "0123456789abcdef0123456789abcdef");
+			// While the page waits for the player (no token in its title), the back key reports the
+			// close: the login fails, and the handler keeps the view open.
+			string page = Config.Inst.SELVAVO_LOGIN_PAGE_URL;
+			Config.Inst.SetSELVAVOLoginPageUrl(mF.Server.StatusUrl);
+			UniWebView view = null;
+			Assert.True(Until(() => (view = mGame.gameObject.GetComponent<UniWebView>()) != null && view.currentUrl != null));
+			Engine.PressKey(KeyCode.Escape);
+			Assert.True(Until(() => UserFacingErrorMessage.Inst.Message == "accountlink_loginfail"));
+			Assert.Contains(mF.Capture.Lines, l => l.Contains("OnWebViewClosed"));
+			Assert.Same(view, mGame.gameObject.GetComponent<UniWebView>());
+
+			// The retry logs in with the primary kind; with the studio's again, the open view loads the
+			// login page and signs in.
+			Config.Inst.SetSELVAVOLoginPageUrl(page);
+			GameLoginController.Inst.PrimaryLoginType = SocialNetwork.BELVORA;
+			UserFacingErrorMessage.Inst.PressButton("pre_accept");
 			Assert.True(Until(Host.InBaseView));
 			Assert.Equal(SocialNetwork.BELVORA, Config.Inst.SOCIAL_NETWORK);
 			Assert.Equal("access_token", Config.Inst.AUTH_TYPE);

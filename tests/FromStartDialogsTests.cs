@@ -235,13 +235,26 @@ public class FromStartDialogsTests : FromTheStart
 		Assert.True(Until(() => selector.GetComponentsInChildren<HandheldItemSelectCard>(true).Length == 0));
 	}
 
-	// The HUD's ship factory button pressed: the hull's panel.
-	private static SFHullSelectorStatsPanel OpenShipFactory()
+	// The HUD's ship factory button pressed (or the factory opened on the hull of the id): the hull's panel.
+	private static SFHullSelectorStatsPanel OpenShipFactory(string hullId = null)
 	{
-		Bar<DesktopBottomLeftController>().OnShipFactoryButtonPress();
+		if (hullId == null)
+		{
+			Bar<DesktopBottomLeftController>().OnShipFactoryButtonPress();
+		}
+		else
+		{
+			GameEventManager.Inst.SpawnShipFactoryForEditController((BaseShipController)RootView.Inst.BaseControl.FindObj(hullId), false);
+		}
 		SFHullSelectorStatsPanel hull = Dialog("ShipFactory").GetComponent<SFHullSelectorStatsPanel>();
 		Engine.RunFrame(Host.FRAME_SECONDS);
 		return hull;
+	}
+
+	// The paths of the panel's prerequisite rows.
+	private static string[] Rows(SFHullSelectorStatsPanel hull)
+	{
+		return Field<UIGrid>(hull, "mPreReqGrid").gameObject.GetComponentsInChildren<PrerequisiteItem>(true).Select(i => i.Path).ToArray();
 	}
 
 	[Fact]
@@ -268,11 +281,31 @@ public class FromStartDialogsTests : FromTheStart
 		ResearchItem research = Field<ResearchItem>(hull, "mResearch");
 		Assert.True(research.gameObject.activeSelf);
 		Assert.Equal("Hull research", Field<UILabel>(research, "mName").text);
-		mF.Server.CompleteHullResearch(Config.Inst.USER_ID);
+		// Its button asks the stand-in, which is done after its time; the open panel follows "cb".
+		research.OnResearchPressed();
+		Assert.False(Field<GameObject>(hull, "mCanBuildContainer").activeSelf);
 		Assert.True(Until(() => Field<GameObject>(hull, "mCanBuildContainer").activeSelf));
 		Assert.False(research.gameObject.activeSelf);
 
 		hull.OnSelectShipPressed();
 		Assert.False(Field<MultiStateButton>(hull, "mBuildButton").ButtonEnabled);
+
+		// The second hull needs a turret and its research: a row each, the same when opened again.
+		string[] rows = { "/objects.MOD_REB_TUR_01", "/objects.RES_HUL_REB_LBR_MET_03" };
+		for (int open = 0; open < 2; open++)
+		{
+			hull.GetComponent<DialogController>().Close();
+			hull = OpenShipFactory(Config.Inst.USER_ID + "92");
+			Assert.Equal(rows, Rows(hull));
+			Assert.True(Field<GameObject>(hull, "mPreReqs").activeSelf);
+		}
+		Assert.Equal("Turret", Field<UILabel>(Field<UIGrid>(hull, "mPreReqGrid").gameObject.GetComponentsInChildren<PrerequisiteItem>(true)[0], "mName").text);
+		// With a turret built, its row is gone and the research is what the hull still needs.
+		mF.Server.AddModule(Config.Inst.USER_ID, "Module", "MOD_REB_TUR_01", 14, 12);
+		Assert.True(Until(() => Context.Root.GetValueOrElse("objects.MOD_REB_TUR_01.cur", 0) == 1));
+		hull.GetComponent<DialogController>().Close();
+		hull = OpenShipFactory(Config.Inst.USER_ID + "92");
+		Assert.Empty(Rows(hull));
+		Assert.True(Field<ResearchItem>(hull, "mResearch").gameObject.activeSelf);
 	}
 }

@@ -6,7 +6,10 @@
 //   join <player id> <channel>           puts a player into a chat channel
 //   attack <player id> [<ships> [<ships>]]  attacks the player's base (comma lists of ship types:
 //                                        raider against frigate,frigate when not given)
+//   build <player id> <module id> <seconds>  builds in a module of the player's base for the seconds
+//                                        (module ids <player id>02 headquarters, 03 factory, 04 mine)
 using System;
+using System.Globalization;
 using System.IO;
 using System.Threading;
 
@@ -60,9 +63,13 @@ namespace GameServer
 					string[] a = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
 					Console.WriteLine("battle " + server.AttackBase(a[1], a.Length > 2 ? a[2] : "raider", a.Length > 3 ? a[3] : "frigate,frigate"));
 				}
+				else if (t[0] == "build" && t.Length == 4)
+				{
+					server.StartConstruction(t[1], t[2], float.Parse(t[3], CultureInfo.InvariantCulture));
+				}
 				else
 				{
-					Console.WriteLine("commands: say <channel> <id,tag,name> <text> | join <player id> <channel> | attack <player id> [<ships> [<ships>]] | an empty line stops");
+					Console.WriteLine("commands: say <channel> <id,tag,name> <text> | join <player id> <channel> | attack <player id> [<ships> [<ships>]] | build <player id> <module id> <seconds> | an empty line stops");
 				}
 			}
 			return false;

@@ -8,8 +8,12 @@
 //   power node, each with its type (a link to objects.<type> of the client's ClientCfg.txt).
 // - AddModule, SetProtection and SetMission change the kept base and send the lines to the player
 //   if it is connected; a module's "kind" comes last, once its type and cell are there.
+// - StartConstruction builds in a module for a time: its "build.timeLeft" (seconds) and then its
+//   "build.queue"; when the time is up (or EndConstruction) "build.timeLeft" 0 and an empty queue.
+using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Threading;
 using com.belvora.net.proto;
 
 namespace GameServer
@@ -24,6 +28,17 @@ namespace GameServer
 		public const string FIRST_MISSION = "MIS_TUT_01";
 
 		private readonly Dictionary<string, int> mModuleCount = new Dictionary<string, int>();
+		/// <summary>The constructions running, by module instance id.</summary>
+		private readonly Dictionary<string, Construction> mConstructions = new Dictionary<string, Construction>();
+
+		/// <summary>A construction in a module of a player's base: its build queue, its end and the timer that ends it.</summary>
+		private class Construction
+		{
+			public string PlayerId;
+			public string Queue;
+			public DateTime End;
+			public Timer Timer;
+		}
 
 		/// <summary>A new player's base, as its property lines by "instance,property".</summary>
 		private Dictionary<string, string> NewBase(string playerId)
@@ -69,7 +84,7 @@ namespace GameServer
 		public string AddModule(string playerId, string kind, string type, int x, int y)
 		{
 			string id = null;
-			Change(playerId, props => AddObject(props, id = NextId(playerId), kind, type, x, y));
+			Change(playerId, props => AddObject(props, id = NextId(playerId), kind, type, x, y) + ModuleBuilt(props, type));
 			return id;
 		}
 
@@ -79,19 +94,104 @@ namespace GameServer
 			Change(playerId, props => Set(props, "i", playerId, "protection", hours.ToString(CultureInfo.InvariantCulture)));
 		}
 
+		/// <summary>
+		/// Builds in the module of the player's base for the seconds (one building there starts over):
+		/// sends the time left of each of the player's constructions and then the module's build queue,
+		/// the first free of queue1, queue2, ...; ends it when the time is up.
+		/// </summary>
+		public void StartConstruction(string playerId, string moduleId, float seconds)
+		{
+			Construction c = new Construction { PlayerId = playerId, End = DateTime.UtcNow.AddSeconds(seconds) };
+			c.Timer = new Timer(delegate { EndConstruction(playerId, moduleId, c); });
+			Change(playerId, props =>
+			{
+				Construction old;
+				if (mConstructions.TryGetValue(moduleId, out old))
+				{
+					old.Timer.Dispose();
+				}
+				c.Queue = old != null ? old.Queue : FreeQueue(playerId);
+				mConstructions[moduleId] = c;
+				c.Timer.Change((int)Math.Ceiling(seconds * 1000), Timeout.Infinite);
+				return TimesLeft(props, playerId) + Set(props, "s", moduleId, "build.queue", c.Queue);
+			});
+		}
+
+		/// <summary>Ends the construction in the module of the player's base now, as when its time is up.</summary>
+		public void EndConstruction(string playerId, string moduleId)
+		{
+			EndConstruction(playerId, moduleId, null);
+		}
+
+		/// <summary>
+		/// Ends the module's construction (only that one, when given): its time left 0 and an empty
+		/// build queue, then the time left of the player's others.
+		/// </summary>
+		private void EndConstruction(string playerId, string moduleId, Construction only)
+		{
+			Change(playerId, props =>
+			{
+				Construction c;
+				if (!mConstructions.TryGetValue(moduleId, out c) || (only != null && c != only))
+				{
+					return string.Empty;
+				}
+				c.Timer.Dispose();
+				mConstructions.Remove(moduleId);
+				return Set(props, "i", moduleId, "build.timeLeft", "0") + Set(props, "s", moduleId, "build.queue", "") + TimesLeft(props, playerId);
+			});
+		}
+
+		/// <summary>The "build.timeLeft" lines of the player's constructions, in whole seconds rounded up.</summary>
+		private string TimesLeft(Dictionary<string, string> props, string playerId)
+		{
+			string lines = string.Empty;
+			foreach (KeyValuePair<string, Construction> c in mConstructions)
+			{
+				if (c.Value.PlayerId == playerId)
+				{
+					int left = (int)Math.Max(0, Math.Ceiling((c.Value.End - DateTime.UtcNow).TotalSeconds));
+					lines += Set(props, "i", c.Key, "build.timeLeft", left.ToString(CultureInfo.InvariantCulture));
+				}
+			}
+			return lines;
+		}
+
+		/// <summary>The first build queue of queue1, queue2, ... that none of the player's constructions holds.</summary>
+		private string FreeQueue(string playerId)
+		{
+			for (int n = 1; ; n++)
+			{
+				string queue = "queue" + n;
+				bool held = false;
+				foreach (Construction c in mConstructions.Values)
+				{
+					held |= c.PlayerId == playerId && c.Queue == queue;
+				}
+				if (!held)
+				{
+					return queue;
+				}
+			}
+		}
+
 		/// <summary>Sets the state of a mission of the player ("active", "complete", "claim", ...).</summary>
 		public void SetMission(string playerId, string missionId, string state)
 		{
 			Change(playerId, props => Set(props, "s", MissionsId(playerId), missionId + ".state", state));
 		}
 
-		/// <summary>Changes the player's kept base and sends the new lines to the player's sessions.</summary>
+		/// <summary>Changes the player's kept base and sends the new lines, if any, to the player's sessions.</summary>
 		private void Change(string playerId, System.Func<Dictionary<string, string>, string> change)
 		{
 			string lines;
 			lock (mLock)
 			{
 				lines = change(mBaseProperties[playerId]);
+			}
+			if (lines.Length == 0)
+			{
+				return;
 			}
 			foreach (Session s in Sessions())
 			{

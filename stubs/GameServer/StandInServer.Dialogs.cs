@@ -14,7 +14,11 @@
 //   (objects.RES_<type>, open to research), its "dependsOn" sent as an "s64" line for its comma.
 //   AddBlueprintPiece adds a piece (the count and the blueprint's event "Blueprint,<id>,pieces,<n>",
 //   a hydra line), CompleteHullResearch does the research; the hull's "cb" is 1 once both are done.
+//   A second hull (instance <player id>92, type TURRET_HULL_TYPE) needs a turret module (objects.
+//   MOD_REB_TUR_01, "cur" the player's turrets, sent again by AddModule) and its own research.
 //   And the items the player has developed (objects.LAS_01 and LAS_02, their research done).
+// - base line "research,<type>": researches the type; ResearchSeconds later its "cur" is 1 and the
+//   hulls' "cb" are sent again.
 // - base line "name,<name>": the player's name; answered (and kept) as the property line
 //   "s,<player id>,name,<name>", the player's info being the base instance of the player's id.
 // - sector line "lbrd <id>,player,<player id>,<rows>": answered "lbrd,<id>" and, where the player
@@ -32,6 +36,7 @@ using System.Net;
 using System.Net.Security;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using com.belvora.net.proto;
 
 namespace GameServer
@@ -42,6 +47,13 @@ namespace GameServer
 		/// <summary>The hull that the ship factory opens on (the HUD's default ship), and its blueprint's pieces.</summary>
 		public const string HULL_TYPE = "HUL_REB_LBR_MET_02";
 		public const int HULL_PIECES = 3;
+		/// <summary>The factory's second hull, which needs a turret module and its research.</summary>
+		public const string TURRET_HULL_TYPE = "HUL_REB_LBR_MET_03";
+		public const string TURRET_TYPE = "MOD_REB_TUR_01";
+		/// <summary>Each hull with what it needs (a blueprint complete, a research done, a module built).</summary>
+		private static readonly string[][] HULLS = { new[] { HULL_TYPE, "BLU_" + HULL_TYPE, "RES_" + HULL_TYPE }, new[] { TURRET_HULL_TYPE, TURRET_TYPE, "RES_" + TURRET_HULL_TYPE } };
+		/// <summary>How long a research asked for by the base line "research" takes.</summary>
+		public volatile int ResearchSeconds = 1;
 		/// <summary>The items the player has developed, for the ship's item cards: levels 1 to ITEM_LEVELS of the category.</summary>
 		public const string ITEM_CATEGORY = "LAS";
 		public const int ITEM_LEVELS = 2;
@@ -206,11 +218,46 @@ namespace GameServer
 			Change(playerId, props => Set(props, "i", "RES_" + HULL_TYPE, "cur", "1") + HullBuildable(props));
 		}
 
-		/// <summary>The hull's "cb": 1 once its blueprint is complete and its research done.</summary>
+		/// <summary>Starts the research of the type if it is open to research; done ResearchSeconds later.</summary>
+		private void Research(string playerId, Dictionary<string, string> props, string type)
+		{
+			if (Prop(props, type, "cb", 0) != 1 || Prop(props, type, "cur", 0) == 1)
+			{
+				return;
+			}
+			int seconds = ResearchSeconds;
+			StartThread(() =>
+			{
+				Thread.Sleep(seconds * 1000);
+				Change(playerId, p => Set(p, "i", type, "cur", "1") + HullBuildable(p));
+			});
+		}
+
+		/// <summary>The count of the player's modules of the type as its "cur", and the hulls' "cb".</summary>
+		private static string ModuleBuilt(Dictionary<string, string> props, string type)
+		{
+			int built = 0;
+			foreach (string line in props.Values)
+			{
+				built += line.EndsWith(",type,>!/objects." + type) ? 1 : 0;
+			}
+			return Set(props, "i", type, "cur", built.ToString()) + HullBuildable(props);
+		}
+
+		/// <summary>Each hull's "cb": 1 once its blueprint is complete, its research done and its module built.</summary>
 		private static string HullBuildable(Dictionary<string, string> props)
 		{
-			bool buildable = Prop(props, "BLU_" + HULL_TYPE, "cur", 0) >= HULL_PIECES && Prop(props, "RES_" + HULL_TYPE, "cur", 0) == 1;
-			return Set(props, "i", HULL_TYPE, "cb", buildable ? "1" : "0");
+			StringBuilder lines = new StringBuilder();
+			foreach (string[] hull in HULLS)
+			{
+				bool buildable = true;
+				for (int i = 1; i < hull.Length; i++)
+				{
+					buildable &= Prop(props, hull[i], "cur", 0) >= (hull[i].StartsWith("BLU_") ? Prop(props, hull[i], "pieces", 1) : 1);
+				}
+				lines.Append(Set(props, "i", hull[0], "cb", buildable ? "1" : "0"));
+			}
+			return lines.ToString();
 		}
 
 		/// <summary>Keeps the player info's defaults, the ship factory's hull and the items developed where not kept yet, for the join to send.</summary>
@@ -235,6 +282,19 @@ namespace GameServer
 				Set(props, "s", playerId + "91", "type", ">!/objects.BLU_" + HULL_TYPE);
 				Set(props, "i", playerId + "91", "curPieces", (HULL_PIECES - 1).ToString());
 				Set(props, "s", playerId + "91", "kind", "Blueprint");
+				Set(props, "s", TURRET_HULL_TYPE, "type", TURRET_HULL_TYPE);
+				Set(props, "i", TURRET_HULL_TYPE, "max", "1");
+				Set(props, "s64", TURRET_HULL_TYPE, "dependsOn", Convert.ToBase64String(Encoding.UTF8.GetBytes("objects." + TURRET_TYPE + ",objects.RES_" + TURRET_HULL_TYPE)));
+				Set(props, "s", "RES_" + TURRET_HULL_TYPE, "type", "RES_" + TURRET_HULL_TYPE);
+				Set(props, "s", "RES_" + TURRET_HULL_TYPE, "filter", "Technology");
+				Set(props, "s", "RES_" + TURRET_HULL_TYPE, "name", "Turret hull research");
+				Set(props, "i", "RES_" + TURRET_HULL_TYPE, "cb", "1");
+				Set(props, "i", "RES_" + TURRET_HULL_TYPE, "cur", "0");
+				Set(props, "s", TURRET_TYPE, "filter", "Module");
+				Set(props, "s", TURRET_TYPE, "name", "Turret");
+				ModuleBuilt(props, TURRET_TYPE);
+				Set(props, "s", playerId + "92", "type", ">!/objects." + TURRET_HULL_TYPE);
+				Set(props, "s", playerId + "92", "kind", "Ship");
 				for (int level = 1; level <= ITEM_LEVELS; level++)
 				{
 					Set(props, "s", ITEM_CATEGORY + "_0" + level, "name", "Laser");

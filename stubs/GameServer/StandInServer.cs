@@ -424,8 +424,8 @@ namespace GameServer
 		/// "#" is answered "#"; a property line "s|i|f|b,instance,property,value" is kept and
 		/// confirmed; the join "c,playerId" is answered "r", the player's own info object
 		/// ("s,playerId,kind,PlayerInfo"), the properties kept so far and the lines every base
-		/// sends on joining; a rename "name,..." and "reloc" are answered as in
-		/// StandInServer.Dialogs.cs; the chat language "lang,<language>" is kept (StandInServer.Chat.cs);
+		/// sends on joining; a rename "name,..." and "reloc" are answered, and "research,<type>"
+		/// started, as in StandInServer.Dialogs.cs; the chat language "lang,<language>" is kept (StandInServer.Chat.cs);
 		/// other lines (device type, settings) get no answer.
 		/// </summary>
 		private string AnswerBase(string playerId, string msg)
@@ -457,6 +457,10 @@ namespace GameServer
 					else if (t[0] == "reloc")
 					{
 						answer.Append(AnswerRelocate(playerId)).Append('\n');
+					}
+					else if (t[0] == "research" && t.Length == 2)
+					{
+						Research(playerId, props, t[1]);
 					}
 					else if (t[0] == "c")
 					{

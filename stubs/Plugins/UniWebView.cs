@@ -1,8 +1,11 @@
 // Stands in for UniWebView (the web view plug-in, global namespace), for the calls that
 // UserAccountManager makes. Load fetches url over HTTP (the engine stand-in's WWW) and raises
 // OnLoadComplete; EvaluatingJavaScript answers a script that reads document.title with the loaded
-// page's <title>, and any other script with an empty string (there is no script engine). Nothing
-// is shown and no cookies are kept; the settings the code makes are only held.
+// page's <title>, and any other script with an empty string (there is no script engine). The view
+// counts as shown once a load completes with autoShowWhenLoadComplete set; while it is shown with
+// backButtonEnable set, the back key (Escape, read in Update) raises OnWebViewShouldClose, and the
+// view closes (is destroyed) unless the handler answers true, which keeps it open, as
+// UserAccountManager's handler says. Nothing is drawn and no cookies are kept.
 using System;
 using System.Collections;
 using System.Net;
@@ -12,6 +15,7 @@ using UnityEngine;
 public class UniWebView : MonoBehaviour
 {
 	private string mPage = string.Empty;
+	private bool mShown;
 
 	public string url;
 	public bool backButtonEnable;
@@ -19,7 +23,7 @@ public class UniWebView : MonoBehaviour
 
 	public event Action<UniWebView, bool, string> OnLoadComplete;
 	public event Action<UniWebView, string> OnEvalJavaScriptFinished;
-	/// <summary>Raised when the player closes the view; nobody does with the stand-in.</summary>
+	/// <summary>Raised when the back key is pressed while the view is shown; true keeps it open.</summary>
 	public event Func<UniWebView, bool> OnWebViewShouldClose;
 
 	public string currentUrl { get; private set; }
@@ -39,9 +43,22 @@ public class UniWebView : MonoBehaviour
 		yield return www;
 		currentUrl = pageUrl;
 		mPage = www.text;
+		mShown = mShown || autoShowWhenLoadComplete;
 		if (OnLoadComplete != null)
 		{
 			OnLoadComplete(this, www.error == null, www.error);
+		}
+	}
+
+	private void Update()
+	{
+		if (mShown && backButtonEnable && Input.GetKeyDown(KeyCode.Escape))
+		{
+			if (OnWebViewShouldClose == null || !OnWebViewShouldClose(this))
+			{
+				mShown = false;
+				Destroy(this);
+			}
 		}
 	}
 

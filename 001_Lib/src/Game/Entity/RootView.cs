@@ -261,8 +261,9 @@ namespace Game.Entity
 		/// <summary>
 		/// A property the base server set: the player's info object hears of its own, and the
 		/// player's "homePlanet" and "homeSector" become the home planet and sector; a mission's
-		/// "&lt;mission&gt;.state" goes to the missions object; the "kind" of a new instance, once the
-		/// base's objects are made, makes its object.
+		/// "&lt;mission&gt;.state" goes to the missions object; a module's "build.queue" to the module,
+		/// which starts or ends its construction; the "kind" of a new instance, once the base's
+		/// objects are made, makes its object.
 		/// </summary>
 		public void OnBasePropertySet(string id, string name, object value, bool isId)
 		{
@@ -283,6 +284,11 @@ namespace Game.Entity
 			if (missions != null && name.EndsWith(".state"))
 			{
 				missions.SetMissionState(name.Substring(0, name.Length - ".state".Length), value as string);
+			}
+			ModuleController module = isId && name == "build.queue" && BaseControl != null ? BaseControl.FindObj(id) as ModuleController : null;
+			if (module != null)
+			{
+				module.SetBuildQueue(BaseControl, value as string);
 			}
 			if (isId && name == "kind" && BaseControl != null && BaseControl.InitialDataLoaded)
 			{

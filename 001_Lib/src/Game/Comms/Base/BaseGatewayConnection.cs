@@ -108,6 +108,14 @@ namespace Game.Comms.Base
 			Out("reloc");
 		}
 
+		/// <summary>
+		/// Researches the research type; once done, the server sets its "cur" to 1.
+		/// </summary>
+		public void Research(string type)
+		{
+			Out("research," + type);
+		}
+
 		public void SetChatLanguage(string language)
 		{
 			Out("lang," + language);

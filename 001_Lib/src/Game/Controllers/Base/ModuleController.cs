@@ -1,4 +1,5 @@
 using System;
+using Game.Controllers.Base.ModuleStates;
 using Lib.Engine.GameData;
 
 namespace Game.Controllers.Base
@@ -10,6 +11,7 @@ namespace Game.Controllers.Base
 	{
 		private bool mIsPlacement;
 		private string mContextMenuState = "normal";
+		private string mBuildQueue;
 
 		public event Action OnContextMenuStateChange;
 		public event Action OnDisposed;
@@ -88,6 +90,28 @@ namespace Game.Controllers.Base
 			if (OnContextMenuStateChange != null)
 			{
 				OnContextMenuStateChange();
+			}
+		}
+
+		/// <summary>
+		/// The server set the module's "build.queue" (after its "build.timeLeft"): a queue starts a
+		/// construction in it on the base, its context menu "building"; an empty one ends the
+		/// construction running.
+		/// </summary>
+		public void SetBuildQueue(BaseController baseControl, string queue)
+		{
+			if (!string.IsNullOrEmpty(queue))
+			{
+				mBuildQueue = queue;
+				SetContextMenuState("building");
+				baseControl.StartConstruction(this, new ProgressState(), queue);
+			}
+			else if (mBuildQueue != null)
+			{
+				string ended = mBuildQueue;
+				mBuildQueue = null;
+				SetContextMenuState(IsMaxLevel ? "normalmax" : "normal");
+				baseControl.StopConstruction(this, ended);
 			}
 		}
 

@@ -1,13 +1,14 @@
 using System;
+using Game.Entity;
 using Lib.Engine.GameData;
 using UnityEngine;
 
 namespace Game.UIControllers.ShipFactory.Components
 {
 	/// <summary>
-	/// The one research a hull still needs: its name, and a button that starts it. Every research
-	/// item tells the static OnResearchStarted when started and OnResearchComplete when the
-	/// research it shows is done ("cur" 1 in its data).
+	/// The one research a hull still needs: its name, and a button that asks the base server to
+	/// research it. Every research item tells the static OnResearchStarted when started and
+	/// OnResearchComplete when the research it shows is done ("cur" 1 in its data).
 	/// </summary>
 	public class ResearchItem : MonoBehaviour
 	{
@@ -35,6 +36,7 @@ namespace Game.UIControllers.ShipFactory.Components
 
 		public void OnResearchPressed()
 		{
+			RootView.Inst.BaseComms.Research(Context.Root.GetValueOrElse(mPath.TrimStart('/') + ".type", string.Empty));
 			if (OnResearchStarted != null)
 			{
 				OnResearchStarted();
