@@ -260,19 +260,28 @@ namespace GameServer
 			return lines.ToString();
 		}
 
+		/// <summary>
+		/// Keeps a hull type that depends on the other type and on its research (RES_&lt;hull&gt;, of
+		/// that name, not done yet).
+		/// </summary>
+		private static void KeepHull(Dictionary<string, string> props, string hull, string dependsOn, string researchName)
+		{
+			Set(props, "s", hull, "type", hull);
+			Set(props, "i", hull, "max", "1");
+			Set(props, "s64", hull, "dependsOn", Convert.ToBase64String(Encoding.UTF8.GetBytes(dependsOn + ",objects.RES_" + hull)));
+			Set(props, "s", "RES_" + hull, "type", "RES_" + hull);
+			Set(props, "s", "RES_" + hull, "filter", "Technology");
+			Set(props, "s", "RES_" + hull, "name", researchName);
+			Set(props, "i", "RES_" + hull, "cb", "1");
+			Set(props, "i", "RES_" + hull, "cur", "0");
+		}
+
 		/// <summary>Keeps the player info's defaults, the ship factory's hull and the items developed where not kept yet, for the join to send.</summary>
 		private static void KeepJoinDefaults(Dictionary<string, string> props, string playerId)
 		{
 			if (!props.ContainsKey(playerId + "90,kind"))
 			{
-				Set(props, "s", HULL_TYPE, "type", HULL_TYPE);
-				Set(props, "i", HULL_TYPE, "max", "1");
-				Set(props, "s64", HULL_TYPE, "dependsOn", Convert.ToBase64String(Encoding.UTF8.GetBytes("objects.BLU_" + HULL_TYPE + ",objects.RES_" + HULL_TYPE)));
-				Set(props, "s", "RES_" + HULL_TYPE, "type", "RES_" + HULL_TYPE);
-				Set(props, "s", "RES_" + HULL_TYPE, "filter", "Technology");
-				Set(props, "s", "RES_" + HULL_TYPE, "name", "Hull research");
-				Set(props, "i", "RES_" + HULL_TYPE, "cb", "1");
-				Set(props, "i", "RES_" + HULL_TYPE, "cur", "0");
+				KeepHull(props, HULL_TYPE, "objects.BLU_" + HULL_TYPE, "Hull research");
 				Set(props, "s", "BLU_" + HULL_TYPE, "type", "BLU_" + HULL_TYPE);
 				Set(props, "s", "BLU_" + HULL_TYPE, "filter", "Blueprint");
 				Set(props, "i", "BLU_" + HULL_TYPE, "pieces", HULL_PIECES.ToString());
@@ -282,14 +291,7 @@ namespace GameServer
 				Set(props, "s", playerId + "91", "type", ">!/objects.BLU_" + HULL_TYPE);
 				Set(props, "i", playerId + "91", "curPieces", (HULL_PIECES - 1).ToString());
 				Set(props, "s", playerId + "91", "kind", "Blueprint");
-				Set(props, "s", TURRET_HULL_TYPE, "type", TURRET_HULL_TYPE);
-				Set(props, "i", TURRET_HULL_TYPE, "max", "1");
-				Set(props, "s64", TURRET_HULL_TYPE, "dependsOn", Convert.ToBase64String(Encoding.UTF8.GetBytes("objects." + TURRET_TYPE + ",objects.RES_" + TURRET_HULL_TYPE)));
-				Set(props, "s", "RES_" + TURRET_HULL_TYPE, "type", "RES_" + TURRET_HULL_TYPE);
-				Set(props, "s", "RES_" + TURRET_HULL_TYPE, "filter", "Technology");
-				Set(props, "s", "RES_" + TURRET_HULL_TYPE, "name", "Turret hull research");
-				Set(props, "i", "RES_" + TURRET_HULL_TYPE, "cb", "1");
-				Set(props, "i", "RES_" + TURRET_HULL_TYPE, "cur", "0");
+				KeepHull(props, TURRET_HULL_TYPE, "objects." + TURRET_TYPE, "Turret hull research");
 				Set(props, "s", TURRET_TYPE, "filter", "Module");
 				Set(props, "s", TURRET_TYPE, "name", "Turret");
 				ModuleBuilt(props, TURRET_TYPE);
