@@ -193,12 +193,13 @@ public class FromStartBasicsTests : FromTheStart
 			Assert.Contains(mF.Capture.Lines, l => l.Contains("OnWebViewClosed"));
 			Assert.Same(view, mGame.gameObject.GetComponent<UniWebView>());
 
-			// The retry logs in with the primary kind; with the studio's again, the open view loads the
-			// login page and signs in.
+			// The message's button tries the same login again: the saved preference, so the open view
+			// loads the login page and signs in (a guest retry would not).
 			Config.Inst.SetSELVAVOLoginPageUrl(page);
-			GameLoginController.Inst.PrimaryLoginType = SocialNetwork.BELVORA;
 			UserFacingErrorMessage.Inst.PressButton("pre_accept");
 			Assert.True(Until(Host.InBaseView));
+			Assert.StartsWith(page, view.currentUrl);
+			Assert.Null(mGame.gameObject.GetComponent<UniWebView>());
 			Assert.Equal(SocialNetwork.BELVORA, Config.Inst.SOCIAL_NETWORK);
 			Assert.Equal("access_token", Config.Inst.AUTH_TYPE);
 			Assert.Matches("^[0-9a-f]{32}$", Config.Inst.AUTH_DATA);

@@ -20,6 +20,9 @@ namespace Game.Accounts
 
 		private Action<UserAccountManager.LoginData, UserAccountManager.LoginResult> mOnLoggedIn;
 
+		/// <summary>How the last login was started, so a retry starts it the same way.</summary>
+		private bool mUseDefaultLogin;
+
 		public SocialNetwork PrimaryLoginType { get; set; }
 
 		/// <summary>While set, the player turned the login down and no login is started.</summary>
@@ -49,6 +52,7 @@ namespace Game.Accounts
 			log.Info("InitAccountLogin: ", network, " default: ", useDefaultLogin);
 
 			mOnLoggedIn = onLoggedIn;
+			mUseDefaultLogin = useDefaultLogin;
 			UserAccountManager.Inst.Login(network, OnLoginResult);
 		}
 
@@ -83,7 +87,7 @@ namespace Game.Accounts
 		private void RetryLogin()
 		{
 			UserFacingErrorMessage.Inst.RemoveMessage();
-			InitAccountLogin(false, mOnLoggedIn);
+			InitAccountLogin(mUseDefaultLogin, mOnLoggedIn);
 		}
 
 		/// <summary>Drops the pending login's answer.</summary>
