@@ -146,12 +146,12 @@ public class LibAccountsTests : IClassFixture<CommsFixture>
 		Assert.False(UserAccountManager.Inst.LoginInProcess);
 
 		// With the game service as the configured network, its failure goes to the login-changed
-		// listeners as Error instead, and the login stays in process.
+		// listeners and to the login's caller as Error, and the login ends.
 		Config.Inst.SetPlayerIdentity(SocialNetwork.GAMECENTER, null, null);
 		UserAccountManager.Inst.SubscribeToLoginChangedEvents(Answer);
-		UserAccountManager.Inst.Login(SocialNetwork.GAMECENTER, (d, r) => Assert.Fail("login-complete callback called"));
-		Assert.Single(mAnswers, a => a.Value == LoginResult.Error && a.Key.socialNetwork == SocialNetwork.GAMECENTER);
-		Assert.True(UserAccountManager.Inst.LoginInProcess);
+		UserAccountManager.Inst.Login(SocialNetwork.GAMECENTER, Answer);
+		Assert.Equal(2, mAnswers.FindAll(a => a.Value == LoginResult.Error && a.Key.socialNetwork == SocialNetwork.GAMECENTER).Count);
+		Assert.False(UserAccountManager.Inst.LoginInProcess);
 	}
 
 	[Fact]
@@ -183,7 +183,7 @@ public class LibAccountsTests : IClassFixture<CommsFixture>
 	}
 
 	[Fact]
-	public void ALoginWhileOneIsBusyAnswersBusyToItsOwnCallerAndTheFirstCallerIsNeverAnswered()
+	public void ALoginWhileOneIsBusyAnswersBusyToItsOwnCallerAndTheFirstCallerGetsItsResult()
 	{
 		UserAccountManager m = UserAccountManager.Inst;
 		bool firstAnswered = false;
@@ -194,10 +194,10 @@ public class LibAccountsTests : IClassFixture<CommsFixture>
 		KeyValuePair<LoginData, LoginResult> second = Login(SocialNetwork.GUEST);
 		Assert.Equal(LoginResult.Busy, second.Value);
 		Assert.Equal(SocialNetwork.GUEST, second.Key.socialNetwork);
-		Assert.False(m.LoginInProcess);
+		Assert.True(m.LoginInProcess);
 
 		m.OnGoogleLogin("google-token");
-		Assert.False(firstAnswered);
+		Assert.True(firstAnswered);
 		Assert.Equal("google-token", m.GetLoginData(SocialNetwork.GOOGLE).authData);
 		Assert.Equal("id_token", m.GetLoginData(SocialNetwork.GOOGLE).authType);
 

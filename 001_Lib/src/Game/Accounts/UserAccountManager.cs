@@ -228,10 +228,11 @@ namespace Game.Accounts
                 log.Info("GameCenter Login Failed", "ErrorCode: ", error_code, " | Error: ", error);
 
                 // When GameCenter is the configured primary network, a failure goes to the
-                // login-changed listeners as Error, not to the login-complete callback.
+                // login-changed listeners as Error, and to the login-complete callback as Error.
                 if (Config.Inst.SOCIAL_NETWORK == SocialNetwork.GAMECENTER)
                 {
                     OnLoginChanged(SocialNetwork.GAMECENTER, LoginResult.Error);
+                    OnLoginComplete(SocialNetwork.GAMECENTER, LoginResult.Error);
                 }
                 else
                 {
@@ -567,7 +568,16 @@ namespace Game.Accounts
         {
             log.Info("Login: ", network , "\n", Environment.StackTrace);
             // Only one completion callback is held; it is cleared after one call in
-            // OnLoginComplete, so each Login gets at most one answer.
+            // OnLoginComplete, so each Login gets at most one answer. A Login made while another
+            // is running is answered Busy directly and leaves the running attempt untouched.
+            if (LoginInProcess)
+            {
+                if (callback != null)
+                {
+                    callback(GetLoginData(network), LoginResult.Busy);
+                }
+                return;
+            }
             mLoginCompleteCallback = callback;
             if (ShouldProceedWithLogin(network))
             {
@@ -579,9 +589,7 @@ namespace Game.Accounts
         private bool ShouldProceedWithLogin(SocialNetwork network)
         {
             LoginData data = GetLoginData(network);
-            // A second Login while one is running answers Busy through the callback that Login
-            // just stored, which replaces the callback of the running attempt, so the first caller
-            // is never told its result.
+            // A login already running answers Busy through the stored callback.
             if (LoginInProcess)
             {
                 OnLoginComplete(network, LoginResult.Busy);
@@ -640,11 +648,11 @@ namespace Game.Accounts
 
             if (mLoginCompleteCallback != null)
             {
-                // The callback is copied and nulled only after it returns; a Login started from
-                // inside the callback stores its own callback, which this line then clears.
+                // The callback is copied and nulled before it runs; a Login started from
+                // inside the callback stores its own callback, which is kept.
                 LoginResultCallback c = mLoginCompleteCallback;
-                c(GetLoginData(network), result);
                 mLoginCompleteCallback = null;
+                c(GetLoginData(network), result);
             }
             else
             {
