@@ -84,11 +84,11 @@ namespace Game
 			{SystemLanguage.Russian, Array.IndexOf(LanguageList, "ru_RU")},
 			{SystemLanguage.Spanish, Array.IndexOf(LanguageList, "es_ES")},
 			{SystemLanguage.Turkish, Array.IndexOf(LanguageList, "tr_TR")},
-			{SystemLanguage.ChineseSimplified, Array.IndexOf(LanguageList, "en_US")}
+			{SystemLanguage.ChineseSimplified, Array.IndexOf(LanguageList, "zh_CN")}
 		};
 
 		public static readonly Dictionary<String, SystemLanguage> ISO639_1_ToSystemMapping = new Dictionary<string, SystemLanguage>{
-			{ "zn", SystemLanguage.Chinese },
+			{ "zh", SystemLanguage.Chinese },
 			{ "en", SystemLanguage.English },
 			{ "fr", SystemLanguage.French },
 			{ "de", SystemLanguage.German },
