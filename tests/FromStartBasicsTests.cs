@@ -214,7 +214,7 @@ public class FromStartBasicsTests : FromTheStart
 	[Fact]
 	public void EscapeOnTheMaintenanceScreenQuits()
 	{
-		mF.Server.StatusJson = "{'maintenance':true,'maintenanceData':{'type':'maint_sched','startTime':1000,'endTime':2000,'url':'http://127.0.0.1/more'},'minVersion':'v1.v1','gatewaySSLIP':'127.0.0.1','gatewaySSL':'localhost'}".Replace('\'', '"');
+		mF.Server.StatusJson = "{'maintenance':true,'maintenanceData':{'type':'maint_sched','startTime':1000,'endTime':2000,'url':'http://127.0.0.1/more'},'minVersion':'v1.v1','gatewaySSL':'127.0.0.1','gatewaySSLHost':'localhost'}".Replace('\'', '"');
 		Start();
 		Assert.True(Until(() => mGame.UIRoot.GetComponentsInChildren<MaintenanceScreenController>(false).Length > 0));
 		Engine.RunFrame(Host.FRAME_SECONDS);

@@ -101,7 +101,7 @@ public class LibGameStartupTests : FromTheStart
 	public void EachStatusCheckStopsTheStartupOnItsOwnScreen()
 	{
 		// Maintenance with its data: the maintenance screen, with the times and page.
-		mF.Server.StatusJson = "{'maintenance':true,'maintenanceData':{'type':'maint_sched','startTime':1000,'endTime':2000,'url':'http://127.0.0.1/more'},'minVersion':'v1.v1','gatewaySSLIP':'127.0.0.1','gatewaySSL':'localhost'}".Replace('\'', '"');
+		mF.Server.StatusJson = "{'maintenance':true,'maintenanceData':{'type':'maint_sched','startTime':1000,'endTime':2000,'url':'http://127.0.0.1/more'},'minVersion':'v1.v1','gatewaySSL':'127.0.0.1','gatewaySSLHost':'localhost'}".Replace('\'', '"');
 		Start();
 		MaintenanceScreenController screen = null;
 		Assert.True(Until(() => (screen = FindMaintenanceScreen()) != null));
@@ -122,7 +122,7 @@ public class LibGameStartupTests : FromTheStart
 		Dispose();
 
 		// A minimum version above the client's: the update dialog, whose button opens the store and quits.
-		mF.Server.StatusJson = "{'maintenance':false,'minVersion':'v1.v99999','gatewaySSLIP':'127.0.0.1','gatewaySSL':'localhost'}".Replace('\'', '"');
+		mF.Server.StatusJson = "{'maintenance':false,'minVersion':'v1.v99999','gatewaySSL':'127.0.0.1','gatewaySSLHost':'localhost'}".Replace('\'', '"');
 		Start();
 		Assert.True(Until(() => Shows("pre_new_version_details")));
 		UserFacingErrorMessage.Inst.PressButton("pre_accept");
@@ -138,7 +138,7 @@ public class LibGameStartupTests : FromTheStart
 		Start();
 		Assert.True(Until(() => Shows("pre_new_version_details")));
 		Dispose();
-		mF.Server.StatusJson = "{'maintenance':false,'minVersion':'v1.v1','gatewaySSLIP':'ERROR','gatewaySSL':'localhost'}".Replace('\'', '"');
+		mF.Server.StatusJson = "{'maintenance':false,'minVersion':'v1.v1','gatewaySSL':'ERROR','gatewaySSLHost':'localhost'}".Replace('\'', '"');
 		Start();
 		Assert.True(Until(() => Shows("pre_error_long")));
 		Assert.False(mGame.LoadingScreen.IsEnabled);

@@ -106,7 +106,7 @@ public class LibWebServiceConfigTests : IClassFixture<CommsFixture>
 		Dictionary<string, object> status = null;
 		Services.Inst.WebService.Load(0, config.MAINTENANCE_URL + "?timestamp=1", r => status = MiniJSON.Json.Deserialize(r.www.text) as Dictionary<string, object>, null);
 		RunFramesUntil(() => status != null);
-		config.SetGatewaySSL_IP_Hostname((string)status["gatewaySSLIP"], (string)status["gatewaySSL"]);
+		config.SetGatewaySSL_IP_Hostname((string)status["gatewaySSL"], (string)status["gatewaySSLHost"]);
 		Assert.Equal("127.0.0.1", config.GATEWAY_SERVER_IP_SSL);
 		Assert.Equal("localhost", config.GATEWAY_SERVER_HOSTNAME_SSL);
 

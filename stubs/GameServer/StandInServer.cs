@@ -1,5 +1,5 @@
 // Stand-in for the game's servers, for the client's comms to run against, on 127.0.0.1 only:
-// - the status web service (GET /status: the maintenance JSON with gatewaySSLIP/gatewaySSL pointing
+// - the status web service (GET /status: the maintenance JSON with gatewaySSL/gatewaySSLHost pointing
 //   at this gateway; /echo answers with the method and the body or query it got; anything else is
 //   404);
 // - the TLS gateway, with a self-signed certificate for localhost made at start. Each message is a
@@ -63,7 +63,7 @@ namespace GameServer
 		public volatile AuthenticationResponse NextAuthentication;
 		/// <summary>The status service's JSON; a test may set another (maintenance, a minimum version).</summary>
 		public volatile string StatusJson = "{\"maintenance\":false,\"minVersion\":\"v1.v1\",\"clientIp\":\"127.0.0.1\"," +
-			"\"gateway\":\"127.0.0.1\",\"gatewaySSLIP\":\"127.0.0.1\",\"gatewaySSL\":\"localhost\",\"CDNVersion\":\"\"}";
+			"\"gateway\":\"127.0.0.1\",\"gatewaySSL\":\"127.0.0.1\",\"gatewaySSLHost\":\"localhost\",\"CDNVersion\":\"\"}";
 
 		public string StatusUrl
 		{

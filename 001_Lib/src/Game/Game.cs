@@ -722,8 +722,8 @@ namespace Game
                 // Both keys must be present. A value that is null, empty, or equal to
                 // SERVICE_PAGE_ERROR_TAG counts as missing, and the gateway config is left
                 // unchanged.
-                if (mMaintenanceData.TryGetValue("gatewaySSLIP", out gatewayIpVal) &&
-                    mMaintenanceData.TryGetValue("gatewaySSL", out gatewayHostVal))
+                if (mMaintenanceData.TryGetValue("gatewaySSL", out gatewayIpVal) &&
+                    mMaintenanceData.TryGetValue("gatewaySSLHost", out gatewayHostVal))
                 {
                     string gatewaySSL_IP = (string)gatewayIpVal;
                     string gatewaySSL_HostName = (string)gatewayHostVal;
