@@ -252,8 +252,8 @@ public override void Clear() {
 		bool mHomePlanetNotFound = false;
 		/// <summary>
 		/// The lookup result is cached. A successful find is kept in mHomePlanet, and a failed
-		/// search sets mHomePlanetNotFound, so the scan over all planet controllers runs at most
-		/// once until one of them is reset.
+		/// search after the controller data has loaded sets mHomePlanetNotFound, so the scan over
+		/// all planet controllers runs at most once after loading until one of them is reset.
 		/// </summary>
 		public Entity.Meta.MetaObject GetHomePlanet() {
 			if (mHomePlanet != null) {
@@ -272,7 +272,7 @@ public override void Clear() {
 				}
 
 				if (mHomePlanet == null) {
-					mHomePlanetNotFound = true;
+					mHomePlanetNotFound = GetMetaController.InitialDataLoaded;
 				} else {
 					return mHomePlanet;
 				}
