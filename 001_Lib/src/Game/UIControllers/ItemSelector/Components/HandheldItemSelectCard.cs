@@ -82,6 +82,7 @@ namespace Game.UIControllers.ItemSelector.Components
         {
             base.Init(index, contextPath);
             mCardId = contextPath;
+            mCategoryName = String.Empty;
 
             Context itemContext = Context.Root.Get(contextPath);
             Context objectsContext = Context.Root.Get("objects");
