@@ -192,12 +192,11 @@ namespace Game.UIControllers.PlayerSettingsDialog.Components.Profile
                 {
                     BattleResultController result = BattleResultManager.Inst
                         .GetMostRecentSummaryOfAttackByOpponentId(nemesis);
-                    // The error is only logged; execution continues and reads result.OpponentName
-                    // next.
+                    // The error is only logged; the opponent's name is then left empty.
                     if (result == null) { log.Error("The last nemesis battle result controller is null."); }
 
                     mNemesis.mOpponentId.text = nemesis;
-                    localContext["nemesis"] = result.OpponentName;
+                    localContext["nemesis"] = result != null ? result.OpponentName : string.Empty;
                     localContext["nemesisCount"] = BattleResultManager.Inst
                         .GetNumOfSucessfullAttacksByOpponentAgainstPlayer(nemesis);
 
@@ -226,7 +225,7 @@ namespace Game.UIControllers.PlayerSettingsDialog.Components.Profile
                         .GetMostRecentSummaryOfAttackByPlayerAgainst(dominating);
                     if (result == null) { log.Error("The last dominated battle result controller is null."); }
 
-                    localContext["domination"] = result.OpponentName;
+                    localContext["domination"] = result != null ? result.OpponentName : string.Empty;
                     localContext["dominationCount"] = BattleResultManager.Inst
                        .GetNumOfSuccessfulAttacksByPlayerAgainst(dominating);
 
