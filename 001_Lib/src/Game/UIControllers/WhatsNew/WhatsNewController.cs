@@ -137,13 +137,13 @@ namespace Game.UIControllers.WhatsNew
 		public void OnImageClick()
 		{
 			string url = null;
-			// Trim is called before the empty check, so a null youtubeCode throws here; the
-			// localised code wins over the default one when both exist.
-			if(!string.IsNullOrEmpty(mDescr.releaseNotes.youtubeCode.Trim()))
+			// A null or blank youtubeCode is skipped; the localised code wins over the default
+			// one when both exist.
+			if(!string.IsNullOrWhiteSpace(mDescr.releaseNotes.youtubeCode))
 				url = mDescr.releaseNotes.youtubeCode.Trim();
 
 			FrameworkLocalisationObject localisedNotes = mDescr.GetLocalisedReleaseNotes(Singleton<Config>.Inst.DEFAULT_LANGUAGE);
-			if(localisedNotes != null && !string.IsNullOrEmpty(localisedNotes.youtubeCode.Trim()))
+			if(localisedNotes != null && !string.IsNullOrWhiteSpace(localisedNotes.youtubeCode))
 				url = localisedNotes.youtubeCode.Trim();
 
 			if(!string.IsNullOrEmpty(url))
@@ -207,25 +207,26 @@ namespace Game.UIControllers.WhatsNew
 			mScrollbar.value = 0f;
 
             // Get the default url
-            imageLink = imageLink.Trim();
+            if (imageLink != null)
+                imageLink = imageLink.Trim();
 
-		    // The check reads the unlocalised link, but the strip is applied to the chosen link
-		    // and written back over the default link.
-		    if (mDescr.releaseNotes.imageLink.StartsWith("http://"))
+		    // The check and the strip both apply to the chosen link; it is written back only
+		    // when it is the default link.
+		    if (imageLink != null && imageLink.StartsWith("http://"))
 		    {
-		        log.Warn("Invalid url string: ", mDescr.releaseNotes.imageLink, " should NOT contain 'http://'.  Forcing removal of invalid string.");
+		        log.Warn("Invalid url string: ", imageLink, " should NOT contain 'http://'.  Forcing removal of invalid string.");
 		        imageLink = imageLink.Replace("http://", string.Empty);
-                mDescr.releaseNotes.imageLink = imageLink;
+                if (localisedNotes == null || string.IsNullOrEmpty(localisedNotes.imageLink))
+                    mDescr.releaseNotes.imageLink = imageLink;
 		    }
 
 		    // Override the default with language dependent urls if they exist
             if (localisedNotes != null)
             {
-                // Trim is called before the empty check, so a null localised imageLink throws
-                // here.
-                string temp = localisedNotes.imageLink.Trim();
+                // A null localised imageLink is skipped.
+                string temp = localisedNotes.imageLink == null ? null : localisedNotes.imageLink.Trim();
                 if (!string.IsNullOrEmpty(temp))
-                    imageLink = temp;
+                    imageLink = temp.StartsWith("http://") ? temp.Replace("http://", string.Empty) : temp;
             }
 
 		    // Verify that the url is valid and not empty        
@@ -254,10 +255,10 @@ namespace Game.UIControllers.WhatsNew
 
 		    // Youtube Code
 			string youtubeUrl = null;
-			if(!string.IsNullOrEmpty(mDescr.releaseNotes.youtubeCode.Trim()))
+			if(!string.IsNullOrWhiteSpace(mDescr.releaseNotes.youtubeCode))
 				youtubeUrl = mDescr.releaseNotes.youtubeCode.Trim();
 
-			if(localisedNotes != null && !string.IsNullOrEmpty(localisedNotes.youtubeCode.Trim()))
+			if(localisedNotes != null && !string.IsNullOrWhiteSpace(localisedNotes.youtubeCode))
 				youtubeUrl = localisedNotes.youtubeCode.Trim();
 
 			if(!string.IsNullOrEmpty(youtubeUrl))
