@@ -181,7 +181,7 @@ namespace Game.UIControllers.WhatsNew
 			// Example: first failure sets the count to 1, which is below 2, so one retry follows;
 			// a second failure sets 2 and loads the default.
 			if(mFailed[wwwr.id] < MAX_DOWNLOAD_ATTEMPTS)
-				GetImage(wwwr.id, mUrls[wwwr.id], null);
+				Singleton<Services>.Inst.WebService.Load(wwwr.id, mUrls[wwwr.id], OnWWWFinishedImage, OnImageFailed);
 			else
 				LoadDefaultWhatsNewImage(wwwr.id);
 		}
