@@ -234,8 +234,9 @@ public class HandheldSFHullSelectorStatsPanel : MonoBehaviour
             if (preReq != null)
             {
                 preReq.TryGetValue("filter", out string filter);
+                filter = filter ?? string.Empty;
 
-                // TryGetValue may leave filter null when the key is missing.
+                // A missing filter key counts as an empty filter.
                 if (filter.Contains("Blueprint"))
                 {
                     BlueprintController curBP = RootView.Inst.BaseControl.GetBlueprint("BLU_" + typeName);
