@@ -73,6 +73,10 @@ namespace Lib.Core.Comms
             {
                 // Failed connection attempt.
             }
+            catch(ObjectDisposedException)
+            {
+                // Socket already closed by the caller, e.g. after a timeout.
+            }
             Finish();
         }
         
