@@ -157,10 +157,7 @@ namespace Lib.Engine.Comms
 			}
 			// Resetting the counter gives each Connect call a full pass over every port.
 			mNumPortsChecked = 0;
-			if (!TryNextPort())
-			{
-				HandleRunningOutOfPorts();
-			}
+			TryNextPort();
 		}
 
 		#region Connect Phase 1
@@ -198,12 +195,13 @@ namespace Lib.Engine.Comms
 			catch (Exception e)
 			{
 				log.Error(ConnectionType, " Socket Connect Error: " + e);
+				TryNextPort();
 			}
 		}
 
 		/// <summary>
 		/// Returns false when every port has been tried once. HandleRunningOutOfPorts is then
-		/// called here, and some callers call it a second time.
+		/// called here.
 		/// </summary>
 		protected bool TryNextPort()
 		{
@@ -265,10 +263,7 @@ namespace Lib.Engine.Comms
 			// Drops the socket and its handlers first so late callbacks from the old socket cannot
 			// start a second attempt.
 			DisposeConnection();
-			if (!TryNextPort())
-			{
-				HandleRunningOutOfPorts();
-			}
+			TryNextPort();
 		}
 
 		protected virtual void DisposeConnection()
