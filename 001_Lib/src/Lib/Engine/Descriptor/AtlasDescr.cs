@@ -343,6 +343,13 @@ namespace Lib.Engine.Descriptor
 
                 UpdateTexture(texture);
             }
+            else if (mTextureDescr == null)
+            {
+                // Keep the descriptor so a later reload has somewhere to put the texture.
+                UpdateTexture(texture);
+                mCurrentTextureUrl = Url;
+                UnloadCurrentTexture();
+            }
         }
 
         private void OnAtlasAlphaTextureLoaded(object texture)
@@ -358,6 +365,11 @@ namespace Lib.Engine.Descriptor
             // overwrites the higher resolution one.
             if (mUnload)
             {
+                if (mTextureDescr == null)
+                {
+                    UpdateTexture(texture);
+                    mCurrentTextureUrl = mMipUrl;
+                }
                 UnloadCurrentTexture();
             }
             else if (!IsTextureLoaded())
