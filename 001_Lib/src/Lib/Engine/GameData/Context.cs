@@ -258,7 +258,14 @@ namespace Lib.Engine.GameData
 
         public Context Get(IEnumerable<string> keys, Context newNode)
         {
-            return WriteLookupGetData(keys);
+            var path = keys.ToArray();
+            if (path.Length == 0)
+            {
+                return this;
+            }
+
+            Context context = WriteLookupGetData(path.Take(path.Length - 1));
+            return context == null ? null : WriteLookup(context, path[path.Length - 1], () => newNode);
         }
 
         /// <summary>
@@ -270,6 +277,7 @@ namespace Lib.Engine.GameData
             ContextNode outVal;
             if (TryGetValue(key, out outVal, false))
             {
+                bool viaRedirect = outVal is RedirectedContextNode;
                 if (outVal is RedirectedContextNode)
                 {
                     ContextNode binder = (outVal as RedirectedContextNode).Add(key, b);
@@ -285,7 +293,10 @@ namespace Lib.Engine.GameData
 
                 ContextNode binder2 = outVal.Add(key, b);
 
-                AddNodeValue(key, binder2);
+                if (!viaRedirect)
+                {
+                    AddNodeValue(key, binder2);
+                }
                 if (binder2 != null && binder2 is IBind)
                 {
                     binds.Add((binder2 as IBind));
@@ -814,6 +825,11 @@ namespace Lib.Engine.GameData
 
                 final = lookup[len - 1];
 			}
+
+            if (context == null)
+            {
+                return;
+            }
 
             // Existing nodes are updated in place so their binds fire; a new node is created only
             // when the key is absent.
