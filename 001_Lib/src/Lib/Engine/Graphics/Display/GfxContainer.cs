@@ -304,6 +304,7 @@ namespace Lib.Engine.Graphics.Display {
       }
       set {
         var foundDepth = value;
+        mDepth = foundDepth;
         base.Depth = foundDepth;
         for (int i = 0; i < mElements.Count; i++) {
           mElements[i].ParentDepth = foundDepth;
