@@ -52,6 +52,10 @@ namespace Lib.Engine.Graphics.Display3D {
         /// Callback function after resource is loaded
         /// </summary>
         private void OnLoad(object o, string url, Call<GfxDisplay3D> callerOnLoad) {
+            if (IsDisposed) {
+                return;
+            }
+
             // A failed load leaves Root null and never calls callerOnLoad.
             if (o != null) {
                 Root = UnityEngine.Object.Instantiate((GameObject)o, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
