@@ -636,7 +636,7 @@ namespace Lib.Engine.Graphics.Fx {
 
                 // Live objects take the new params by name; names missing from the reload leave
                 // the object unchanged.
-                if (!string.IsNullOrEmpty(fxObj.Params.Name)) {
+                if (fxObj.Params != null && !string.IsNullOrEmpty(fxObj.Params.Name)) {
                     FxObjectDescrParams newParams = null;
                     if(descrDict.TryGetValue(fxObj.Params.Name, out newParams)) {
                         fxObj.ApplyNewParams(newParams);
