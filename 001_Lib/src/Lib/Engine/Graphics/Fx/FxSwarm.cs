@@ -189,14 +189,15 @@ namespace Lib.Engine.Graphics.Fx
 
 							var fx = fxManager.GetFxObjectInternalId(fxId);
 							// The lifetime is flight distance divided by speed, measured to the
-							// member's own target rather than to the given target.
-							fx.TimeToLive = (m.Position - m.Target).magnitude / mParams.SwarmData.FxProjectileSpeed;
+							// aimed point around the given target.
+							var aim = new Vector2(
+								target.x + (m.RandomValue0 - 0.5f) * mParams.SwarmData.TargetRadius,
+								target.y + (m.RandomValue1 - 0.5f) * mParams.SwarmData.TargetRadius);
+							fx.TimeToLive = ((Vector2)m.Position - aim).magnitude / mParams.SwarmData.FxProjectileSpeed;
 							fx.TotalLiveTime = fx.TimeToLive;
 							fx.PosZ = m.Position.z;
 
-							fx.SetTarget(
-								target.x + (m.RandomValue0 - 0.5f) * mParams.SwarmData.TargetRadius,
-								target.y + (m.RandomValue1 - 0.5f) * mParams.SwarmData.TargetRadius);
+							fx.SetTarget(aim.x, aim.y);
 
 							return fx;
 						}
