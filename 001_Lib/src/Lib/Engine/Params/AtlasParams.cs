@@ -20,7 +20,7 @@ namespace Lib.Engine.Params
     public AtlasBaseDescr AtlasDescr;
 
     public string AtlasKey { get { return Url; } }
-    public string AtlasUrl { get { return !string.IsNullOrEmpty(Url) ? AtlasManifestLoader.Inst.GetAtlas(Url) : null; } }
+    public string AtlasUrl { get { return !string.IsNullOrEmpty(Url) ? AtlasManifestLoader.Inst.GetAtlas(MiscUtils.StripExtension(Url)) : null; } }
 
     /// <summary>
     /// Runs only until a descriptor exists. If Url is empty or the manifest has no entry for Url
