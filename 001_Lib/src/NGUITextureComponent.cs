@@ -75,6 +75,7 @@ public class NGUITextureComponent : ContextBindComponent
 
 		if (bd != null) 
 		{
+			Disposable.SafeDispose(ref mGFXSprite);
 			//create the new display
 			mGFXSprite = bd.CreateDisplay() as GfxSprite;
 			// The display is kept only to reach its atlas texture, so it stays hidden.
