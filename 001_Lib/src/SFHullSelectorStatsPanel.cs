@@ -220,8 +220,9 @@ public class SFHullSelectorStatsPanel : MonoBehaviour
             if (preReq != null)
             {
                 string filter;
-                // filter stays null when the key is missing, and Contains is then called on it.
+                // A missing filter key is treated as an empty filter.
                 preReq.TryGetValue("filter", out filter);
+                filter = filter ?? string.Empty;
 
                 if (filter.Contains("Blueprint"))
                 {
