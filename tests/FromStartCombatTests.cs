@@ -11,6 +11,8 @@ using Game.Controllers.Combat;
 using Game.Controllers.Managers;
 using Game.Entity;
 using Game.Entity.Combat;
+using Game.UIControllers.Common.MultiStateButton;
+using Game.UIControllers.PersistentBaseHUD;
 using Game.Utils;
 using game.combat.comms;
 using GameHost;
@@ -21,6 +23,7 @@ using Lib.Engine.GameData;
 using Lib.Engine.Graphics;
 using Lib.Engine.Graphics.Fx;
 using server::GameServer;
+using UIControllers.PersistentBaseHUD.Components.Desktop;
 using UnityEngine;
 using Xunit;
 
@@ -128,6 +131,9 @@ public class FromStartCombatTests : FromTheStart
 		Assert.True(Until(Host.InBaseView));
 		Assert.True(ships.Exists(s => s.IsPlayerOwnShip && s.Health < 1f) && ships.Exists(s => s.IsDead && !s.IsPlayerOwnShip), "health fell");
 		Assert.False(RootView.Inst.BaseInCombat);
+		// The factory's button, off during the attack, is on again.
+		DesktopBottomLeftController bottomLeft = RootView.Inst.HudController.GetComponentsByAnchor(BaseHudController.AnchorPoint.BottomLeft).OfType<DesktopBottomLeftController>().Single();
+		Assert.True(LibHudTests.Field<MultiStateButton>(bottomLeft, "mShipFactoryButton").ButtonEnabled);
 		Assert.Null(UIManager.Inst.FindOpenDialog(Game.Game.COMBAT_DISCONNECT_GENERIC));
 		Assert.Equal(1, combat.BattleOutcome);
 		Context log = Context.Root.Get("battleLog." + first);

@@ -337,7 +337,7 @@ namespace UIControllers.PersistentBaseHUD.Components.Desktop
 				// Factory
 				this.SetWidgetAlpha(this.mShipFactoryButton.gameObject, 0.2f);
 				// Leaving base combat does not re-enable the factory directly; that happens
-				// through ConnectShipFactory, or stays off if already connected.
+				// through ConnectShipFactory, or a state re-check if already connected.
 				this.mShipFactoryButton.ButtonEnabled = false;
 			}
 			else
@@ -349,9 +349,13 @@ namespace UIControllers.PersistentBaseHUD.Components.Desktop
 				// Factory
 				if (this.mShipFactoryController == null)
 				{
-					// When the controller is already connected, the button keeps whatever state
-					// base combat set until the next factory state change or construction event.
+					// When the controller is already connected, the button state is re-evaluated
+					// from the factory's current state instead.
 					this.ConnectShipFactory();
+				}
+				else
+				{
+					this.HandleShipFactoryStateChange();
 				}
 			}
 		}
