@@ -74,8 +74,8 @@ public class WebService : MonoBehaviour
         }
 
         log.Info("ResolveHostName. Found ", iparray.Length, " IPAddresses for Host ", hostname);
-        // Only the first IPv4 address is passed on. If no address is IPv4, the callback is never
-        // called.
+        // Only the first IPv4 address is passed on. If no address is IPv4, the callback gets
+        // null.
         foreach (IPAddress i in iparray)
         {
             log.Info("iparray - ", i.ToString());
@@ -87,6 +87,11 @@ public class WebService : MonoBehaviour
                 }
                 return;
             }
+        }
+
+        if (callback != null)
+        {
+            callback.Process(null);
         }
     }
 
