@@ -85,7 +85,7 @@ namespace Game.UIControllers.WhatsNew
 				// Cached images are answered at once without a new download.
 				callback.Process(new WhatsNewImageLoaderResponse(msgId, mImages[msgId]));
 			}
-			else if(!mFailed.ContainsKey(msgId) || mFailed[msgId] < 2)
+			else if(!mFailed.ContainsKey(msgId) || mFailed[msgId] < MAX_DOWNLOAD_ATTEMPTS)
 			{
 				mUrls[msgId] = url;
 				// Once an id has failed twice, nothing is called back, so callers must not rely on
