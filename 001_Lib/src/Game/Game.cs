@@ -1218,7 +1218,7 @@ namespace Game
 
             TouchScreenKeyboard.hideInput = true;
 
-            Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+            Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
             string buildString = "default";
             buildString = "final";

@@ -118,7 +118,7 @@ namespace Game.Visual
         /// </summary>
         public FxSwarm GetSwarm()
         {
-            FxObject fo = Gfx.Inst.FxManager.GetFxObjectInternalId(mFxId) as FxObject;
+            FxObject fo = Gfx.Inst.FxManager.GetFxObjectInternalId(mFxId);
             if (fo != null)
             {
                 return fo.Swarm;

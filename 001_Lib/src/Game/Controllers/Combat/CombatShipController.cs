@@ -363,7 +363,7 @@ namespace Game.Controllers.Combat
                 mWarpEffectTurnOff = mTargetPosTime = 1000.0f;
 
                 // Optional random delay
-                wrapCountDown = (float)Random.Range(200, 1200);
+                wrapCountDown = Random.Range(200, 1200);
 
             }
             mIsWrapping = true;

@@ -517,7 +517,7 @@ namespace Lib.Engine.GameData
 				// Get sub context lookup if applicable...
 				// Get value if exists out of this (redirect context)
 				string lookupString = value.Substring(keyStart + 1, Mathf.Max((nameEnd == -1 ? keyEnd : nameEnd) - keyStart - 1, 0));
-                var val = context == null ? (object)null : context[lookupString];
+                var val = context == null ? null : context[lookupString];
 
                 if (val == null && nameEnd != -1)
                 {

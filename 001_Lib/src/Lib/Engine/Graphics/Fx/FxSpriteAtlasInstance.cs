@@ -41,7 +41,7 @@ namespace Lib.Engine.Graphics.Fx
 			Primitive = new GfxPrimitive(vp.Name + " # FxSprite " + atlas.Name, true, gaRoot, GfxPrimitive.RendererType.Mesh);
 
 			var m = new Material(Gfx.Inst.GetMaterialTemplate("MaterialTemplates/Fx"));
-			DebugUtils.Assert((UnityEngine.Object)m != (UnityEngine.Object)null, "FxSpriteAtlasInstance: material is null");
+			DebugUtils.Assert(m != null, "FxSpriteAtlasInstance: material is null");
 			Gfx.SetMaterialAlphaBlendMode(m, ab);
 			Gfx.SetMaterialZTest(m, vp.RenderProperties.FxDepthCompare);
 
