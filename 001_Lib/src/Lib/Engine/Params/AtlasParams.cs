@@ -45,12 +45,10 @@ namespace Lib.Engine.Params
 
     private void OnAtlasLoaded(AtlasFrameParams descr, String atlasName)
     {
-      AtlasFrameParams atlasFrameParams = descr;
-
       // A null result leaves AtlasDescr unset and waiters pending.
-      if (atlasFrameParams != null)
+      if (descr != null)
       {
-        AtlasDescr = new AtlasBaseDescr(atlasFrameParams, atlasName);
+        AtlasDescr = new AtlasBaseDescr(descr, atlasName);
         ProcessOnLoaded(this);
       }
     }

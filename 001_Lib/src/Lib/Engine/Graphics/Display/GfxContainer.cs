@@ -303,11 +303,10 @@ namespace Lib.Engine.Graphics.Display {
         return base.Depth;
       }
       set {
-        var foundDepth = value;
-        mDepth = foundDepth;
-        base.Depth = foundDepth;
+        mDepth = value;
+        base.Depth = value;
         for (int i = 0; i < mElements.Count; i++) {
-          mElements[i].ParentDepth = foundDepth;
+          mElements[i].ParentDepth = value;
         }
       }
     }
