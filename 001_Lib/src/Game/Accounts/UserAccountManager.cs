@@ -589,12 +589,8 @@ namespace Game.Accounts
         private bool ShouldProceedWithLogin(SocialNetwork network)
         {
             LoginData data = GetLoginData(network);
-            // A login already running answers Busy through the stored callback.
-            if (LoginInProcess)
-            {
-                OnLoginComplete(network, LoginResult.Busy);
-            }
-            else if (data.loginState == LoginState.LoggedIn)
+            // A login already running was answered Busy by Login.
+            if (data.loginState == LoginState.LoggedIn)
             {
                 // Both values here are in seconds from GetUTCTime, unlike the Google timer which
                 // uses milliseconds. With LOGIN_TIMEOUT at 1800, a login stored 1801 seconds ago
