@@ -289,7 +289,6 @@ namespace Game.Controllers.Combat
                         if(mTargetPosTime == 1000.0f)
                         {
                             mTargetPosTime += currTime;
-                            mWarpEffectTurnOff += currTime;
                         }
 
                         // We do not want the wrapping to return early. Make it run the full time
