@@ -97,15 +97,24 @@ public class FromStartCombatTests : FromTheStart
 		CombatController combat = Attack("raider", "frigate,frigate", out first);
 		List<CombatShipController> ships = combat.Ships;
 		CombatView view = (CombatView)RootView.Inst.CurrentView;
+		// The protected base's button keeps its protection look, inactive, in the combat view.
+		DesktopBottomRightController bottomRight = RootView.Inst.HudController.GetComponentsByAnchor(BaseHudController.AnchorPoint.BottomRight).OfType<DesktopBottomRightController>().Single();
+		Assert.Equal("protected-normal", LibHudTests.Field<MultiStateButton>(bottomRight, "BaseButton").CurrentState);
 		// Each ship warps in from 5000 behind its place (the raider faces +x, the frigates -x) with
-		// its warp effect, and ends its warp at its place.
+		// its warp effect, and ends its warp at its place, a second (30 frames) after it first moves.
 		Dictionary<CombatShipController, Vector2> warpedTo = new Dictionary<CombatShipController, Vector2>();
-		ships.ForEach(s => s.OnShipWarpEnd += () => warpedTo[s] = s.Position);
+		Dictionary<CombatShipController, int> moved = new Dictionary<CombatShipController, int>(), warpFrames = new Dictionary<CombatShipController, int>();
+		ships.ForEach(s => s.OnShipWarpEnd += () => { warpedTo[s] = s.Position; warpFrames[s] = Time.frameCount - moved[s]; });
 		Assert.True(Until(() => ships.TrueForAll(s => s.IsWrapping)), "the ships warp");
 		Assert.Equal(new[] { -5500f, 5500f, 5500f }, ships.Select(s => s.Position.x));
 		Assert.All(view.Ships, s => Assert.Equal("warp", Gfx.Inst.FxManager.GetFxObjectInternalId(s.WarpFx).Params.Name));
 		uint[] warps = view.Ships.Select(s => s.WarpFx).ToArray();
-		Assert.True(Until(() => warpedTo.Count == 3 && warps.All(id => Gfx.Inst.FxManager.GetFxObjectInternalId(id) == null)), "the warps end");
+		Assert.True(Until(() =>
+		{
+			ships.ForEach(s => { if (!moved.ContainsKey(s) && Math.Abs(s.Position.x) < 5500f) moved[s] = Time.frameCount; });
+			return warpedTo.Count == 3 && warps.All(id => Gfx.Inst.FxManager.GetFxObjectInternalId(id) == null);
+		}), "the warps end");
+		Assert.All(warpFrames.Values, frames => Assert.InRange(frames, 30, 32));
 		Assert.Equal(new[] { new Vector2(-500f, 0f), new Vector2(500f, 0f), new Vector2(500f, 100f) }, ships.Select(s => warpedTo[s]));
 		// Fought at the base: its headquarters, factory and mine stand at their cells.
 		Assert.Equal(CombatType.Fleet2Base, combat.BattleType);

@@ -159,7 +159,7 @@ namespace UIControllers.PersistentBaseHUD.Components.Desktop
 			this.ToggleViewButtonState(this.mCurrentViewType, false);
 			this.mCurrentViewType = viewType;
 			// Combat view types fall into the default branch, which resets all three buttons to
-			// "normal".
+			// their inactive look.
 			this.ToggleViewButtonState(this.mCurrentViewType, true);
 			
 			switch (viewType)
@@ -501,7 +501,7 @@ namespace UIControllers.PersistentBaseHUD.Components.Desktop
 			
 			default:
 				// Any non-map view shows all three buttons inactive.
-				this.BaseButton.CurrentState = "normal";
+				this.BaseButton.CurrentState = this.mHasProtection ? "protected-normal" : "normal";
 				this.PlanetButton.CurrentState = "normal";
 				this.SectorButton.CurrentState = "normal";
 				break;
