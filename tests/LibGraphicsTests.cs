@@ -312,13 +312,16 @@ public class LibGraphicsTests : IDisposable
 		var mesh = new GfxMesh();
 		mesh.Init("ships");
 		GfxDisplay3D loaded = null;
+		// Hidden before it loads, it loads hidden.
+		mesh.Visible = false;
 		mesh.Load("models/hull", Call<GfxDisplay3D>.Make(d => loaded = d));
 
 		Assert.Same(mesh, loaded);
 		Assert.Equal(9, mesh.Root.layer);
 		Assert.Same(vp.Root.transform, mesh.Root.transform.parent);
-		mesh.Visible = false;
 		Assert.False(mesh.Root.activeSelf);
+		mesh.Visible = true;
+		Assert.True(mesh.Root.activeSelf);
 
 		mesh.Dispose();
 		Assert.Equal(0, vp.Root.transform.childCount);

@@ -72,8 +72,8 @@ namespace Lib.Engine.Graphics.Display3D {
         /// </summary>
         public bool Visible {
             get { return mVisible; }
-            // Only a real change touches Root; if Root is not loaded yet the flag is kept and not
-            // pushed to the GameObject.
+            // Only a real change touches Root; if Root is not loaded yet the flag is kept and
+            // applied when it loads.
             set {
                 if (value != mVisible) {
                     mVisible = value;

@@ -63,6 +63,7 @@ namespace Lib.Engine.Graphics.Display3D {
                 // the object.
                 Root.layer = Viewport.CullingLayer;
                 Root.name = url;
+                Root.SetActive(Visible);
 
                 Viewport.AddUnityMesh(Root, true);
 
